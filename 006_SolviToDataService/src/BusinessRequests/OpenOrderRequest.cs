@@ -1,0 +1,13 @@
+using SolviTo.Business.Models;
+
+namespace SolviTo.DataService.BusinessRequests
+{
+    /// <summary>
+    /// Opens an order. UpdateOrderStatus chooses whether the order status changes as well.
+    /// </summary>
+    public class OpenOrderRequest
+    {
+        public OrderIdentification Order { get; set; }
+        public bool UpdateOrderStatus { get; set; }
+    }
+}

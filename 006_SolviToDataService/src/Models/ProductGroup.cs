@@ -1,0 +1,35 @@
+using System;
+
+namespace SolviTo.DataService.Models
+{
+    /// <summary>
+    /// A product group.
+    /// </summary>
+    public class ProductGroup
+    {
+        /// <summary>
+        /// Created datetime
+        /// </summary>
+        public DateTime Created { get; set; }
+
+        /// <summary>
+        /// True if the product group is deleted, else False.
+        /// </summary>
+        public bool Deleted { get; set; }
+
+        /// <summary>
+        /// Product group ID.
+        /// </summary>
+        public int ID { get; set; }
+
+        /// <summary>
+        /// Modified datetime.
+        /// </summary>
+        public DateTime Modified { get; set; }
+
+        /// <summary>
+        /// Name.
+        /// </summary>
+        public string Name { get; set; }
+    }
+}

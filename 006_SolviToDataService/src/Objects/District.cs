@@ -1,0 +1,9 @@
+namespace SolviTo.DataService.Objects
+{
+    /// <summary>
+    /// Reference entry carrying only the inherited ID and Name.
+    /// </summary>
+    public class District : NumericDataObject
+    {
+    }
+}

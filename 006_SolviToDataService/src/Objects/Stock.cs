@@ -1,0 +1,7 @@
+namespace SolviTo.DataService.Objects
+{
+    public class Stock : NumericDataObject
+    {
+        public StockGroup Group { get; set; }
+    }
+}

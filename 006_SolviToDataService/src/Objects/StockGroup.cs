@@ -1,0 +1,6 @@
+namespace SolviTo.DataService.Objects
+{
+    public class StockGroup : NumericDataObject
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace Syvidex.Barcodes
+{
+	public interface IBarcodeParser
+	{
+		BarcodeData Parse(string data);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Syvidex.Barcodes
+{
+	public interface IBarcodeParserWithOptions : IBarcodeParser
+	{
+		IVariableCollection Options { get; }
+	}
+}

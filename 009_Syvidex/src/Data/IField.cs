@@ -1,0 +1,7 @@
+namespace Syvidex.Data
+{
+    public interface IField : IFieldDefinition
+    {
+		string Value { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Syvidex.Data
+{
+	public interface IQueryBuilder
+	{
+		string GetInsertStatement();
+		string GetUpdateStatement();
+		string GetSelectStatement();
+	}
+}

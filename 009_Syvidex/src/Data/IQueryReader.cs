@@ -1,0 +1,11 @@
+using System;
+using System.Data;
+
+namespace Syvidex.Data
+{
+	public interface IQueryReader : IDisposable, IVariables
+	{
+		bool Read();
+		void Fill(DataTable table);
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Syvidex.Extensibility
+{
+	public interface IPlugin : IDisposable
+	{
+		IPluginContext Context { get; }
+
+		void Initialize(IPluginContext context);
+	}
+}

@@ -1,0 +1,7 @@
+namespace Syvidex.Extensibility
+{
+    public interface IPluginDescription
+    {
+		string DisplayName { get; }
+	}
+}

@@ -1,0 +1,4 @@
+namespace Syvidex.IO
+{
+	public delegate void XModemErrorEventHandler(object sender, XModemErrorEventArgs e);
+}

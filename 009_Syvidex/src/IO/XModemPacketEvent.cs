@@ -1,0 +1,4 @@
+namespace Syvidex.IO
+{
+	public delegate void XModemPacketEventHandler(object sender, XModemPacketEventArgs e);
+}

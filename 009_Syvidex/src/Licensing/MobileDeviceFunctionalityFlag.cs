@@ -1,0 +1,7 @@
+namespace Syvidex.Licensing
+{
+	public enum MobileDeviceFunctionalityFlag : byte
+	{
+		None = 0,
+	};
+}

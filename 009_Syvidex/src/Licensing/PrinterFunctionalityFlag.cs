@@ -1,0 +1,8 @@
+namespace Syvidex.Licensing
+{
+	public enum PrinterFunctionalityFlag : byte
+	{
+		None = 0,
+		IndustryCardSupport = 1
+	};
+}

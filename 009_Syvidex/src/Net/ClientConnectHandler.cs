@@ -1,0 +1,4 @@
+namespace Syvidex.Net
+{
+	public delegate void ClientConnectHandler(object sender, TcpConnectionContext context);
+}

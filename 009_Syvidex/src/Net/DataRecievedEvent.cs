@@ -1,0 +1,6 @@
+using System.Net;
+
+namespace Syvidex.Net
+{
+	public delegate void DataRecievedHandler(object sender, byte[] dgram, IPEndPoint ep);
+}

@@ -1,0 +1,4 @@
+namespace Syvidex.Net
+{
+	public delegate void FtpTransferEventHandler(object sender, FtpTransferEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Syvidex.Scripting
+{
+	public delegate void LineScriptEventHandler(object sender, LineScriptEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Syvidex.Scripting
+{
+	public delegate string LineScriptMacro(object sender, IVariables p);
+}

@@ -1,0 +1,4 @@
+namespace Syvidex.Scripting
+{
+	public delegate void ScriptStatementEventHandler(object sender, ScriptStatementEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace Syvidex.Scripting
+{
+	public delegate void UnknownIdentifierEventHandler(object sender, UnknownIdentifierEventArgs e);
+}

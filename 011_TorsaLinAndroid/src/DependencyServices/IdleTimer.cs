@@ -1,0 +1,23 @@
+using Android.Views;
+using TorsaLin.DependencyServices;
+using Plugin.CurrentActivity;
+
+namespace TorsaLin.Android.DependencyServices
+{
+    internal class IdleTimer : IIdleTimer
+    {
+        /// <summary>
+        /// Disable keeps the screen on while the current activity's window is shown; Enable lets
+        /// the normal timeout apply again.
+        /// </summary>
+        public void Disable()
+        {
+            CrossCurrentActivity.Current.Activity.Window.AddFlags(WindowManagerFlags.KeepScreenOn);
+        }
+
+        public void Enable()
+        {
+            CrossCurrentActivity.Current.Activity.Window.ClearFlags(WindowManagerFlags.KeepScreenOn);
+        }
+    }
+}

@@ -1,0 +1,11 @@
+namespace TorsaLin.Data.QueryBuilder
+{
+    /// <summary>
+    /// Ascending or descending order used by the query builder.
+    /// </summary>
+    public enum SortOrder
+    {
+        Asc,
+        Desc
+    }
+}

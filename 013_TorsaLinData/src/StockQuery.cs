@@ -1,0 +1,22 @@
+namespace TorsaLin.Data
+{
+	/// <summary>
+	/// Stock filter; both fields default to exact matching.
+	/// </summary>
+	public class StockQuery
+	{
+		public StockQuery()
+		{
+            this.IDCondition = QueryStringCondition.Equals;
+            this.NameCondition = QueryStringCondition.Equals;
+		}
+
+		public string ID { get; set; }
+
+        public QueryStringCondition IDCondition { get; set; }
+
+		public string Name { get; set; }
+
+        public QueryStringCondition NameCondition { get; set; }
+	}
+}

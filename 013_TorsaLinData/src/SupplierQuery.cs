@@ -1,0 +1,22 @@
+namespace TorsaLin.Data
+{
+	/// <summary>
+	/// Supplier filter; both fields default to exact matching.
+	/// </summary>
+	public class SupplierQuery
+	{
+		public SupplierQuery()
+		{
+            this.IDCondition = QueryStringCondition.Equals;
+            this.NameCondition = QueryStringCondition.Equals;
+		}
+
+		public string ID { get; set; }
+
+        public QueryStringCondition IDCondition { get; set; }
+
+		public string Name { get; set; }
+
+        public QueryStringCondition NameCondition { get; set; }
+	}
+}

@@ -1,0 +1,19 @@
+using TorsaLin.Data.Objects;
+using TorsaLin.Models;
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace TorsaLin.Sync
+{
+    /// <summary>
+    /// Operations that a sync back end provides for sending orders and receiving product data.
+    /// </summary>
+    internal abstract class BaseSyncClient
+    {
+        public abstract Task<int> CreateSaleOrderAsync(Order order, CancellationToken cancellationToken = default);
+        public abstract Task<int> CreateInventoryOrderAsync(Order order, CancellationToken cancellationToken = default);
+
+        public abstract Task SyncProductStreamAsync(Stream stream, CancellationToken cancellationToken = default);
+    }
+}

@@ -1,0 +1,8 @@
+namespace TorsaLin.Sync
+{
+    public enum ProductImageType
+    {
+        ProductImage = 0,
+        LayoutBackground = 1,
+    }
+}
