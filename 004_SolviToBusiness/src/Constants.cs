@@ -19,7 +19,11 @@ namespace SolviTo.Business
         /// Represents an order with transactions.
         /// </summary>
         [Obsolete]
-        HasTransactions = Level1
+        HasTransactions = Level1,
+        /// <summary>
+        /// Represents a production order level.
+        /// </summary>
+        Production = 2
     }
 
     /// <summary>
@@ -158,7 +162,27 @@ namespace SolviTo.Business
         /// <summary>
         /// Represents a sales template order.
         /// </summary>
-        SaleTemplate = 11
+        SaleTemplate = 11,
+        /// <summary>
+        /// Represents a flight order.
+        /// </summary>
+        OrderFlight = 12,
+        /// <summary>
+        /// Represents a hold order.
+        /// </summary>
+        Hold = 13,
+        /// <summary>
+        /// Represents an operation order.
+        /// </summary>
+        Operation = 14,
+        /// <summary>
+        /// Represents an item order.
+        /// </summary>
+        Item = 15,
+        /// <summary>
+        /// Represents an order of unknown type.
+        /// </summary>
+        Unknown = 16
     }
 
     /// <summary>
@@ -245,7 +269,32 @@ namespace SolviTo.Business
         /// <summary>
         /// Represents a historical stock ballance transaction.
         /// </summary>
-        StockBallanceHistorical = 19
+        StockBallanceHistorical = 19,
+        /// <summary>
+        /// Represents a register transaction.
+        /// </summary>
+        Register = 20,
+        /// <summary>
+        /// Represents an event transaction.
+        /// </summary>
+        Event = 21,
+        /// <summary>
+        /// Represents a bus count transaction.
+        /// </summary>
+        CountBus = 22,
+        /// <summary>
+        /// Represents a default transaction.
+        /// </summary>
+        Default = 23,
+        /// <summary>
+        /// Represents a barcode (voucher) transaction. Voucher prints and their scans share this
+        /// type and are told apart by operation, so a scan finds the print by type and serial.
+        /// </summary>
+        Barcode = 24,
+        Discount = Barcode,
+        Sale = Barcode,
+        MealVoucher = Barcode,
+        AIRPORT_EXPRESS_TICKET_PRINT = Barcode
     }
 
     /// <summary>

@@ -109,15 +109,15 @@ namespace SolviTo.DataService
         /// Must be called before any request or login; until then the base uri is null and request
         /// paths are used as given.
         /// </summary>
-        public void Initialize(string uri, string client, string password, string appcode, string deviceid, string version, int? terminalid)
+        public void Initialize(string uri, string clientName, string clientPassword, string applicationCode, string deviceId, string version, int? terminalId)
         {
-            _client = client;
-            _password = password;
+            _client = clientName;
+            _password = clientPassword;
 
-            _appCode = appcode;
-            _deviceID = deviceid;
+            _appCode = applicationCode;
+            _deviceID = deviceId;
             _version = version;
-            _terminalID = terminalid;
+            _terminalID = terminalId;
 
             if (!uri.EndsWith("/"))
             {
@@ -128,7 +128,7 @@ namespace SolviTo.DataService
 
             // The password is masked in the debug output; format indexes are reordered so the type
             // name comes first.
-            this.Debug("{2}({0}, {1}, *****)", uri, client, this.GetType().Name);
+            this.Debug("{2}({0}, {1}, *****)", uri, clientName, this.GetType().Name);
         }
 
         protected Task<HttpResponseMessage> GetAsync(string requestUri, CancellationToken cancellationToken, HttpCompletionOption completionOption = HttpCompletionOption.ResponseContentRead)
@@ -326,7 +326,7 @@ namespace SolviTo.DataService
             }
             catch (Exception e)
             {
-                throw new DataServiceException(DataServiceExceptionCode.Network, e);
+                throw new DataServiceException(DataServiceExceptionCode.NetworkCommunication, e);
             }
 
             if (response.IsSuccessStatusCode)
@@ -346,7 +346,7 @@ namespace SolviTo.DataService
 
                     if (IsVersionMismatch && !DisableVersionCheck)
                     {
-                        throw new DataServiceException(DataServiceExceptionCode.IncompatibleDatabaseStructure, $"Client: {_assemblyVersion}; Server: {dsVersion}");
+                        throw new DataServiceException(DataServiceExceptionCode.VersionConflict, $"Client: {_assemblyVersion}; Server: {dsVersion}");
                     }
                 }
 
@@ -370,7 +370,7 @@ namespace SolviTo.DataService
                     return false;
                 }
 
-                throw new DataServiceException(DataServiceExceptionCode.Generic);
+                throw new DataServiceException(DataServiceExceptionCode.General);
             }
 
             if (response.StatusCode == HttpStatusCode.NotFound)
@@ -378,7 +378,7 @@ namespace SolviTo.DataService
                 throw new DataServiceException(DataServiceExceptionCode.ServiceNotFound, "Unable to login. Service not found at " + _uri);
             }
 
-            throw new DataServiceException(DataServiceExceptionCode.Generic);
+            throw new DataServiceException(DataServiceExceptionCode.General);
         }
 
         protected async Task<T> HandleResponseWithException<T>(HttpResponseMessage response, CancellationToken cancellationToken = default)
@@ -414,12 +414,12 @@ namespace SolviTo.DataService
                 {
                     switch (result.StatusCode)
                     {
-                        case ResponseStatusCode.Business:
+                        case ResponseStatusCode.BusinessError:
                             throw new SolviTo.Business.BusinessException(result.BusinessError, result.Message, true);
-                        case ResponseStatusCode.Pos:
+                        case ResponseStatusCode.PosError:
                             throw new SolviTo.Pos.PosException(result.PosError, result.Message, true);
                         default:
-                            throw new DataServiceException(DataServiceExceptionCode.Generic, result.Message);
+                            throw new DataServiceException(DataServiceExceptionCode.General, result.Message);
                     }
                 }
 
@@ -428,7 +428,7 @@ namespace SolviTo.DataService
 
             if (response.StatusCode == HttpStatusCode.Unauthorized)
             {
-                throw new DataServiceException(DataServiceExceptionCode.Unauthenticated);
+                throw new DataServiceException(DataServiceExceptionCode.Unauthorized);
             }
 
             if (response.StatusCode == HttpStatusCode.NotFound)
@@ -441,7 +441,7 @@ namespace SolviTo.DataService
                 // A 500 body is read as an Error; if the server returns no such body, the
                 // deserialized object may be null and reading ExceptionMessage would fail.
                 var error = await response.Content.ReadAsAsync<Error>(cancellationToken);
-                throw new DataServiceException(DataServiceExceptionCode.Generic, error.ExceptionMessage);
+                throw new DataServiceException(DataServiceExceptionCode.General, error.ExceptionMessage);
             }
 
             // Unhandled status codes dump the full response and body to the debug callback before
@@ -449,7 +449,7 @@ namespace SolviTo.DataService
             this.Debug(response.ToString());
             this.Debug(await response.Content.ReadAsStringAsync());
 
-            throw new DataServiceException(DataServiceExceptionCode.Generic);
+            throw new DataServiceException(DataServiceExceptionCode.General);
         }
 
         protected async Task<System.IO.Stream> HandleStreamResponse(HttpResponseMessage response, CancellationToken cancellationToken = default)
@@ -463,7 +463,7 @@ namespace SolviTo.DataService
 
             if (response.StatusCode == HttpStatusCode.Unauthorized)
             {
-                throw new DataServiceException(DataServiceExceptionCode.Unauthenticated);
+                throw new DataServiceException(DataServiceExceptionCode.Unauthorized);
             }
 
             if (response.StatusCode == HttpStatusCode.NotFound)
@@ -474,13 +474,13 @@ namespace SolviTo.DataService
             if (response.StatusCode == HttpStatusCode.InternalServerError)
             {
                 var error = await response.Content.ReadAsAsync<Error>(cancellationToken);
-                throw new DataServiceException(DataServiceExceptionCode.Generic, error.ExceptionMessage);
+                throw new DataServiceException(DataServiceExceptionCode.General, error.ExceptionMessage);
             }
 
             this.Debug(response.ToString());
             this.Debug(await response.Content.ReadAsStringAsync());
 
-            throw new DataServiceException(DataServiceExceptionCode.Generic);
+            throw new DataServiceException(DataServiceExceptionCode.General);
         }
 
         #region IDisposable Support

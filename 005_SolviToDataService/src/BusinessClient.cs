@@ -18,7 +18,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of Users.
         /// </summary>
-        public async Task<IEnumerable<User>> GetUserList(Filter.UserListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<User>> GetUserList(SolviTo.Business.Filter.UserListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getuserlist";
             // Every list call follows this pattern: POST the filter as JSON, then pass the
@@ -31,7 +31,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of UserConfigs.
         /// </summary>
-        public async Task<IEnumerable<UserConfig>> GetUserConfigList(Filter.UserConfigListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<UserConfig>> GetUserConfigList(SolviTo.Business.Filter.UserConfigListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getuserconfiglist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -41,7 +41,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of external Users.
         /// </summary>
-        public async Task<IEnumerable<User>> GetExternalUserList(Filter.UserListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<User>> GetExternalUserList(SolviTo.Business.Filter.UserListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getexternaluserlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -51,7 +51,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of external UserConfigs.
         /// </summary>
-        public async Task<IEnumerable<UserConfig>> GetExternalUserConfigList(Filter.UserConfigListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<UserConfig>> GetExternalUserConfigList(SolviTo.Business.Filter.UserConfigListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getexternaluserconfiglist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -65,7 +65,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of stocks.
         /// </summary>
-        public async Task<IEnumerable<Stock>> GetStockList(Filter.StockListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Stock>> GetStockList(SolviTo.Business.Filter.StockListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getstocklist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -79,7 +79,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of District.
         /// </summary>
-        public async Task<IEnumerable<District>> GetDistrictList(Filter.DistrictListFilter filter, CancellationToken cancellationToken = default)
+        public async Task<IEnumerable<District>> GetDistrictList(SolviTo.Business.Filter.DistrictListFilter filter, CancellationToken cancellationToken = default)
         {
             // The path is written in mixed case here, while the other paths in this class are all
             // lower case.
@@ -95,7 +95,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of receive orders.
         /// </summary>
-        public async Task<IEnumerable<ReceiveOrder>> GetReceiveOrderList(Filter.ReceiveOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<ReceiveOrder>> GetReceiveOrderList(SolviTo.Business.Filter.ReceiveOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getreceiveorderlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -105,7 +105,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get receive order based on ID.
         /// </summary>
-        public async Task<ReceiveOrder> GetReceiveOrderByID(int id, Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<ReceiveOrder> GetReceiveOrderByID(int id, SolviTo.Business.Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             // The order ID goes in the path and the OrderLineFilter goes in the JSON body. The
             // filter is used on this ID-based lookup as well, so it is still POSTed and not
@@ -122,7 +122,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of sales template orders.
         /// </summary>
-        public async Task<IEnumerable<SalesTemplateOrder>> GetSalesTemplateOrderList(Filter.SalesTemplateOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<SalesTemplateOrder>> GetSalesTemplateOrderList(SolviTo.Business.Filter.SalesTemplateOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getsalestemplateorderlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -132,7 +132,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get sales template order based on ID.
         /// </summary>
-        public async Task<SalesTemplateOrder> GetSalesTemplateOrderByID(int id, Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<SalesTemplateOrder> GetSalesTemplateOrderByID(int id, SolviTo.Business.Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             // The ID goes in the path and the line filter goes in the POST body, the same as the
             // other order-by-ID lookups.
@@ -148,7 +148,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of picking orders.
         /// </summary>
-        public async Task<IEnumerable<PickingOrder>> GetPickingOrderList(Filter.PickingOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<PickingOrder>> GetPickingOrderList(SolviTo.Business.Filter.PickingOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getpickingorderlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -158,7 +158,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get picking order based on ID.
         /// </summary>
-        public async Task<PickingOrder> GetPickingOrderByID(int id, Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<PickingOrder> GetPickingOrderByID(int id, SolviTo.Business.Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             // The ID goes in the path and the line filter goes in the POST body, the same as the
             // other order-by-ID lookups.
@@ -170,7 +170,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Update picking order.
         /// </summary>
-        public async Task<PickingOrder> UpdatePickingOrder(int id, Forms.PickingOrderForm form, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<PickingOrder> UpdatePickingOrder(int id, SolviTo.Business.Forms.PickingOrderForm form, CancellationToken cancellationToken = default(CancellationToken))
         {
             // The ID of the order to update goes in the path and the changes go in the form body.
             // The updated PickingOrder comes back as the result.
@@ -186,7 +186,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of inventory orders.
         /// </summary>
-        public async Task<IEnumerable<InventoryOrder>> GetInventoryOrderList(Filter.InventoryOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<InventoryOrder>> GetInventoryOrderList(SolviTo.Business.Filter.InventoryOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getinventoryorderlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -196,7 +196,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get inventory order based on ID.
         /// </summary>
-        public async Task<InventoryOrder> GetInventoryOrderByID(int id, Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<InventoryOrder> GetInventoryOrderByID(int id, SolviTo.Business.Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             // The ID goes in the path and the line filter goes in the POST body, the same as the
             // other order-by-ID lookups.
@@ -212,7 +212,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of relocation orders.
         /// </summary>
-        public async Task<IEnumerable<RelocationOrder>> GetRelocationOrderList(Filter.RelocationOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<RelocationOrder>> GetRelocationOrderList(SolviTo.Business.Filter.RelocationOrderFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getrelocationorderlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -222,7 +222,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get relocation order based on ID.
         /// </summary>
-        public async Task<RelocationOrder> GetRelocationOrderByID(int id, Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<RelocationOrder> GetRelocationOrderByID(int id, SolviTo.Business.Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             // The ID goes in the path and the line filter goes in the POST body, the same as the
             // other order-by-ID lookups.
@@ -257,7 +257,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Update head part of an order.
         /// </summary>
-        public async Task<Response> UpdateOrderHead(OrderIdentification order, Forms.UpdateOrderHeadForm form, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<Response> UpdateOrderHead(OrderIdentification order, SolviTo.Business.Forms.UpdateOrderHeadForm form, CancellationToken cancellationToken = default(CancellationToken))
         {
             var url = "v1/updateorderhead";
             var request = new UpdateOrderHeadRequest()
@@ -369,7 +369,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Create a sales order.
         /// </summary>
-        public async Task<OrderIdentification> CreateSalesOrder(Models.SalesOrder order, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<OrderIdentification> CreateSalesOrder(SolviTo.Business.Models.SalesOrder order, CancellationToken cancellationToken = default(CancellationToken))
         {
             // This sends the full SalesOrder. For the header only, CreateSalesOrderHead posts the
             // same model to a different endpoint.
@@ -385,7 +385,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Create a sales order header.
         /// </summary>
-        public async Task<OrderIdentification> CreateSalesOrderHead(Models.SalesOrder order, CancellationToken cancellationToken = default)
+        public async Task<OrderIdentification> CreateSalesOrderHead(SolviTo.Business.Models.SalesOrder order, CancellationToken cancellationToken = default)
         {
             // This calls the head-only endpoint. CreateSalesOrder sends the same SalesOrder model
             // to the full create endpoint. Both return the OrderIdentification that later calls
@@ -402,7 +402,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Create order line.
         /// </summary>
-        public async Task<int> CreateOrderLine(Models.SalesOrder order, OrderLine line, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<int> CreateOrderLine(SolviTo.Business.Models.SalesOrder order, OrderLine line, CancellationToken cancellationToken = default(CancellationToken))
         {
             var url = "v1/createorderline";
             // The whole SalesOrder model is sent as the order the new line belongs to. The int
@@ -419,7 +419,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Update order line.
         /// </summary>
-        public async Task<Response> UpdateOrderLine(OrderIdentification order, Forms.OrderLineForm line, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<Response> UpdateOrderLine(OrderIdentification order, SolviTo.Business.Forms.OrderLineForm line, CancellationToken cancellationToken = default(CancellationToken))
         {
             var url = "v1/updateorderline";
             var request = new UpdateOrderLineRequest()
@@ -434,7 +434,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of order lines on an order.
         /// </summary>
-        public async Task<IEnumerable<OrderLine>> GetOrderLines(OrderIdentification order, Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<OrderLine>> GetOrderLines(OrderIdentification order, SolviTo.Business.Filter.OrderLineFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             var url = "v1/getorderlines";
             // The order identification and the line filter are wrapped in one request object
@@ -472,7 +472,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of transactions.
         /// </summary>
-        public async Task<IEnumerable<Transaction>> GetTransactionList(Filter.TransactionListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Transaction>> GetTransactionList(SolviTo.Business.Filter.TransactionListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/gettransactionlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -486,7 +486,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of images.
         /// </summary>
-        public async Task<IEnumerable<ImageInfo>> GetImageList(Filter.ImageListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<ImageInfo>> GetImageList(SolviTo.Business.Filter.ImageListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getimagelist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -496,7 +496,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of product images.
         /// </summary>
-        public async Task<IEnumerable<ProductImageInfo>> GetProductImageList(Filter.ProductImageListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<ProductImageInfo>> GetProductImageList(SolviTo.Business.Filter.ProductImageListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getproductimagelist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -506,7 +506,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of stock balance detail.
         /// </summary>
-        public async Task<IEnumerable<StockBalanceDetail>> GetStockBalanceDetailList(Filter.StockBalanceDetailListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<StockBalanceDetail>> GetStockBalanceDetailList(SolviTo.Business.Filter.StockBalanceDetailListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getstockbalancedetaillist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -560,7 +560,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of products.
         /// </summary>
-        public async Task<IEnumerable<Product>> GetProductList(Filter.ProductListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Product>> GetProductList(SolviTo.Business.Filter.ProductListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getproductlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -581,7 +581,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Create a new product.
         /// </summary>
-        public async Task<Product> CreateProduct(Forms.ProductForm product, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<Product> CreateProduct(SolviTo.Business.Forms.ProductForm product, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/createproduct";
             // The form is posted as the body, and the created Product is read back from the
@@ -597,7 +597,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Queue a print job for a printer.
         /// </summary>
-        public async Task<int> QueuePrintJob(Forms.PrintJobForm job, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<int> QueuePrintJob(SolviTo.Business.Forms.PrintJobForm job, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/queueprintjob";
             // The int returned is read from the response body as the result of queueing the job.
@@ -654,7 +654,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of Printers.
         /// </summary>
-        public async Task<IEnumerable<Printer>> GetPrinterList(Filter.PrinterListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Printer>> GetPrinterList(SolviTo.Business.Filter.PrinterListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getprinterlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -679,7 +679,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of terminals.
         /// </summary>
-        public async Task<IEnumerable<Terminal>> GetTerminalList(Filter.TerminalListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Terminal>> GetTerminalList(SolviTo.Business.Filter.TerminalListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getterminallist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -770,7 +770,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of reports.
         /// </summary>
-        public async Task<IEnumerable<Report>> GetReportList(Filter.ReportListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Report>> GetReportList(SolviTo.Business.Filter.ReportListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getreportlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -784,7 +784,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of Projects.
         /// </summary>
-        public async Task<IEnumerable<Project>> GetProjectList(Filter.ProjectListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<Project>> GetProjectList(SolviTo.Business.Filter.ProjectListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getprojectlist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);
@@ -809,7 +809,7 @@ namespace SolviTo.DataService
         /// <summary>
         /// Get a list of Project groups.
         /// </summary>
-        public async Task<IEnumerable<ProjectGroup>> GetProjectGroupList(Filter.ProjectGroupListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
+        public async Task<IEnumerable<ProjectGroup>> GetProjectGroupList(SolviTo.Business.Filter.ProjectGroupListFilter filter, CancellationToken cancellationToken = default(CancellationToken))
         {
             string url = "v1/getprojectgrouplist";
             var response = await PostAsJsonAsync(url, filter, cancellationToken);

@@ -1,6 +1,4 @@
-using SolviTo.DataService.Filters;
 using SolviTo.DataService.Models;
-using SolviTo.Pos.Core.Models;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -899,7 +897,7 @@ namespace SolviTo.DataService
             try
             {
                 // The body is copied straight into the caller's stream without buffering. A
-                // ModelNotFound DataServiceException is turned into a false return so callers can
+                // NotFound DataServiceException is turned into a false return so callers can
                 // treat a missing thumbnail as a normal outcome, while any HttpRequestException
                 // becomes an AccessDenied DataServiceException. If the copy fails partway, the
                 // caller's stream may already hold part of the image.
@@ -907,7 +905,7 @@ namespace SolviTo.DataService
 
                 return true;
             }
-            catch (DataServiceException ex) when (ex.ExceptionCode == DataServiceExceptionCode.ModelNotFound)
+            catch (DataServiceException ex) when (ex.ExceptionCode == DataServiceExceptionCode.NotFound)
             {
                 return false;
             }
@@ -924,14 +922,14 @@ namespace SolviTo.DataService
 
             try
             {
-                // Same handling as the thumbnail download: ModelNotFound returns false, HTTP-level
+                // Same handling as the thumbnail download: NotFound returns false, HTTP-level
                 // exceptions become AccessDenied, and any other DataServiceException passes
                 // through to the caller unchanged.
                 await (await HandleStreamResponse(response, cancellationToken)).CopyToAsync(stream, 81920, cancellationToken);
 
                 return true;
             }
-            catch (DataServiceException ex) when (ex.ExceptionCode == DataServiceExceptionCode.ModelNotFound)
+            catch (DataServiceException ex) when (ex.ExceptionCode == DataServiceExceptionCode.NotFound)
             {
                 return false;
             }

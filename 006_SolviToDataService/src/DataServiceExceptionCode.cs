@@ -13,5 +13,6 @@ namespace SolviTo.DataService
         NotFound = 8,
         VersionConflict = 16,
         ServiceNotFound = 32,
+        AccessDenied = 64,
     }
 }

@@ -48,11 +48,8 @@ namespace SolviTo.DataService
         [JsonProperty(Order = 2)]
         public BusinessError BusinessError { get; set; }
 
-        /// <summary>
-        /// Get-only, so it is set only through the POS error constructor.
-        /// </summary>
         [JsonProperty(Order = 3)]
-        public PosError PosError { get; }
+        public PosError PosError { get; set; }
 
         [JsonProperty(Order = 4)]
         public string Message { get; set; }

@@ -9,6 +9,18 @@ namespace SolviTo.DataService
         /// <summary>
         /// File storage
         /// </summary>
-        Files = 1001
+        Files = 1001,
+        /// <summary>
+        /// Client storage area.
+        /// </summary>
+        Client = 1002,
+        /// <summary>
+        /// Product (program update) storage area.
+        /// </summary>
+        Products = 1003,
+        /// <summary>
+        /// Customer storage area.
+        /// </summary>
+        Customer = 1004
     }
 }

@@ -334,7 +334,8 @@ namespace Syvidex
 
         public void Remove(string name)
         {
-            this.RemoveAt(this.IndexOf(name));
+            int i = this.IndexOf(name);
+            if (i >= 0) this.RemoveAt(i);
         }
 
         /// <summary>

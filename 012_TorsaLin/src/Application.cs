@@ -1,5 +1,4 @@
 using TorsaLin.Utils;
-using Plugin.Settings.Abstractions;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

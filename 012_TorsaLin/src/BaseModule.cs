@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Reflection;
-using Plugin.Settings.Abstractions;
 using Xamarin.Forms;
 using System.IO;
 using TorsaLin.Utils;

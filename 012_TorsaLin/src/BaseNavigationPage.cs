@@ -1,8 +1,6 @@
 using TorsaLin;
 using TorsaLin.DependencyServices;
-using TorsaLin.Settings;
 using TorsaLin.Utils;
-using TabletKit.Pages;
 using Xamarin.Forms;
 
 namespace TorsaLin
@@ -22,7 +20,8 @@ namespace TorsaLin
         Transparent,
         Green,
         Orange,
-        Red
+        Red,
+        Blue
     }
 
     public enum ToastPosition

@@ -4,7 +4,7 @@ using TorsaLin.ViewModels;
 namespace TorsaLin
 {
   /// <summary>
-  /// Button colour presets: white text, except black on yellow.
+  /// Button colour presets: white text, except black on yellow, gold and white.
   /// </summary>
   public static class ButtonColor
   {
@@ -13,8 +13,23 @@ namespace TorsaLin
     private static readonly Xamarin.Forms.Color _gray = Xamarin.Forms.Color.Gray;
     private static readonly Xamarin.Forms.Color _blue = Xamarin.Forms.Color.Blue;
     private static readonly Xamarin.Forms.Color _yellow = Xamarin.Forms.Color.Yellow;
+    private static readonly Xamarin.Forms.Color _orange = Xamarin.Forms.Color.Orange;
+    private static readonly Xamarin.Forms.Color _gold = Xamarin.Forms.Color.Gold;
+    private static readonly Xamarin.Forms.Color _white = Xamarin.Forms.Color.White;
 
-    public enum Color { Blue, Gray, Green, Red, Yellow }
+    /// <summary>
+    /// The role names share the value, and so the look, of the basic colour they stand for.
+    /// </summary>
+    public enum Color
+    {
+      Blue, Gray, Green, Red, Yellow, Orange, Gold, White,
+      Grey = Gray, Normal = Gray, Standard = Gray, Secondary = Gray, ClearAll = Gray,
+      Primary = Blue, MainTheme = Blue, Accent = Orange,
+      Accept = Green, Confirmation = Green, Positive = Green, Save = Green, FlatGreen = Green,
+      Cancel = Red, Delete = Red, Error = Red, Negative = Red, FlatRed = Red
+    }
+
+    public const Color SecondaryButtonStyle = Color.Secondary;
 
     /// <summary>
     /// The view-model overloads duplicate Apply and must be kept in step with it.
@@ -49,7 +64,7 @@ namespace TorsaLin
         button.BackgroundColor = _blue;
     }
 
-    public static void Blue(Button button) => Apply(button, Color.Blue);
+    public static void Blue(this Button button) => Apply(button, Color.Blue);
 
     public static void Yellow(ButtonGridButtonViewModel button)
     {
@@ -86,6 +101,18 @@ namespace TorsaLin
           button.TextColor = Xamarin.Forms.Color.White;
           button.BackgroundColor = _gray;
           break;
+        case Color.Orange:
+          button.TextColor = Xamarin.Forms.Color.White;
+          button.BackgroundColor = _orange;
+          break;
+        case Color.Gold:
+          button.TextColor = Xamarin.Forms.Color.Black;
+          button.BackgroundColor = _gold;
+          break;
+        case Color.White:
+          button.TextColor = Xamarin.Forms.Color.Black;
+          button.BackgroundColor = _white;
+          break;
       }
     }
 
@@ -110,6 +137,15 @@ namespace TorsaLin
           break;
         case Color.Gray:
           button.BackgroundColor = _gray;
+          break;
+        case Color.Orange:
+          button.BackgroundColor = _orange;
+          break;
+        case Color.Gold:
+          button.BackgroundColor = _gold;
+          break;
+        case Color.White:
+          button.BackgroundColor = _white;
           break;
       }
     }

@@ -1,5 +1,4 @@
 using Syvidex.IO;
-using Plugin.Settings.Abstractions;
 using System;
 
 namespace TorsaLin

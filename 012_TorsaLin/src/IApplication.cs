@@ -5,7 +5,10 @@ namespace TorsaLin
     public enum ApplicationType
     {
         Standard,
-        Custom
+        Custom,
+        GroundService,
+        TMA,
+        FT
     }
 
     /// <summary>

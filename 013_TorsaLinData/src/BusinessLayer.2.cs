@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using TorsaLin.Data.Internal;
 using TorsaLin.Data.Objects;
 using Newtonsoft.Json;
 using Xamarin.Forms;

@@ -9,8 +9,6 @@ using TorsaLin.DependencyServices;
 using Xamarin.Forms;
 using TorsaLin.Helpers;
 using System.Threading.Tasks;
-using TorsaLin.Data.SQLite;
-using TT_SQLite;
 
 namespace TorsaLin.Data
 {
@@ -110,14 +108,14 @@ namespace TorsaLin.Data
         }
 
         /// <summary>
-        /// With replace set, the whole table is swapped for the given rows. Otherwise each row is
+        /// With isReplace set, the whole table is swapped for the given rows. Otherwise each row is
         /// applied alone, with its own lock and connection. Other callers can run between rows, and
         /// if one row throws, the rows before it stay applied.
         /// </summary>
-        public static void UpdateOrReplace<TRow, TKey>(IEnumerable<TRow> rows, bool replace) where TRow : IUpdatable<TKey>, new()
+        public static void UpdateOrReplace<TRow>(IEnumerable<TRow> rows, bool isReplace) where TRow : IUpdatable, new()
         {
             // Replace ignores the Deleted flag, so flagged rows are inserted like any other row.
-            if (replace)
+            if (isReplace)
             {
                 Replace(rows);
                 return;
@@ -297,8 +295,9 @@ namespace TorsaLin.Data
             var builder = new QueryBuilder<Product>();
 
             // Null entries are skipped, and a null array gives no product filter. Each query
-            // becomes its own WHERE group, and the builder joins the groups with OR, as the
-            // summary of GetProducts says.
+            // becomes its own WHERE group, and the groups are joined with OR, as the summary of
+            // GetProducts says.
+            var groups = new WhereBuilder<Product>(QueryOperator.Or);
             foreach (var query in queries?.Where(x => x != null) ?? Enumerable.Empty<ProductQuery>())
             {
                 var whbuilder = new WhereBuilder<Product>(query.QueryOperator);
@@ -317,7 +316,7 @@ namespace TorsaLin.Data
                 whbuilder.Where(x => x.Info5, query.Info5, query.Info5Condition);
                 if (query.OnlyFavorite)
                 {
-                    whbuilder.Where(x => x.IsFavorite, true);
+                    whbuilder.Where<Product>(x => x.IsFavorite, true);
                 }
                 if (query.Gtin != null)
                 {
@@ -332,8 +331,9 @@ namespace TorsaLin.Data
                     }
                     whbuilder.Where<Gtin>(x => x.GtinNo, gtinNo, query.GtinCondition);
                 }
-                builder.Where(whbuilder);
+                groups.Where(whbuilder);
             }
+            builder.Where(groups);
 
             if (queries != null)
             {
@@ -984,9 +984,7 @@ namespace TorsaLin.Data
                     if (query != null)
                     {
                         qs = qs.Where(x => x.ID, query.ID, query.IDCondition);
-                        // Unlike the customer and product queries, Name is passed here without
-                        // lowercasing, although it is compared with NameLC.
-                        qs = qs.Where(x => x.NameLC, query.Name, query.NameCondition);
+                        qs = qs.Where(x => x.NameLC, query.Name?.ToLowerInvariant(), query.NameCondition);
                     }
 
                     // Get page
@@ -1045,7 +1043,7 @@ namespace TorsaLin.Data
                     if (query != null)
                     {
                         qs = qs.Where(x => x.ID, query.ID, query.IDCondition);
-                        qs = qs.Where(x => x.NameLC, query.Name, query.NameCondition);
+                        qs = qs.Where(x => x.NameLC, query.Name?.ToLowerInvariant(), query.NameCondition);
                     }
 
                     return qs.Count();
@@ -1520,8 +1518,8 @@ namespace TorsaLin.Data
                     var tq = db.Table<OrderLine>();
 
                     tq = tq.Where(x => x.OrderID == orderid);
-                    // Only ID ordering is applied. Any other orderby value returns lines in the
-                    // table's own order.
+                    // ID and product ID are sorted in SQL; product name is sorted below, once the
+                    // products are loaded.
                     if (orderby == OrderLineOrderBy.ID)
                     {
                         if (orderdir == OrderByDirection.Ascending)
@@ -1532,6 +1530,10 @@ namespace TorsaLin.Data
                         {
                             tq = tq.OrderByDescending(x => x.ID);
                         }
+                    }
+                    else if (orderby == OrderLineOrderBy.ProductID)
+                    {
+                        tq = orderdir == OrderByDirection.Ascending ? tq.OrderBy(x => x.ProductID) : tq.OrderByDescending(x => x.ProductID);
                     }
 
                     var orderlines = tq.ToList();
@@ -1546,6 +1548,11 @@ namespace TorsaLin.Data
                         {
                             item.OrderLineOption = db.Find<OrderLineOption>(item.OrderLineOptionID);
                         }
+                    }
+
+                    if (orderby == OrderLineOrderBy.ProductName)
+                    {
+                        orderlines = (orderdir == OrderByDirection.Ascending ? orderlines.OrderBy(x => x.Product?.Name) : orderlines.OrderByDescending(x => x.Product?.Name)).ToList();
                     }
 
                     return orderlines;
@@ -1607,7 +1614,7 @@ namespace TorsaLin.Data
                         // Each line's order is loaded through GetOrderByID, which takes the lock
                         // again on this thread. The filter on order type runs in memory.
                         var order = GetOrderByID(item.OrderID);
-                        if (order.Type == ordertype)
+                        if (order?.Type == ordertype)
                         {
                             filteredorderlines.Add(item);
                         }

@@ -11,6 +11,8 @@ namespace TorsaLin.Data
 
         Address1,
 
-        Address2
+        Address2,
+
+        AccountNo = ID
     }
 }

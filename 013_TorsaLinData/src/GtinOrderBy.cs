@@ -7,6 +7,8 @@ namespace TorsaLin.Data
     {
         ProdID,
 
-        GtinNo
+        GtinNo,
+
+        ProductID = ProdID
     }
 }

@@ -7,6 +7,10 @@ namespace TorsaLin.Data
     {
         Ascending,
 
-        Descending
+        Descending,
+
+        Asc = Ascending,
+
+        Desc = Descending
     }
 }

@@ -5,6 +5,10 @@ namespace TorsaLin.Data
     /// </summary>
     public enum OrderLineOrderBy
     {
-        ID = 1
+        ID = 1,
+        LineNo = ID,
+        LineIndex = ID,
+        ProductID = 2,
+        ProductName = 3
     }
 }

@@ -11,6 +11,10 @@ namespace TorsaLin.Data
         FullyCompleted = 2,
         Canceled = 3,
 
+        Complete = FullyCompleted,
+        Closed = FullyCompleted,
+        Stored = FullyCompleted,
+
         Template = 10,
     }
 }

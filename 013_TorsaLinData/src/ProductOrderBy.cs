@@ -7,6 +7,10 @@ namespace TorsaLin.Data
     {
         ID,
 
-        Name
+        Name,
+
+        Default = ID,
+
+        NameAscending = Name
     }
 }

@@ -6,7 +6,9 @@ namespace TorsaLin.Data
     public enum QueryOperator
     {
         And,
-        Or
+        Or,
+        AND = And,
+        Default = And
     }
 
     public enum QueryStringCondition
@@ -15,7 +17,16 @@ namespace TorsaLin.Data
         Contains,
         EndsWith,
         StartsWith,
-        IgnoreLast
+        IgnoreLast,
+        ExactMatchIgnoringZeros,
+        Equal = Equals,
+        EQUAL = Equals,
+        ExactMatch = Equals,
+        CONTAINS = Contains,
+        Like = Contains,
+        BeginsWith = StartsWith,
+        BeginingLike = StartsWith,
+        StartWith = StartsWith
     }
 
 }

@@ -6,7 +6,6 @@ using SQLite;
 
 namespace TorsaLin.Data
 {
-    using TorsaLin.Data.Internal;
 
     internal static class SQLiteConnectionExtensions
     {

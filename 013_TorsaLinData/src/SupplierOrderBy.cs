@@ -7,6 +7,8 @@ namespace TorsaLin.Data
     {
         ID,
 
-        Name
+        Name,
+
+        ID_ASC = ID
     }
 }

@@ -7,6 +7,14 @@ namespace TorsaLin.Data
     {
         NotSent = 0,
 
-        Sent = 9
+        Sent = 9,
+
+        EMPTY = NotSent,
+
+        Synchronized = Sent,
+
+        KeepOnDevice = Sent,
+
+        OK = Sent
     }
 }

@@ -29,7 +29,7 @@ namespace TorsaLin.DataService
         public async Task<IList<StockBalance>> GetStockBalance(
             int? stockid = null,
             string stocklocation = null,
-            string productid = null,
+            string productId = null,
             CancellationToken cancellationToken = default(CancellationToken))
         {
             try
@@ -38,7 +38,7 @@ namespace TorsaLin.DataService
                 // it returns at once.
                 await Login(cancellationToken);
 
-                var response = await _client.GetStockBalance(stockid, stocklocation, productid, cancellationToken);
+                var response = await _client.GetStockBalance(stockid, stocklocation, productId, cancellationToken);
 
                 return response.Content.Select(x => new StockBalance
                 {
@@ -101,7 +101,7 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.FileGetList(storageType, path, mask, cancellationToken);
 
-                if (response.StatusCode == ResponseStatusCode.OK)
+                if (response.StatusCode == ResponseStatusCode.Success)
                 {
                     return response.Content.Select(x => x.Name).ToList();
                 }
@@ -148,7 +148,7 @@ namespace TorsaLin.DataService
                 // this method's parameter order.
                 var response = await _client.FileSend(storageType, destination, stream, overwrite, cancellationToken);
 
-                if (response.StatusCode != ResponseStatusCode.OK)
+                if (response.StatusCode != ResponseStatusCode.Success)
                 {
                     throw new Exception(response.Message ?? response.StatusCode.ToString());
                 }

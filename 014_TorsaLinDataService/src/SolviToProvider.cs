@@ -75,14 +75,14 @@ namespace TorsaLin.DataService
             {
                 bool loginResult = false;
 
-                // Local users and Active Directory users log in with name and password. Any other
+                // Credential users and external users log in with name and password. Any other
                 // mode logs in by user ID alone.
                 switch (_configuration.UserMode)
                 {
-                    case UserMode.Local:
+                    case UserMode.Credentials:
                         loginResult = await _client.LoginUser(_configuration.UserName, _configuration.UserPassword, cancellationToken);
                         break;
-                    case UserMode.ActiveDirectory:
+                    case UserMode.ExternalUser:
                         loginResult = await _client.LoginExternalUser(_configuration.UserName, _configuration.UserPassword, cancellationToken);
                         break;
                     default:

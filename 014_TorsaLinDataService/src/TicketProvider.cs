@@ -62,7 +62,7 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.GetTicketDetail(id, cancellationToken);
                 
-                if (response.StatusCode == ResponseStatusCode.OK)
+                if (response.StatusCode == ResponseStatusCode.Success)
                 {
                     return response.Content;
                 }
@@ -87,7 +87,7 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.GetTicketTeamworkers(id, cancellationToken);
 
-                if (response.StatusCode == ResponseStatusCode.OK)
+                if (response.StatusCode == ResponseStatusCode.Success)
                 {
                     return response.Content;
                 }
@@ -111,7 +111,7 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.GetTicketMessages(id, cancellationToken);
 
-                if (response.StatusCode == ResponseStatusCode.OK)
+                if (response.StatusCode == ResponseStatusCode.Success)
                 {
                     return response.Content;
                 }
@@ -135,7 +135,7 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.GetTicketAttachments(id, cancellationToken);
 
-                if (response.StatusCode == ResponseStatusCode.OK)
+                if (response.StatusCode == ResponseStatusCode.Success)
                 {
                     return response.Content;
                 }
@@ -159,7 +159,7 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.GetTicketWorklog(id, cancellationToken);
 
-                if (response.StatusCode == ResponseStatusCode.OK)
+                if (response.StatusCode == ResponseStatusCode.Success)
                 {
                     return response.Content;
                 }

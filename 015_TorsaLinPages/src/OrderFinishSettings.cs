@@ -1,14 +1,6 @@
 using TorsaLin.Views;
-using Acr.UserDialogs;
-using Poz1.NFCForms.Abstract;
-using TorsaLin.Printer;
-using TorsaLin.Printer.Barcode;
-using TorsaLin.Printer.Bluetooth;
-using TorsaLin.Printer.Tcp;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Data.Terminal;
-using SolviTo.DataService.Client;
 
 namespace TorsaLin.Pages
 {

@@ -6,6 +6,7 @@ namespace TorsaLin.Pages
     public enum PrinterType
     {
         UserSelect = 0,
+        NotSet = UserSelect,
         Network = 1,
         Bluetooth = 2
     }

@@ -4,7 +4,7 @@ using TorsaLin.Data.Objects;
 using TorsaLin.Pages.Views;
 using Xamarin.Forms;
 using TorsaLin.DataService.Objects;
-using SolviTo.Business.Models;
+using Package = SolviTo.Business.Models.Package;
 using System.Collections.Generic;
 
 namespace TorsaLin.Pages {

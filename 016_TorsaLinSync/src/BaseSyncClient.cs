@@ -1,5 +1,4 @@
 using TorsaLin.Data.Objects;
-using TorsaLin.Models;
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;

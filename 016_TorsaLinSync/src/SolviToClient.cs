@@ -7,8 +7,8 @@ using TorsaLin.Data.Objects;
 using TorsaLin.DataService;
 using TorsaLin.DependencyServices;
 using TorsaLin.Helpers;
-using TorsaLin.Models;
 using TorsaLin.Utils;
+using Log = TorsaLin.Utils.Log;
 using Syvidex;
 using System;
 using System.Collections.Generic;
@@ -120,7 +120,7 @@ namespace TorsaLin.Sync
                         await dsc.Login(solviToConfiguration.UserID);
                     statusAction?.Invoke(L10N.GetText("Text.Downloading configuration"));
                     var response = await dsc.TerminalConfigGet(ProductInformation.ApplicationID);
-                    if (response.StatusCode == ResponseStatusCode.OK)
+                    if (response.StatusCode == ResponseStatusCode.Success)
                     {
                         return new TerminalConfiguration()
                         {
@@ -272,7 +272,7 @@ namespace TorsaLin.Sync
 
                     statusAction?.Invoke(L10N.GetText("Text.Downloading configuration"));
                     var response = await dsc.Me();
-                    if (response.StatusCode == ResponseStatusCode.OK)
+                    if (response.StatusCode == ResponseStatusCode.Success)
                     {
                         return response.Content.ID;
                     }
@@ -311,7 +311,7 @@ namespace TorsaLin.Sync
                     // The alerts flag is added only when it is requested; otherwise the request
                     // keeps its default mask.
                     if (alertsPushNotificationMask)
-                        request.Mask |= PushNotificationMask.AllowAlerts;
+                        request.Mask |= PushNotificationMask.Alerts;
 
                     await client.SetPushNotificationToken(request);
                 }

@@ -11,9 +11,6 @@ using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.DataService;
 using TorsaLin.DependencyServices;
-using TorsaLin.DI;
-using TorsaLin.Exceptions;
-using TorsaLin.Models;
 using TorsaLin.Utils;
 using Newtonsoft.Json;
 using Xamarin.Forms;
@@ -21,11 +18,13 @@ using Contact = SolviTo.DataService.Objects.Contact;
 using Country = TorsaLin.Data.Objects.Country;
 using Customer = TorsaLin.Data.Objects.Customer;
 using Department = TorsaLin.Data.Objects.Department;
-using L10N = TorsaLin.Base.Translation.L10N;
+using L10N = TorsaLin.L10N;
+using Log = TorsaLin.Utils.Log;
 using OrderDeliveryType = TorsaLin.Data.Objects.OrderDeliveryType;
 using OrderGroup = TorsaLin.Data.Objects.OrderGroup;
 using OrderLine = SolviTo.DataService.Objects.OrderLine;
 using OrderLineOption = TorsaLin.Data.Objects.OrderLineOption;
+using OrderStatus = SolviTo.DataService.Objects.OrderStatus;
 using Product = TorsaLin.Data.Objects.Product;
 using ProductImageInfo = TorsaLin.Data.Objects.ProductImageInfo;
 using PurchaseOrder = SolviTo.DataService.Objects.PurchaseOrder;
@@ -34,6 +33,7 @@ using Stock = SolviTo.DataService.Objects.Stock;
 using SyncClient = SolviTo.DataService.SyncClient;
 using Transaction = SolviTo.DataService.Objects.Transaction;
 using User = TorsaLin.Data.Objects.User;
+using VatGroup = TorsaLin.Data.Objects.VatGroup;
 
 
 namespace TorsaLin.Sync
@@ -346,7 +346,7 @@ namespace TorsaLin.Sync
 			{
 				UpdateStatus(L10N.GetText("Text.Downloading products"));
 				var file = Path.Combine(FileSystem.CacheDirectory, "products.json");
-				using (var output = File.OpenWrite(file))
+				using (var output = File.Create(file))
 					await _client.SyncProductsStream<Product>(output, _modified, _limitProductToUser, cancellationToken: cancellationToken);
 
 				UpdateStatus(L10N.GetText("Text.Updating products"));
@@ -377,7 +377,7 @@ namespace TorsaLin.Sync
 		{
 			// Only LayoutBackground is mapped separately. Every other ProductImageType requests
 			// product images.
-			var imageType = productImageType == ProductImageType.LayoutBackground ? ImageType.LayoutBackground : ImageType.Product;
+			var imageType = productImageType == ProductImageType.LayoutBackground ? ImageType.LayoutBackground : ImageType.ProductImage;
 
 			try
 			{
@@ -973,9 +973,7 @@ namespace TorsaLin.Sync
 			}
 			catch (DataServiceException ex)
 			{
-				// Unlike most methods here, this rethrows a plain Exception. Callers that look for
-				// SyncException will not see it as one.
-				throw new Exception(L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode));
+				throw new SyncException(L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode), ex.ExceptionCode != DataServiceExceptionCode.AccessDenied);
 			}
 		}
 
@@ -1022,7 +1020,7 @@ namespace TorsaLin.Sync
 			}
 			catch (DataServiceException ex)
 			{
-				throw new Exception(L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode));
+				throw new SyncException(L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode), ex.ExceptionCode != DataServiceExceptionCode.AccessDenied);
 			}
 		}
 
@@ -1045,7 +1043,7 @@ namespace TorsaLin.Sync
 			}
 			catch (DataServiceException ex)
 			{
-				throw new Exception(L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode));
+				throw new SyncException(L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode), ex.ExceptionCode != DataServiceExceptionCode.AccessDenied);
 			}
 		}
 
@@ -1492,7 +1490,7 @@ namespace TorsaLin.Sync
 							Application.Instance.LocalConfiguration.SetDateTime("TerminalConfiguration.Modified", remoteConfig.Modified);
 							Application.Instance.LocalConfiguration.SetString("TerminalConfiguration.Name", remoteConfig.Name);
 							Application.Instance.LocalConfiguration.SetInteger("TerminalConfiguration.ID", remoteConfig.ID);
-							UpdateStatus(L10N.GetText("Text.FoundTerminalConfiguration", remoteConfig.Name));
+							UpdateStatus(string.Format(L10N.GetText("Text.FoundTerminalConfiguration"), remoteConfig.Name));
 							Log.Info(string.Format(L10N.GetText("Text.FoundTerminalConfiguration"), remoteConfig.Name));
 							// The configuration is reloaded after the new data and its details
 							// have been saved, so values read afterwards come from the new

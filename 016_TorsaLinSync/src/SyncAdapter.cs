@@ -9,6 +9,7 @@ namespace TorsaLin.Sync
     using Data.Objects;
     using Helpers;
     using Utils;
+    using Log = Utils.Log;
 
     /// <summary>
     /// Base for back-office connectors; subclasses supply login, each download step and the upload
@@ -135,22 +136,32 @@ namespace TorsaLin.Sync
 
             switch (order.Type)
             {
-                case OrderType.PurchaseOrder:
-                case OrderType.ReturnOrderPurchase:
+                case OrderType.Purchase:
+                case OrderType.Receive:
+                case OrderType.ReceiveOrder:
                     return await SyncPurchaseOrder(order, cancellationToken);
 
-                case OrderType.QuoteForCustomer:
-                case OrderType.SalesOrder:
-                case OrderType.InvoiceForCustomer:
-                case OrderType.PriceSheetForCustomer:
-                case OrderType.OfferForCustomer:
-                case OrderType.ProformaInvoice:
-                case OrderType.AgreementForCustomer:
+                case OrderType.Sale:
+                case OrderType.Dispatch:
+                case OrderType.PickOrder:
+                case OrderType.FirmOrder:
+                case OrderType.OrderFlight:
+                case OrderType.Delivery:
+                case OrderType.Shop:
+                case OrderType.CustomerPurchase:
                     return await SyncSalesOrder(order, cancellationToken);
 
-                case OrderType.InventoryAdjustment:
-                case OrderType.RequestProduction:
-                case OrderType.Production:
+                case OrderType.Count:
+                case OrderType.CountOrder:
+                case OrderType.StockMove:
+                case OrderType.DataCapture:
+                case OrderType.PriceAdjust:
+                case OrderType.PriceAdjustOrder:
+                case OrderType.FloorAssistance:
+                case OrderType.Label:
+                case OrderType.Leftover:
+                case OrderType.Return:
+                case OrderType.Withdrawal:
                     return await SyncInventoryOrder(order, cancellationToken);
 
                 default:

@@ -7,7 +7,6 @@ using TorsaLin.Helpers;
 using Module.HotelVoucherScan.Helpers;
 using Module.HotelVoucherScan.Resources.Strings;
 using Module.HotelVoucherScan.Views;
-using Syvidex.Core;
 using GARRETRA.DataService.Client;
 using GARRETRA.DataService.Core;
 using Xamarin.Forms;

@@ -7,7 +7,6 @@ using TorsaLin.DataService;
 using TorsaLin.DataService.Views;
 using TorsaLin.Elements;
 using TorsaLin.Views;
-using Syvidex.Helpers;
 using BRIRIVO.Common;
 using Xamarin.Forms;
 using Button = Xamarin.Forms.Button;

@@ -11,7 +11,6 @@ using GARRETRA.DataService.Api.HotelRoom;
 using GARRETRA.DataService.Api.Token;
 using GARRETRA.DataService.Api.Voucher;
 using GARRETRA.DataService.Api.VoucherFlight;
-using GARRETRA.DataService.Network;
 using Newtonsoft.Json;
 
 namespace GARRETRA.DataService.Client
@@ -191,6 +190,10 @@ namespace GARRETRA.DataService.Client
 			if ( _authorization != null )
 				request.Headers.Authorization = _authorization;
 
+			// The body is kept so that a retry after 401 sends it again in new content.
+			byte[] body = retry && request.Content != null ? await request.Content.ReadAsByteArrayAsync() : null;
+			MediaTypeHeaderValue contentType = request.Content?.Headers.ContentType;
+
 			try
 			{
 				Debug( request.Method + ": " + request.RequestUri );
@@ -202,7 +205,7 @@ namespace GARRETRA.DataService.Client
 				// reported as NotServiceEndpoint rather than parsed.
 				if ( !response.Headers.Contains("X-GarretraDataService-Version") )
 				{
-					throw new DataServiceException(DataServiceExceptionCode.NotServiceEndpoint);
+					throw new DataServiceException(DataServiceExceptionCode.ServiceNotFound);
 				}
 
 				if ( response.IsSuccessStatusCode )
@@ -221,13 +224,13 @@ namespace GARRETRA.DataService.Client
 						{
 							Method = request.Method,
 							RequestUri = request.RequestUri,
-							Content = request.Content
+							Content = body == null ? null : new ByteArrayContent(body)
 						};
+						if (request.Content != null)
+							request.Content.Headers.ContentType = contentType;
 
 						// Single retry: the flag is false here, so a second 401 falls through to
-						// the Unauthorized exception instead of recursing again. The original
-						// Content object is reused, which only works because it has not been
-						// disposed.
+						// the Unauthorized exception instead of recursing again.
 						return await SendRequestAsync<TResponse>(request, cancellationToken, retry: false);
 					}
 					throw new DataServiceException(DataServiceExceptionCode.Unauthorized);
@@ -260,15 +263,15 @@ namespace GARRETRA.DataService.Client
 						// The Detail then lists each field, e.g. "Invalid (Carrier: [required, too
 						// long])".
 						throw new DataServiceException( 
-							problem.Errors == null ? DataServiceExceptionCode.ServiceError : DataServiceExceptionCode.BadRequest, problem.Detail );
+							problem.Errors == null ? DataServiceExceptionCode.General : DataServiceExceptionCode.Parameters, problem.Detail );
 					}
 
-					throw new DataServiceException( DataServiceExceptionCode.ServiceError );
+					throw new DataServiceException( DataServiceExceptionCode.General );
 				}
 
 				Debug(response.ToString());
 				Debug(await response.Content.ReadAsStringAsync());
-				throw new DataServiceException(DataServiceExceptionCode.ServiceError);
+				throw new DataServiceException(DataServiceExceptionCode.General);
 			}
 			catch (TaskCanceledException)
 			{
@@ -276,11 +279,11 @@ namespace GARRETRA.DataService.Client
 			}
 			catch (HttpRequestException ex)
 			{
-				throw new DataServiceException(DataServiceExceptionCode.NetworkError, ex);
+				throw new DataServiceException(DataServiceExceptionCode.NetworkCommunication, ex);
 			}
 			catch ( Exception ex ) when( !(ex is DataServiceException) )
 			{
-				throw new DataServiceException( DataServiceExceptionCode.ServiceError, ex );
+				throw new DataServiceException( DataServiceExceptionCode.General, ex );
 			}
 		}
 

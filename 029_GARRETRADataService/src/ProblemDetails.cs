@@ -14,7 +14,7 @@ namespace GARRETRA.DataService
 
         public string Detail { get; set; }
 
-        public Guid TraceId { get; set; }
+        public string TraceId { get; set; }
 
         /// <summary>
         /// Can be null when the failure has no per-field errors.

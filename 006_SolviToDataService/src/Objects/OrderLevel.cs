@@ -18,6 +18,10 @@ namespace SolviTo.DataService.Objects
         /// <summary>
         /// Has transactions.
         /// </summary>
-        HasTransactions = 1
+        HasTransactions = 1,
+        /// <summary>
+        /// Full order.
+        /// </summary>
+        Full = 2
     }
 }

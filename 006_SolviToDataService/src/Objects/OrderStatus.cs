@@ -24,6 +24,10 @@ namespace SolviTo.DataService.Objects
         /// <summary>
         /// Order is canceled.
         /// </summary>
-        Canceled = 3
+        Canceled = 3,
+        /// <summary>
+        /// Order is visible.
+        /// </summary>
+        Visible = 4
     }
 }

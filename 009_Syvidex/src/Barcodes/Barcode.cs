@@ -58,7 +58,7 @@ namespace Syvidex.Barcodes
         public static BarcodeSymbology Identify(string code)
         {            
             BarcodeSymbology symbology = BarcodeSymbology.None;
-            if (code.Length >= 2)
+            if (code.Length >= 3)
             {
                 // A symbology identifier is the prefix character followed by a letter and a
                 // modifier digit, for example "]C1".
@@ -116,9 +116,8 @@ namespace Syvidex.Barcodes
         /// <param name="code">The barcode string with identifier.</param>
         public static string RemoveIdentifier(string code)
         {
-            // Only the ']' form is removed, always three characters. A code starting with '¨' is
-            // identified but kept in full.
-            if (code.StartsWith("]") && code.Length >= 3)
+            // The identifier is always three characters, with either prefix.
+            if ((code.StartsWith("]") || code.StartsWith("¨")) && code.Length >= 3)
             {
                 code = code.Remove(0, 3);
             }

@@ -28,5 +28,7 @@ namespace Syvidex.Barcodes
 		PackagingDate,
 		TransactionTemplate,
 		Tare,
+		ProductNumber = Product,
+		ManufacturingBatchNumber = Batch,
 	}
 }

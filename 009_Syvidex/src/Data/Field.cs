@@ -21,7 +21,7 @@ namespace Syvidex.Data {
 			NumberFormatInfo.NumberDecimalSeparator = ".";
 		}
 		public Field(string name) : this(name, string.Empty, DataType.None) { }
-		public Field(string name, string value) : this(name, value, DataType.None) { }
+		public Field(string name, string value) : this(name, value, DataType.None) { isnull = value == null; }
 		public Field(string name, DataType datatype) : this(name, string.Empty, datatype) { }
 		public Field(FieldDefinition definition) : this(definition.Name, string.Empty, definition.DataType) { }
 		public Field(IFieldDefinition definition) : this(definition.Name, string.Empty, definition.DataType) { }

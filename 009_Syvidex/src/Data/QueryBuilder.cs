@@ -159,7 +159,6 @@ namespace Syvidex.Data {
 				+ (Wheres.Count>0 ? " WHERE " + Wheres.GetNamesAndValues(QueryFieldCollection.NameAndValueMode.Where) : string.Empty);
 		}
 		public string GetSelectStatement() {
-			CheckFields();
 			return "SELECT " + (Fields.Count==0 ? "*" : Fields.GetSelectNames()) + " FROM " + GetTableName() + GetNoLock() + GetApplyList() + GetJoinList()
 				+ (Wheres.Count>0 ? " WHERE " + Wheres.GetNamesAndValues(QueryFieldCollection.NameAndValueMode.Where) : string.Empty)
         + GetGroupBy() + GetHaving() + GetOrderBy();

@@ -203,7 +203,7 @@ namespace Syvidex.IO
 	                    else if (section != null)
 						{
 		                    string variablename = Function.ExtractToken(ref line, '=').TrimEnd();
-			                section.Add(variablename, line.Length > 0 ? line.Remove(0, 1) : string.Empty);
+			                section.Add(variablename, line);
 		            	}
 	                }
 	            }

@@ -141,7 +141,7 @@ namespace Syvidex.IO
 		#endregion
 
         #region Properties
-        private Encoding __encoding = Encoding.Default;
+        private Encoding __encoding = Encoding.Default.IsSingleByte ? Encoding.Default : Encoding.Latin1;
         public virtual Encoding Encoding
         {
             get { return __encoding; }

@@ -87,9 +87,10 @@ namespace Syvidex.Net
 			// The collection is created once here and is never replaced, so callers may add
 			// conversions before or after connecting.
 			byteconvertions = new ByteConvertionCollection();
-			this.server = server;
-			this.user = user;
-			this.password = password;
+			// Empty values keep the "localhost"/"anonymous" defaults.
+			if (!string.IsNullOrEmpty(server)) this.server = server;
+			if (!string.IsNullOrEmpty(user)) this.user = user;
+			if (!string.IsNullOrEmpty(password)) this.password = password;
 		}
 
 		/// <summary>

@@ -680,8 +680,6 @@ namespace Syvidex.Scripting
 
     #region Delegates & EventHandlers
 
-    public enum LineScriptIdentifierType { Variable, Macro };
-
     public class LineScriptEventArgs : EventArgs
     {
         private LineScriptIdentifierType type;
@@ -713,7 +711,6 @@ namespace Syvidex.Scripting
         public string Parameters { get { return parameters; } }
     }
 
-    public delegate string LineScriptMacro(object sender, IVariables parameters);
     #endregion
 
 }

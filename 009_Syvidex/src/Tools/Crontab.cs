@@ -65,8 +65,9 @@ namespace Syvidex.Tools
 
                 if (baseItem.Count() > 0)
                 {
+                    // A single start value ("5/15") runs to the end of the field's range.
                     var bfirst = baseItem.First();
-                    var blast = baseItem.Last();
+                    var blast = baseItem.Count == 1 && !part[0].Contains("-") ? maxValue : baseItem.Last();
 
                     for (int i = bfirst; i <= blast; i+= interval )
                     {
@@ -176,14 +177,29 @@ namespace Syvidex.Tools
         /// </summary>
         public List<DateTime> GetNextOccurrences(DateTime startTime, DateTime endTime)
         {
+            return GetOccurrences(startTime, endTime, int.MaxValue);
+        }
+
+        private List<DateTime> GetOccurrences(DateTime startTime, DateTime endTime, int maxCount)
+        {
             var r = new List<DateTime>();
             // Seconds are dropped, so a start time within a minute still includes that minute.
             var d = new DateTime(startTime.Year, startTime.Month, startTime.Day, startTime.Hour, startTime.Minute, 0);
 
-            // The end is exclusive. The search steps one minute at a time, so one day costs 1440
-            // evaluations.
-            while(d < endTime)
+            // The end is exclusive. Days and hours that cannot match are skipped whole, so a start
+            // far in the past (DateTime.MinValue) does not step through every minute.
+            while(d < endTime && r.Count < maxCount)
             {
+                if (!months.Contains(d.Month) || !days.Contains(d.Day) || !weekdays.Contains((int)d.DayOfWeek))
+                {
+                    d = d.Date.AddDays(1);
+                    continue;
+                }
+                if (!hours.Contains(d.Hour))
+                {
+                    d = d.Date.AddHours(d.Hour + 1);
+                    continue;
+                }
                 if (Evaluate(d))
                 {
                     r.Add(d);
@@ -199,8 +215,8 @@ namespace Syvidex.Tools
         /// </summary>
         public DateTime? GetNextOccurrence(DateTime startTime, DateTime endTime)
         {
-            // Builds the full list first; the earliest entry comes first.
-            var r = GetNextOccurrences(startTime, endTime);
+            // Stops at the earliest occurrence.
+            var r = GetOccurrences(startTime, endTime, 1);
          
             if (r.Count > 0)
             {

@@ -6,15 +6,16 @@ namespace TorsaLin.Barcode
 		/// First member, so an unset Symbology reads as Unknown.
 		/// </summary>
 		Unknown,
-		PDF417,
-		EAN13,
-		QRCODE,
-		CODE128,
-		AZTECCODE,
-		GS1,
-		CODE39,
-		CODE93,
-		UPCA,
-		GS1128
+		Pdf417,
+		Ean13,
+		QrCode,
+		Code128,
+		AztecCode,
+		Gs1,
+		Code39,
+		Code93,
+		Upca,
+		Gs1128,
+		GS1DataBar
 	}
 }

@@ -193,7 +193,7 @@ namespace TorsaLin.Elements
 			int index = e.OldStartingIndex < Items.Count ? e.OldStartingIndex : Items.Count;
 			foreach (object item in e.OldItems)
 			{
-				((ObservableCollection<string>)Items).RemoveAt(index--);
+				((ObservableCollection<string>)Items).RemoveAt(index);
 			}
 		}
 

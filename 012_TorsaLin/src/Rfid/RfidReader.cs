@@ -1,4 +1,3 @@
-using Plugin.BLE;
 using System;
 using Xamarin.Forms;
 

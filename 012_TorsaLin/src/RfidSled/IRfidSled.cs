@@ -28,9 +28,9 @@ namespace TorsaLin.RfidSled
 
     public enum RfidSledStatus
     {
-        Disconnected,
-        Idle,
-        Busy
+        Error,
+        Connected,
+        Connecting
     }
     
     /// <summary>

@@ -72,7 +72,7 @@ namespace TorsaLin.RfidSled
 				IsBusy = true;
 				_cancellationTokenSource = new CancellationTokenSource();
 
-				OnStatusChanged(RfidSledStatus.Busy, "Connecting", "Discovering RFID readers");
+				OnStatusChanged(RfidSledStatus.Connecting, "Connecting", "Discovering RFID readers");
 
 				if (Device.RuntimePlatform == Device.Android)
 				{
@@ -93,7 +93,7 @@ namespace TorsaLin.RfidSled
 
 					if (status1 != PermissionStatus.Granted)
 					{
-						OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "Needs location permission");
+						OnStatusChanged(RfidSledStatus.Error, "Disconnected", "Needs location permission");
 						return;
 					}
 				}
@@ -121,7 +121,7 @@ namespace TorsaLin.RfidSled
 					// Short pause before reporting, presumably so the "Connecting" status stays
 					// visible briefly.
 					await Task.Delay(750);
-					OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "Bluetooth is off");
+					OnStatusChanged(RfidSledStatus.Error, "Disconnected", "Bluetooth is off");
 					return;
 				}
 
@@ -136,7 +136,7 @@ namespace TorsaLin.RfidSled
 
 				if (_devices.Count == 0)
 				{
-					OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "No readers found");
+					OnStatusChanged(RfidSledStatus.Error, "Disconnected", "No readers found");
 					return;
 				}
 
@@ -182,7 +182,7 @@ namespace TorsaLin.RfidSled
 
 					try
 					{
-						OnStatusChanged(RfidSledStatus.Busy, "Connecting", "Connecting to RFID rader");
+						OnStatusChanged(RfidSledStatus.Connecting, "Connecting", "Connecting to RFID rader");
 
 						IDevice device = await _adapter.ConnectToKnownDeviceAsync(selectedId.Value, cancellationToken: _cancellationTokenSource.Token);
 						await _reader.ConnectAsync(_adapter, device);
@@ -194,25 +194,25 @@ namespace TorsaLin.RfidSled
 						{
 							bool isConnected = await _initializationComplete.Task;
 
-							if (isConnected) OnStatusChanged(RfidSledStatus.Idle, "Connected", "Ready");
-							else OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "");
+							if (isConnected) OnStatusChanged(RfidSledStatus.Connected, "Connected", "Ready");
+							else OnStatusChanged(RfidSledStatus.Error, "Disconnected", "");
 
 							IsConnected = isConnected;
 						}
 					}
 					catch (Exception ex)
 					{
-						OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", ex.Message);
+						OnStatusChanged(RfidSledStatus.Error, "Disconnected", ex.Message);
 					}
 				}
 				else
 				{
-					OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "");
+					OnStatusChanged(RfidSledStatus.Error, "Disconnected", "");
 				}
 			}
 			catch (Exception ex)
 			{
-				OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", ex.Message);
+				OnStatusChanged(RfidSledStatus.Error, "Disconnected", ex.Message);
 			}
 			finally
 			{
@@ -247,7 +247,7 @@ namespace TorsaLin.RfidSled
 			{
 				// Detached in finally so it is always removed, even if the disconnect throws.
 				_reader.OnReaderStateChanged -= Reader_OnReaderStateChanged;
-				OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "");
+				OnStatusChanged(RfidSledStatus.Error, "Disconnected", "");
 			}
 		}
 
@@ -264,7 +264,7 @@ namespace TorsaLin.RfidSled
 
 			IsBusy = true;
 
-			OnStatusChanged(RfidSledStatus.Busy, "Inventory", "Scanning …");
+			OnStatusChanged(RfidSledStatus.Connecting, "Inventory", "Scanning …");
 
 			ConfigureInventory(config);
 			_reader.rfid.StartOperation(Operation.TAG_RANGING);
@@ -274,7 +274,7 @@ namespace TorsaLin.RfidSled
 		bool IRfidSled.StopInventory()
 		{
 			_reader.rfid.StopOperation();
-			OnStatusChanged(RfidSledStatus.Idle, "Connected", "Ready");
+			OnStatusChanged(RfidSledStatus.Connected, "Connected", "Ready");
 			IsBusy = false;
 			return true;
 		}
@@ -292,7 +292,7 @@ namespace TorsaLin.RfidSled
 			{
 				IsBusy = true;
 
-				OnStatusChanged(RfidSledStatus.Busy, "Write tag", "Scanning …");
+				OnStatusChanged(RfidSledStatus.Connecting, "Write tag", "Scanning …");
 
 				_writeFoundTid.Clear();
 				_writeEpcRunning = true;
@@ -332,7 +332,7 @@ namespace TorsaLin.RfidSled
 					return false;
 				}
 
-				OnStatusChanged(RfidSledStatus.Busy, "Write tag", "Writing …");
+				OnStatusChanged(RfidSledStatus.Connecting, "Write tag", "Writing …");
 
 				_reader.rfid.SetPowerLevel((uint)Math.Ceiling(config.WriteRFPowerPercent / 100.0 * _reader.rfid.GetActiveMaxPowerLevel()));
 				_reader.rfid.SetOperationMode(CSLibrary.Constants.RadioOperationMode.NONCONTINUOUS);
@@ -374,7 +374,7 @@ namespace TorsaLin.RfidSled
 			{
 				_writeEpcRunning = false;
 				IsBusy = false;
-				OnStatusChanged(RfidSledStatus.Idle, "Connected", "Ready");
+				OnStatusChanged(RfidSledStatus.Connected, "Connected", "Ready");
 			}
 			return false;
 		}
@@ -399,7 +399,7 @@ namespace TorsaLin.RfidSled
 
 			IsBusy = true;
 
-			OnStatusChanged(RfidSledStatus.Busy, "Geiger search", "Scanning …");
+			OnStatusChanged(RfidSledStatus.Connecting, "Geiger search", "Scanning …");
 
 			ConfigureInventory(config);
 			_reader.rfid.Options.TagSelected.flags = CSLibrary.Constants.SelectMaskFlags.ENABLE_SELECTED_LBT;
@@ -421,7 +421,7 @@ namespace TorsaLin.RfidSled
 		bool IRfidSled.StopGeiger()
 		{
 			_reader.rfid.StopOperation();
-			OnStatusChanged(RfidSledStatus.Idle, "Connected", "Ready");
+			OnStatusChanged(RfidSledStatus.Connected, "Connected", "Ready");
 			IsBusy = false;
 			return true;
 		}
@@ -489,12 +489,12 @@ namespace TorsaLin.RfidSled
 			switch (e.type)
 			{
 				case Constants.ReaderCallbackType.CONNECTED:
-					OnStatusChanged(RfidSledStatus.Busy, "Connecting", "Initializing RFID reader");
+					OnStatusChanged(RfidSledStatus.Connecting, "Connecting", "Initializing RFID reader");
 					break;
 
 				case Constants.ReaderCallbackType.DISCONNECTED:
 					IsConnected = false;
-					OnStatusChanged(RfidSledStatus.Disconnected, "Disconnected", "RFID reader disconnected");
+					OnStatusChanged(RfidSledStatus.Error, "Disconnected", "RFID reader disconnected");
 					break;
 			}
 		}

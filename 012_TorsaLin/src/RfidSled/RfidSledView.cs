@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Plugin.SimpleAudioPlayer;
 using TorsaLin.DependencyServices;
 using Syvidex;
 
@@ -115,13 +114,13 @@ namespace TorsaLin.RfidSled
 
                 switch (e.Status)
                 {
-                    case RfidSledStatus.Busy:
+                    case RfidSledStatus.Connecting:
                         Content.BackgroundColor = Color.Orange;
                         break;
-                    case RfidSledStatus.Idle:
+                    case RfidSledStatus.Connected:
                         Content.BackgroundColor = Color.LightGreen;
                         break;
-                    case RfidSledStatus.Disconnected:
+                    case RfidSledStatus.Error:
                         Content.BackgroundColor = Color.IndianRed;
                         // Appended after StatusText has been assigned above, so the hint is added
                         // once per event and never accumulates.

@@ -43,12 +43,12 @@ namespace TorsaLin.ViewModels
 
         /// <summary>
         /// Raises PropertyChanged only when the value differs under the default equality; onChanged
-        /// runs after the store and before the event.
+        /// runs after the store and before the event. Returns true when the value changed.
         /// </summary>
-        protected void SetProperty<T>(ref T backingStore, T value, [CallerMemberName]string propertyName = "", Action onChanged = null)
+        protected bool SetProperty<T>(ref T backingStore, T value, [CallerMemberName]string propertyName = "", Action onChanged = null)
         {
             if (EqualityComparer<T>.Default.Equals(backingStore, value))
-                return;
+                return false;
 
             backingStore = value;
 
@@ -56,6 +56,7 @@ namespace TorsaLin.ViewModels
                 onChanged();
 
             OnPropertyChanged(propertyName);
+            return true;
         }
 
         /// <summary>

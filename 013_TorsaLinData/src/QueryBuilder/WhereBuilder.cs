@@ -77,6 +77,10 @@ namespace TorsaLin.Data.QueryBuilder
                     if (value.Length > 0)
                         value = value.Substring(0, value.Length - 1);
                     break;
+                case QueryStringCondition.ExactMatchIgnoringZeros:
+                    // Leading zeros are ignored on both sides: "00123" matches "123".
+                    sql = "LTRIM(" + sql + ", '0') = LTRIM(?, '0')";
+                    break;
 				default:
 					throw new ArgumentException(string.Format("Unknown query string condition: {0}", condition), "condition");
 			}

@@ -49,6 +49,16 @@ namespace TorsaLin.DataService.Views
 		}
 
         /// <summary>
+        /// The form the modules call: showStockSelect is chooseStock. This page always logs in with
+        /// the configured credentials as soon as it appears and holds no password, so autoLogin
+        /// (spelt autologin by one caller) and savePassword have nothing to switch here.
+        /// </summary>
+        public BusinessProviderLoginPage(bool showStockSelect = false, bool autoLogin = false, bool autologin = false, bool savePassword = false)
+            : this(showStockSelect, false, 0)
+        {
+        }
+
+        /// <summary>
         /// When chooseStock is false no list is built, so Login skips downloading stocks and passes
         /// a null stock to Connected.
         /// </summary>
@@ -180,9 +190,9 @@ namespace TorsaLin.DataService.Views
 						throw new Exception(L10N.GetText("Error.Cannot limit stock list to user in current user mode (ExternalUser)"));
 					}
 					bool flag = false;
-					// User mode decides the credentials: UserName and UserPassword for User and
+					// User mode decides the credentials: UserName and UserPassword for Credentials and
 					// ExternalUser, otherwise UserID alone.
-					if (configuration.UserMode == UserMode.User)
+					if (configuration.UserMode == UserMode.Credentials)
 					{
 						flag = await this._provider.LoginUser(configuration.UserName, configuration.UserPassword, this._cancellationTokenSource.Token);
 					}

@@ -3,8 +3,7 @@ using System.Globalization;
 using System.Linq;
 using TorsaLin.Data.Objects;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using ImageIconResources = Icons.Toolbar;
+using ImageIconResources = TorsaLin.Icons.Toolbar;
 
 namespace TorsaLin.Pages.Elements
 {

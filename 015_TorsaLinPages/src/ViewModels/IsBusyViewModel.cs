@@ -17,7 +17,7 @@ namespace TorsaLin.Pages.ViewModels
                 SetProperty(ref isBusy, value, IsBusyPropertyName);
                 // IsNotBusy is derived from IsBusy, so its change must be raised too or bindings
                 // to it go stale.
-                OnPropertyChanged(nameof(IsNotBusy));
+                OnPropertyChanged("IsNotBusy");
             }
         }
     }

@@ -8,7 +8,6 @@ using Xamarin.Forms;
 using Poz1.NFCForms.Abstract;
 using System;
 using TorsaLin.Barcode;
-using NfcForms=Poz1.NFCForms;
 
 namespace TorsaLin.Pages.Views
 {

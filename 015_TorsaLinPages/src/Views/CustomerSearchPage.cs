@@ -2,10 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Syvidex.Extensions;
 using TorsaLin;
 using TorsaLin.Barcode;
-using TorsaLin.Collections;
+using MvvmHelpers;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;
@@ -236,9 +235,9 @@ namespace TorsaLin.Pages.Views
 					_newCustomerSearch = false;
 					_skip = 0;
 					QueryStringCondition condition = default(QueryStringCondition);
-					_customerQuery.ID = QueryHelper.ParseStringCondition(_txtCustNo.Text, ref condition, QueryStringCondition.EQUAL);
+					_customerQuery.ID = QueryHelper.ParseStringCondition(_txtCustNo.Text, out condition, QueryStringCondition.EQUAL);
 					_customerQuery.IDCondition = condition;
-					_customerQuery.Name = QueryHelper.ParseStringCondition(_txtCustNm.Text, ref condition, QueryStringCondition.CONTAINS);
+					_customerQuery.Name = QueryHelper.ParseStringCondition(_txtCustNm.Text, out condition, QueryStringCondition.CONTAINS);
 					_customerQuery.NameCondition = condition;
 				}
 
@@ -296,7 +295,7 @@ namespace TorsaLin.Pages.Views
         /// A scan fills whichever search field has focus. The resulting TextChanged starts a new
         /// search.
         /// </summary>
-        protected override Task OnBarcodeEvent(Barcode barcode)
+        protected override Task OnBarcodeEvent(Barcode.Barcode barcode)
         {
             if (_txtCustNo.IsFocused)
                 _txtCustNo.Text = barcode.BarcodeData;

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Receiving;
-using TorsaLin.Sending;
 using TorsaLin.ValueConverters;
 using TorsaLin.Views;
 using Xamarin.Forms;

@@ -48,7 +48,7 @@ namespace TorsaLin.Pages.Views
             if (!String.IsNullOrWhiteSpace(settings.Message))
             {
                 g.AddHeader(settings.Message);
-                g.AddSpacer();
+                g.AddSpacer(7);
             }
 
             if (settings.DeliveryType)

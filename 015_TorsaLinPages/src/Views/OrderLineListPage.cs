@@ -4,11 +4,9 @@ using System.Collections.Generic;
 
 using Xamarin.Forms;
 
-using Acr.UserDialogs;
 
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.DataService.Client;
 using TorsaLin.Sync;
 using TorsaLin.Pages.Elements;
 using TorsaLin.Views;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using TorsaLin.Cells;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using SolviTo.Business.Models;
-using TorsaLin.Cells;
 using TorsaLin.Views;
 using Xamarin.Forms;
 

@@ -1,13 +1,8 @@
 using System.Threading.Tasks;
-using TorsaLin.IO;
-using TorsaLin.IP;
-using TorsaLin.Extensions;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Pages.ViewModels;
+using TorsaLin.ViewModels;
 using Xamarin.Forms;
-using System.Resources;
-using TorsaLin.Behaviors;
 using System.Collections.Generic;
 
 namespace TorsaLin.Pages.Views

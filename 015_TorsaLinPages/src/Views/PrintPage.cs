@@ -28,7 +28,7 @@ namespace TorsaLin.Pages.Views
 		private IEnumerable<SolviTo.Business.Models.Printer> _printers;
 
 		private readonly Picker _cmbPrinterType;
-		private readonly Elements.ExtendedEntry _txtCopies;
+		private readonly TorsaLin.Elements.ExtendedEntry _txtCopies;
 
 		private readonly Label _lblPrinters;
 		private readonly Picker _cmbPrinters;
@@ -36,7 +36,7 @@ namespace TorsaLin.Pages.Views
 		private readonly Picker _cmbReports;
 
 		private readonly Label _lblBluetoothAddress;
-		private readonly Elements.ExtendedEntry _txtBluetoothAddress;
+		private readonly TorsaLin.Elements.ExtendedEntry _txtBluetoothAddress;
 
 		private readonly Button _btnClose;
 		private readonly Button _btnPrint;
@@ -80,7 +80,7 @@ namespace TorsaLin.Pages.Views
 			grid.Children.Add(_cmbPrinters, 1, rowIndex);
 
 			_lblBluetoothAddress = new Label { Text = L10N.GetText("Label.Bluetooth"), VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = FontSize.Small };
-			_txtBluetoothAddress = new Elements.ExtendedEntry
+			_txtBluetoothAddress = new TorsaLin.Elements.ExtendedEntry
 			{
 				Text = Application.Instance.GetLocalModuleConfiguration(typeof(T).Namespace).GetString("Printer.BTAddress", string.Empty),
 				MaxLength = 17,
@@ -99,7 +99,7 @@ namespace TorsaLin.Pages.Views
 			_cmbReports.SetBinding(VisualElement.IsEnabledProperty, "IsBusy", BindingMode.Default, new NegateBooleanConverter());
 			grid.AddView("Report", _cmbReports);
 
-			grid.AddView("NoOfCopies", _txtCopies = new Elements.ExtendedEntry
+			grid.AddView("NoOfCopies", _txtCopies = new TorsaLin.Elements.ExtendedEntry
 			{
 				Keyboard = Xamarin.Forms.Keyboard.Numeric,
 				Text = Math.Max(1, config.Copies).ToString(),

@@ -192,9 +192,9 @@ namespace TorsaLin.Pages.Views
             MediaFile file = null;
             try
             {
-                // The camera call receives maxSize 150; a CameraNotFoundException shows an alert,
+                // The camera call makes a 150 wide thumbnail; a CameraNotFoundException shows an alert,
                 // and other exceptions propagate to the caller.
-                file = await Camera.TakePhotoAsync(folder: "EditProduct", name: imageName, maxSize: 150);
+                file = await Camera.TakePhotoAsync(desiredName: "EditProduct", name: imageName, thumbWidth: 150);
             }
             catch (CameraNotFoundException cex)
             {
@@ -215,7 +215,7 @@ namespace TorsaLin.Pages.Views
             MediaFile file = null;
             try
             {
-                file = await Camera.PickPhotoAsync(maxSize: 150);
+                file = await Camera.PickPhotoAsync(thumbWidth: 150);
             }
             catch (GallaryNotAvailableException gex)
             {

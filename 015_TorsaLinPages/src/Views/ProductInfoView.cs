@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using TorsaLin.Data;
-using Poz1.NFCForms.Abstract;
 using Xamarin.Forms;
 using TorsaLin.Data.Objects;
 using TorsaLin.DataService;

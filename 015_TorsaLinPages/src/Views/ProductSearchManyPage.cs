@@ -4,11 +4,8 @@ using System.Threading.Tasks;
 using TorsaLin;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Plugin.Barcode.ScanditSDK;
-using TorsaLin.Printing;
 using TorsaLin.ValueConverters;
-using TorsaLin.Pages.Views.Controls;
-using TorsaLin.Pages.ViewModels;
+using TorsaLin.ViewModels;
 using Xamarin.Forms;
 using TorsaLin.Views;
 

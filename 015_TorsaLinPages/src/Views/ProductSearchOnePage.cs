@@ -3,13 +3,11 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Data.Operations;
 
-using TorsaLin.Pages.ViewModels;
+using TorsaLin.ViewModels;
 using TorsaLin.Views;
 
 namespace TorsaLin.Pages.Views
@@ -91,22 +89,22 @@ namespace TorsaLin.Pages.Views
 			lvwSearch.HeightRequest = 1;
 			lvwSearch.IsVisible = false;
 
-			sbSearch = new Elements.ExtendedSearchBar
+			sbSearch = new TorsaLin.Elements.ExtendedSearchBar
 			{
-				FontSize = Eos.Core.Fonts.FontSize.Medium,
+				FontSize = TorsaLin.FontSize.Medium,
 				Placeholder = "",
 			};
 			// The placeholder lists only the fields whose search switch is on. The same keys and
 			// defaults must stay in step with the checks in TextChanged.
-			if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdNm.Search", true))
+			if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdNm.Search", true))
 				sbSearch.Placeholder += T("Name").ToLower() + " ";
-			if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID.Search", true))
+			if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID.Search", true))
 				sbSearch.Placeholder += T("No.").ToLower() + " ";
-			if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID1.Search", true))
+			if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID1.Search", true))
 				sbSearch.Placeholder += T("No2.").ToLower() + " ";
-			if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.EpdNumber.Search", true))
+			if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.EpdNumber.Search", true))
 				sbSearch.Placeholder += T("EpdNo").ToLower() + " ";
-			if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.Gtin.Search", true))
+			if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.Gtin.Search", true))
 				sbSearch.Placeholder += T("Gtin").ToLower() + " ";
 			sbSearch.TextChanged += (s, e) =>
 			{
@@ -124,7 +122,7 @@ namespace TorsaLin.Pages.Views
 
 				// Text shorter than the configured minimum (default 1) behaves like an empty box,
 				// so no query runs on each of the first keystrokes.
-				if (e.NewTextValue.Length < Data.BusinessLayer.TerminalConfiguration.System.GetInteger("ProductSearchOne.MinLength", 1))
+				if (e.NewTextValue.Length < TorsaLin.TerminalConfiguration.System.GetInteger("ProductSearchOne.MinLength", 1))
 				{
 					gridEntry.IsVisible = true;
 
@@ -139,7 +137,7 @@ namespace TorsaLin.Pages.Views
 				// both start with the text appears twice, and up to 250 rows can come back with
 				// all five switches on.
 				IList<Product> products = null;
-				if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdNm.Search", true))
+				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdNm.Search", true))
 				{
 					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { Name = sbSearch.Text, NameCondition = QueryStringCondition.StartWith }, null, 50);
@@ -151,7 +149,7 @@ namespace TorsaLin.Pages.Views
 						foreach (Product p in leftProducts)
 							products.Add(p);
 				}
-				if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID.Search", true))
+				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID.Search", true))
 				{
 					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { ID = sbSearch.Text, IDCondition = QueryStringCondition.StartWith }, null, 50);
@@ -161,7 +159,7 @@ namespace TorsaLin.Pages.Views
 						foreach (Product p in leftProducts)
 							products.Add(p);
 				}
-				if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID1.Search", true))
+				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID1.Search", true))
 				{
 					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { ID1 = sbSearch.Text, ID1Condition= QueryStringCondition.StartWith }, null, 50);
@@ -171,7 +169,7 @@ namespace TorsaLin.Pages.Views
 						foreach (Product p in leftProducts)
 							products.Add(p);
 				}
-				if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.EpdNumber.Search", true))
+				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.EpdNumber.Search", true))
 				{
 					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { EpdNumber = sbSearch.Text, EpdNumberCondition = QueryStringCondition.StartWith }, null, 50);
@@ -184,7 +182,7 @@ namespace TorsaLin.Pages.Views
 				// Matching barcodes are turned into their products. A product with several
 				// matching barcodes is added once per barcode, and barcodes whose product is not
 				// found are skipped.
-				if (Data.BusinessLayer.TerminalConfiguration.System.GetBoolean("ProductSearchOne.Gtin.Search", true))
+				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.Gtin.Search", true))
 				{
 					var gql = new GtinQuery();
 					gql.GtinNo = sbSearch.Text;
@@ -212,61 +210,61 @@ namespace TorsaLin.Pages.Views
 			};
 
 			var row = 0;
-			lblProdID = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("ProdID")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblProdID = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("ProdID")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblProdID, 1, row);
 
 			row++;
-			lblProdNm = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("ProdNm")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblProdNm = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("ProdNm")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblProdNm, 1, row);
 
 			row++;
-			lblProdID1 = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("ProdID1")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblProdID1 = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("ProdID1")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblProdID1, 1, row);
 
 			row++;
-			lblPr1 = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("Pr1")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblPr1 = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("Pr1")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblPr1, 1, row);
 
 			row++;
-			lblInf1 = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PInf1")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblInf1 = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PInf1")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblInf1, 1, row);
 
 			row++;
-			lblInf2 = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PInf2")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblInf2 = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PInf2")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblInf2, 1, row);
 
 			row++;
-			lblInf3 = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PInf3")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblInf3 = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PInf3")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblInf3, 1, row);
 
 			row++;
-			lblUPcsD = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("UPcsD")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblUPcsD = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("UPcsD")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblUPcsD, 1, row);
 
 			row++;
-			lblEpdNo = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("EpdNo")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblEpdNo = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("EpdNo")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblEpdNo, 1, row);
 
 			row++;
-			lblPrGr = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
-			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PriceGroup")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small }, 0, row);
+			lblPrGr = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			gridEntry.Children.Add(new Label { Text = $"{L10N.GetText("PriceGroup")}:", VerticalOptions = LayoutOptions.CenterAndExpand, FontSize = TorsaLin.FontSize.Small }, 0, row);
 			gridEntry.Children.Add(lblPrGr, 1, row);
 
 			row++;
-			lblGtin = new Label { FontSize = Eos.Core.Fonts.FontSize.Small, FontAttributes = FontAttributes.Bold };
+			lblGtin = new Label { FontSize = TorsaLin.FontSize.Small, FontAttributes = FontAttributes.Bold };
 			lvwGtin = new ListView { ItemTemplate = new DataTemplate(typeof(TextCell)) };
 			lvwGtin.ItemTemplate.SetBinding(TextCell.TextProperty, "GtinNo");
 			lvwGtin.RowHeight = 30;
-			gridEntry.Children.Add(new Label {Text = $"{L10N.GetText("Gtin")}:", VerticalOptions = LayoutOptions.StartAndExpand, FontSize = Eos.Core.Fonts.FontSize.Small}, 0, row);
+			gridEntry.Children.Add(new Label {Text = $"{L10N.GetText("Gtin")}:", VerticalOptions = LayoutOptions.StartAndExpand, FontSize = TorsaLin.FontSize.Small}, 0, row);
 			gridEntry.Children.Add(lvwGtin, 1, row);
 
 			row++;

@@ -1,6 +1,5 @@
-using SolviTo.Business.Core;
 using TorsaLin.Barcode;
-using TorsaLin.Collections;
+using MvvmHelpers;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;
@@ -38,7 +37,7 @@ namespace TorsaLin.Pages.Views
 
         private readonly ToolbarItem _selectAllToolbarItem;
 
-        private readonly ViewModels.IsBusyViewModel _model;
+        private readonly TorsaLin.ViewModels.IsBusyViewModel _model;
 
         private readonly ListView _listViewProducts;
         private readonly Entry _barcodeSearch;
@@ -85,7 +84,7 @@ namespace TorsaLin.Pages.Views
                 _multiProductCallback = config.Callback;
             }
 
-            _model = new ViewModels.IsBusyViewModel { Title = T("ProductSearch") };
+            _model = new TorsaLin.ViewModels.IsBusyViewModel { Title = T("ProductSearch") };
             this.BindingContext = _model;
 
             foreach (var item in _config.ToolbarItems)

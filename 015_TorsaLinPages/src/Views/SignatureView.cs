@@ -3,15 +3,12 @@ using System.IO;
 using System.Threading.Tasks;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Data.Packages;
 using TorsaLin.DataService;
-using TorsaLin.Pages.ViewModels;
 using TorsaLin.Pages.Views;
 using TorsaLin.Sync;
 using TorsaLin.Views;
 using Xamarin.Forms;
 using Syvidex;
-using TorsaLin.Lang;
 
 namespace TorsaLin.Pages.Views
 {

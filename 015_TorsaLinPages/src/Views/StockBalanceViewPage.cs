@@ -1,17 +1,15 @@
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using TorsaLin.Controls;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.DataService;
 using TorsaLin.DataService.Objects;
-using TorsaLin.Pages.ViewModels;
+using TorsaLin.ViewModels;
 using TorsaLin.ValueConverters;
 using TorsaLin.Views;
 using Xamarin.Forms;
 using Syvidex;
-using TorsaLin.Lang;
 
 namespace TorsaLin.Pages.Views
 {

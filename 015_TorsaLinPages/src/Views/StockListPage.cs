@@ -1,18 +1,14 @@
 using System;
-using TorsaLin.Controls;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Data.Packages;
 using TorsaLin.DataService;
 using TorsaLin.DataService.Objects;
-using TorsaLin.Pages.ViewModels;
 using TorsaLin.ValueConverters;
 using TorsaLin.Views;
 using Xamarin.Forms;
 using Syvidex;
 using System.Collections.Generic;
 using System.Threading.Tasks;
-using TorsaLin.Lang;
 
 namespace TorsaLin.Pages.Views
 {

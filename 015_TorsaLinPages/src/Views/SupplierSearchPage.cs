@@ -1,7 +1,6 @@
-using TorsaLin.Collections;
+using MvvmHelpers;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
-using TorsaLin.Pages.ViewModels;
 using TorsaLin.ValueConverters;
 using TorsaLin.ViewModels;
 using TorsaLin.Views;

@@ -1,7 +1,6 @@
 using Xamarin.Forms;
 
 using TorsaLin.ViewModels;
-using TorsaLin.Data.DefaultRepositories;
 
 namespace TorsaLin.Sync.Views
 {

@@ -278,7 +278,7 @@ namespace Module.DrariNo.Views
 							var label = new PrintLabelReportParameters
 							{
 								ReportID = Module.Current.Configuration.GetInteger(_printService.IsPrinterLocal ? "Local.ReportID" : "Remote.ReportID"),
-								Order = new OrderIdentification(SolviTo.Business.OrderType.OrderFlight, OrderLevel.OrderOnly) { ID = order.ExternalID.ToInt32() }
+								Order = new OrderIdentification(SolviTo.Business.OrderType.OrderFlight, OrderLevel.Level0) { ID = order.ExternalID.ToInt32() }
 							};
 
 							// Printing retries on its own, apart from the sync. A failed print

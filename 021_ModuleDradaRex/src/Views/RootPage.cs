@@ -12,7 +12,6 @@ using TorsaLin.Helpers;
 using TorsaLin.ViewModels;
 using TorsaLin.Views;
 using Syvidex;
-using Syvidex.Helpers;
 using BRIRIVO.Common;
 using Xamarin.Forms;
 

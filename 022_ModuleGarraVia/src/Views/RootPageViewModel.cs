@@ -10,7 +10,6 @@ using TorsaLin.Utils;
 using TorsaLin.DataService.Models;
 using MobileDataServices;
 using CloudServices.Common.Utilities.EncryptionUtils;
-using Syvidex.Core;
 using DataService.Common.Services;
 using System.Security.Cryptography;
 using SolviTo.Module.Share.Views.Patrol;

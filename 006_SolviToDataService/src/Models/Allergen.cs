@@ -1,0 +1,9 @@
+namespace SolviTo.DataService.Models
+{
+    /// <summary>
+    /// Sync row of an allergen.
+    /// </summary>
+    public class Allergen
+    {
+    }
+}

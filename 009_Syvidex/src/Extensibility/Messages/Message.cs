@@ -1,0 +1,9 @@
+namespace Syvidex.Extensibility.Messages
+{
+	/// <summary>
+	/// A message delivered to subscribers of IMessageManager.
+	/// </summary>
+	public class Message
+	{
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Syvidex.IO
+{
+	/// <summary>
+	/// Data of an XModem packet event.
+	/// </summary>
+	public class XModemPacketEventArgs : EventArgs
+	{
+	}
+}
