@@ -578,11 +578,6 @@ namespace Cydevik.Sled {
 				else
 					return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_SetInventorySessionTarget", "(I)I"), __args);
 		}
-		/// <summary>
-		/// This field holds the RF_SetRFMode connector delegate after its first use. It starts out
-		/// null.
-		/// </summary>
-		static Delegate cb_RF_SetRFMode_I;
 #pragma warning disable 0169
 		/// <summary>
 		/// The delegate is created only on the first request and reused afterwards.

@@ -4,11 +4,6 @@ using Android.Runtime;
 namespace Cydevik.Sled {
 
 	public partial class BTReader : global::Cydevik.Sled.AbstractReader, global::Cydevik.Sled.IBluetoothManager {
-		/// <summary>
-		/// This field caches the JNI method ID for the virtual path. The nonvirtual path for
-		/// subclasses looks its ID up again on every call.
-		/// </summary>
-		static IntPtr id_SD_GetBTVersion;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetBTVersion' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetBTVersion", "()Ljava/lang/String;", "GetSD_GetBTVersionHandler")]
 		public override unsafe string SD_GetBTVersion ()
@@ -30,12 +25,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetBTVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
-		/// <summary>
-		/// The delegate is kept in a static field so it stays reachable while Java can call through
-		/// the native stub built from it. If the delegate were collected, that stub would point at
-		/// freed code.
-		/// </summary>
-		static Delegate cb_SD_GetBTVersion;
 
 		/// <summary>
 		/// Callbacks from Java into managed code happen only when a subclass overrides the method,
@@ -54,7 +43,6 @@ namespace Cydevik.Sled {
 			return JNIEnv.NewString (__this.SD_GetBTVersion ());
 		}
 
-		static IntPtr id_SD_GetBatteryStatus;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetBatteryStatus' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetBatteryStatus", "()I", "GetSD_GetBatteryStatusHandler")]
 		public override unsafe int SD_GetBatteryStatus ()
@@ -67,7 +55,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetBatteryStatus", "()I"));
 		}
 
-		static Delegate cb_SD_GetBatteryStatus;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -99,7 +86,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetBatteryStatus ();
 		}
 
-		static IntPtr id_SD_GetBootLoaderVersion;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetBootLoaderVersion' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetBootLoaderVersion", "()Ljava/lang/String;", "GetSD_GetBootLoaderVersionHandler")]
 		public override unsafe string SD_GetBootLoaderVersion ()
@@ -112,7 +98,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetBootLoaderVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
-		static Delegate cb_SD_GetBootLoaderVersion;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -131,7 +116,6 @@ namespace Cydevik.Sled {
 			return JNIEnv.NewString (__this.SD_GetBootLoaderVersion ());
 		}
 
-		static IntPtr id_SD_GetBuzzerLevel;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetBuzzerLevel' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetBuzzerLevel", "()I", "GetSD_GetBuzzerLevelHandler")]
 		public override unsafe int SD_GetBuzzerLevel ()
@@ -144,7 +128,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetBuzzerLevel", "()I"));
 		}
 
-		static Delegate cb_SD_GetBuzzerLevel;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -163,7 +146,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetBuzzerLevel ();
 		}
 
-		static IntPtr id_SD_GetBuzzerState;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetBuzzerState' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetBuzzerState", "()I", "GetSD_GetBuzzerStateHandler")]
 		public override unsafe int SD_GetBuzzerState ()
@@ -176,7 +158,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetBuzzerState", "()I"));
 		}
 
-		static Delegate cb_SD_GetBuzzerState;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -195,7 +176,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetBuzzerState ();
 		}
 
-		static IntPtr id_SD_GetChargeState;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetChargeState' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetChargeState", "()I", "GetSD_GetChargeStateHandler")]
 		public override unsafe int SD_GetChargeState ()
@@ -208,7 +188,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetChargeState", "()I"));
 		}
 
-		static Delegate cb_SD_GetChargeState;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -227,7 +206,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetChargeState ();
 		}
 
-		static IntPtr id_SD_GetModeKeyEnableState;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetModeKeyEnableState' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetModeKeyEnableState", "()I", "GetSD_GetModeKeyEnableStateHandler")]
 		public override unsafe int SD_GetModeKeyEnableState ()
@@ -240,7 +218,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetModeKeyEnableState", "()I"));
 		}
 
-		static Delegate cb_SD_GetModeKeyEnableState;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -259,7 +236,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetModeKeyEnableState ();
 		}
 
-		static IntPtr id_SD_GetSerialNumber;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetSerialNumber' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetSerialNumber", "()Ljava/lang/String;", "GetSD_GetSerialNumberHandler")]
 		public override unsafe string SD_GetSerialNumber ()
@@ -272,7 +248,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetSerialNumber", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
-		static Delegate cb_SD_GetSerialNumber;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -291,7 +266,6 @@ namespace Cydevik.Sled {
 			return JNIEnv.NewString (__this.SD_GetSerialNumber ());
 		}
 
-		static IntPtr id_SD_GetTriggerKeyEnableState;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetTriggerKeyEnableState' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetTriggerKeyEnableState", "()I", "GetSD_GetTriggerKeyEnableStateHandler")]
 		public override unsafe int SD_GetTriggerKeyEnableState ()
@@ -304,7 +278,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetTriggerKeyEnableState", "()I"));
 		}
 
-		static Delegate cb_SD_GetTriggerKeyEnableState;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -323,7 +296,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetTriggerKeyEnableState ();
 		}
 
-		static IntPtr id_SD_GetTriggerMode;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetTriggerMode' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetTriggerMode", "()I", "GetSD_GetTriggerModeHandler")]
 		public override unsafe int SD_GetTriggerMode ()
@@ -336,7 +308,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetTriggerMode", "()I"));
 		}
 
-		static Delegate cb_SD_GetTriggerMode;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -355,7 +326,6 @@ namespace Cydevik.Sled {
 			return __this.SD_GetTriggerMode ();
 		}
 
-		static IntPtr id_SD_GetVersion;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_GetVersion' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_GetVersion", "()Ljava/lang/String;", "GetSD_GetVersionHandler")]
 		public override unsafe string SD_GetVersion ()
@@ -368,7 +338,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_GetVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
-		static Delegate cb_SD_GetVersion;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -387,7 +356,6 @@ namespace Cydevik.Sled {
 			return JNIEnv.NewString (__this.SD_GetVersion ());
 		}
 
-		static IntPtr id_SD_Open;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_Open' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_Open", "()Z", "GetSD_OpenHandler")]
 		public override unsafe bool SD_Open ()
@@ -402,11 +370,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualBooleanMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_Open", "()Z"));
 		}
 
-		/// <summary>
-		/// The SD_Open delegate uses a bool result, so the Func type must end in bool to match the
-		/// native callback's "Z" return.
-		/// </summary>
-		static Delegate cb_SD_Open;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -425,12 +388,6 @@ namespace Cydevik.Sled {
 			return __this.SD_Open ();
 		}
 
-		/// <summary>
-		/// This overload has its own ID field because its JNI signature "(Ljava/lang/String;)Z"
-		/// differs from the parameterless SD_Open. Sharing one field would let one overload call
-		/// the other.
-		/// </summary>
-		static IntPtr id_SD_Open_Ljava_lang_String_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_Open' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[global::Android.Runtime.Register ("SD_Open", "(Ljava/lang/String;)Z", "GetSD_Open_Ljava_lang_String_Handler")]
 		public override unsafe bool SD_Open (string p0)
@@ -460,7 +417,6 @@ namespace Cydevik.Sled {
 			}
 		}
 
-		static Delegate cb_SD_Open_Ljava_lang_String_;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -486,7 +442,6 @@ namespace Cydevik.Sled {
 			return __this.SD_Open (p0);
 		}
 
-		static IntPtr id_SD_ResetConfiguration;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_ResetConfiguration' and count(parameter)=0]"
 		[global::Android.Runtime.Register ("SD_ResetConfiguration", "()I", "GetSD_ResetConfigurationHandler")]
 		public override unsafe int SD_ResetConfiguration ()
@@ -501,7 +456,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_ResetConfiguration", "()I"));
 		}
 
-		static Delegate cb_SD_ResetConfiguration;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -520,11 +474,6 @@ namespace Cydevik.Sled {
 			return __this.SD_ResetConfiguration ();
 		}
 
-		/// <summary>
-		/// The "(I)I" signature takes one int and returns an int. The value is passed to Java
-		/// unchanged, with no range check on this side.
-		/// </summary>
-		static IntPtr id_SD_SetAutoSleepTimeout_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_SetAutoSleepTimeout' and count(parameter)=1 and parameter[1][@type='int']]"
 		[global::Android.Runtime.Register ("SD_SetAutoSleepTimeout", "(I)I", "GetSD_SetAutoSleepTimeout_IHandler")]
 		public override unsafe int SD_SetAutoSleepTimeout (int p0)
@@ -541,7 +490,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_SetAutoSleepTimeout", "(I)I"), __args);
 		}
 
-		static Delegate cb_SD_SetAutoSleepTimeout_I;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -560,11 +508,6 @@ namespace Cydevik.Sled {
 			return __this.SD_SetAutoSleepTimeout (p0);
 		}
 
-		/// <summary>
-		/// The signature takes a Java string and returns an int. The managed string is converted to
-		/// a local reference on each call and freed in the finally block.
-		/// </summary>
-		static IntPtr id_SD_SetBTName_Ljava_lang_String_;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_SetBTName' and count(parameter)=1 and parameter[1][@type='java.lang.String']]"
 		[global::Android.Runtime.Register ("SD_SetBTName", "(Ljava/lang/String;)I", "GetSD_SetBTName_Ljava_lang_String_Handler")]
 		public override unsafe int SD_SetBTName (string p0)
@@ -588,7 +531,6 @@ namespace Cydevik.Sled {
 			}
 		}
 
-		static Delegate cb_SD_SetBTName_Ljava_lang_String_;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -610,7 +552,6 @@ namespace Cydevik.Sled {
 			return __this.SD_SetBTName (p0);
 		}
 
-		static IntPtr id_SD_SetBuzzerEnable_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_SetBuzzerEnable' and count(parameter)=1 and parameter[1][@type='int']]"
 		[global::Android.Runtime.Register ("SD_SetBuzzerEnable", "(I)I", "GetSD_SetBuzzerEnable_IHandler")]
 		public override unsafe int SD_SetBuzzerEnable (int p0)
@@ -627,7 +568,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_SetBuzzerEnable", "(I)I"), __args);
 		}
 
-		static Delegate cb_SD_SetBuzzerEnable_I;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -646,7 +586,6 @@ namespace Cydevik.Sled {
 			return __this.SD_SetBuzzerEnable (p0);
 		}
 
-		static IntPtr id_SD_SetBuzzerLevel_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_SetBuzzerLevel' and count(parameter)=1 and parameter[1][@type='int']]"
 		[global::Android.Runtime.Register ("SD_SetBuzzerLevel", "(I)I", "GetSD_SetBuzzerLevel_IHandler")]
 		public override unsafe int SD_SetBuzzerLevel (int p0)
@@ -663,7 +602,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_SetBuzzerLevel", "(I)I"), __args);
 		}
 
-		static Delegate cb_SD_SetBuzzerLevel_I;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -682,7 +620,6 @@ namespace Cydevik.Sled {
 			return __this.SD_SetBuzzerLevel (p0);
 		}
 
-		static IntPtr id_SD_SetModeKeyEnable_I;
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='SD_SetModeKeyEnable' and count(parameter)=1 and parameter[1][@type='int']]"
 		[global::Android.Runtime.Register ("SD_SetModeKeyEnable", "(I)I", "GetSD_SetModeKeyEnable_IHandler")]
 		public override unsafe int SD_SetModeKeyEnable (int p0)
@@ -698,7 +635,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "SD_SetModeKeyEnable", "(I)I"), __args);
 		}
 
-		static Delegate cb_SD_SetModeKeyEnable_I;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591
@@ -717,9 +653,7 @@ namespace Cydevik.Sled {
 			return __this.SD_SetModeKeyEnable (p0);
 		}
 
-		static IntPtr id_SD_SetTriggerKeyEnable_I;
 
-		static Delegate cb_SD_SetTriggerKeyEnable_I;
 		#pragma warning disable 1591
 
 		#pragma warning restore 1591

@@ -467,14 +467,27 @@ namespace Cydevik.Sled
 		static IntPtr id_RF_SetDwelltime_I;
 		static Delegate cb_RF_SetInventorySessionTarget_I;
 		static IntPtr id_RF_SetInventorySessionTarget_I;
+		/// <summary>
+		/// This field holds the RF_SetRFMode connector delegate after its first use. It starts out
+		/// null.
+		/// </summary>
 		static Delegate cb_RF_SetRFMode_I;
 		static IntPtr id_RF_SetRFMode_I;
+		/// <summary>
+		/// The delegate is kept in a static field so it lives as long as the process. Java
+		/// holds a native pointer to it, and a collected delegate would leave Java calling
+		/// freed code.
+		/// </summary>
 		static Delegate cb_RF_SetRadioPowerState_I;
 		static IntPtr id_RF_SetRadioPowerState_I;
 		static Delegate cb_RF_SetRegion_I;
 		static IntPtr id_RF_SetRegion_I;
 		static Delegate cb_RF_SetRssiTrackingState_I;
 		static IntPtr id_RF_SetRssiTrackingState_I;
+		/// <summary>
+		/// The mangled field name encodes the JNI parameter type. It must stay consistent with
+		/// the getter and the Register connector string.
+		/// </summary>
 		static Delegate cb_RF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_;
 		static IntPtr id_RF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_;
 		static Delegate cb_RF_SetSelectionFlag_I;
@@ -491,6 +504,11 @@ namespace Cydevik.Sled
 		static IntPtr id_RF_UpdateRFIDFirmware_Ljava_lang_String_;
 		static Delegate cb_RF_WRITE_IILjava_lang_String_Ljava_lang_String_Z;
 		static IntPtr id_RF_WRITE_IILjava_lang_String_Ljava_lang_String_Z;
+		/// <summary>
+		/// Access-password writes follow the same two-strings-and-a-flag pattern as
+		/// kill-password writes. The two bindings differ only in the Java method name, so a
+		/// copy-edit must update every name string together.
+		/// </summary>
 		static Delegate cb_RF_WriteAccessPassword_Ljava_lang_String_Ljava_lang_String_Z;
 		static IntPtr id_RF_WriteAccessPassword_Ljava_lang_String_Ljava_lang_String_Z;
 		static Delegate cb_RF_WriteKillPassword_Ljava_lang_String_Ljava_lang_String_Z;
@@ -533,7 +551,16 @@ namespace Cydevik.Sled
 		static IntPtr id_SD_GetAutoSleepTimeout;
 		static Delegate cb_SD_GetBTName;
 		static IntPtr id_SD_GetBTName;
+		/// <summary>
+		/// The delegate is kept in a static field so it stays reachable while Java can call through
+		/// the native stub built from it. If the delegate were collected, that stub would point at
+		/// freed code.
+		/// </summary>
 		static Delegate cb_SD_GetBTVersion;
+		/// <summary>
+		/// This field caches the JNI method ID for the virtual path. The nonvirtual path for
+		/// subclasses looks its ID up again on every call.
+		/// </summary>
 		static IntPtr id_SD_GetBTVersion;
 		static Delegate cb_SD_GetBatteryStatus;
 		static IntPtr id_SD_GetBatteryStatus;
@@ -555,15 +582,32 @@ namespace Cydevik.Sled
 		static IntPtr id_SD_GetTriggerMode;
 		static Delegate cb_SD_GetVersion;
 		static IntPtr id_SD_GetVersion;
+		/// <summary>
+		/// The SD_Open delegate uses a bool result, so the Func type must end in bool to match the
+		/// native callback's "Z" return.
+		/// </summary>
 		static Delegate cb_SD_Open;
 		static IntPtr id_SD_Open;
 		static Delegate cb_SD_Open_Ljava_lang_String_;
+		/// <summary>
+		/// This overload has its own ID field because its JNI signature "(Ljava/lang/String;)Z"
+		/// differs from the parameterless SD_Open. Sharing one field would let one overload call
+		/// the other.
+		/// </summary>
 		static IntPtr id_SD_Open_Ljava_lang_String_;
 		static Delegate cb_SD_ResetConfiguration;
 		static IntPtr id_SD_ResetConfiguration;
 		static Delegate cb_SD_SetAutoSleepTimeout_I;
+		/// <summary>
+		/// The "(I)I" signature takes one int and returns an int. The value is passed to Java
+		/// unchanged, with no range check on this side.
+		/// </summary>
 		static IntPtr id_SD_SetAutoSleepTimeout_I;
 		static Delegate cb_SD_SetBTName_Ljava_lang_String_;
+		/// <summary>
+		/// The signature takes a Java string and returns an int. The managed string is converted to
+		/// a local reference on each call and freed in the finally block.
+		/// </summary>
 		static IntPtr id_SD_SetBTName_Ljava_lang_String_;
 		static Delegate cb_SD_SetBuzzerEnable_I;
 		static IntPtr id_SD_SetBuzzerEnable_I;

@@ -3,7 +3,6 @@ using Android.Runtime;
 using Java.Interop;
 
 namespace Cydevik.Sled {
-	[global::Android.Runtime.Register ("co/kr/cydevik/sled/BTReader", DoNotGenerateAcw=true)]
 	public partial class BTReader : global::Cydevik.Sled.AbstractReader, global::Cydevik.Sled.IBluetoothManager {
 
 		static Delegate GetSB_EnableAim_ZHandler ()

@@ -29,11 +29,6 @@ namespace Cydevik.Sled {
 		}
 
 		/// <summary>
-		/// This holds the delegate that Java invokes when a managed subclass overrides the method.
-		/// It is built once on first request.
-		/// </summary>
-		static Delegate cb_RF_GetRFMode;
-		/// <summary>
 		/// Java calls this entry point on a subclass instance. DoNotTransfer is used because the
 		/// JNI caller still owns native__this, so the wrapper must not release it.
 		/// </summary>
@@ -68,7 +63,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRadioPowerState", "()I"));
 		}
 
-		static Delegate cb_RF_GetRadioPowerState;
 		static int n_RF_GetRadioPowerState (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -94,7 +88,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRegion", "()I"));
 		}
 
-		static Delegate cb_RF_GetRegion;
 		static int n_RF_GetRegion (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -120,7 +113,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRssiTrackingState", "()I"));
 		}
 
-		static Delegate cb_RF_GetRssiTrackingState;
 		static int n_RF_GetRssiTrackingState (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -152,7 +144,6 @@ namespace Cydevik.Sled {
 				return Java.Lang.Object.GetObject<Cydevik.Sled.SelectionCriterias>(JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelection", "()Lco/kr/cydevik/sled/SelectionCriterias;")), JniHandleOwnership.TransferLocalRef);
 		}
 
-		static Delegate cb_RF_GetSelection;
 		static IntPtr n_RF_GetSelection (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -180,7 +171,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelectionFlag", "()I"));
 		}
 
-		static Delegate cb_RF_GetSelectionFlag;
 		static int n_RF_GetSelectionFlag (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -206,7 +196,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSession", "()I"));
 		}
 
-		static Delegate cb_RF_GetSession;
 		static int n_RF_GetSession (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -232,7 +221,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSingulationControl", "()I"));
 		}
 
-		static Delegate cb_RF_GetSingulationControl;
 		static int n_RF_GetSingulationControl (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -258,7 +246,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetToggle", "()I"));
 		}
 
-		static Delegate cb_RF_GetToggle;
 		static int n_RF_GetToggle (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -310,7 +297,6 @@ namespace Cydevik.Sled {
 			}
 		}
 
-		static Delegate cb_RF_KILL_Ljava_lang_String_Ljava_lang_String_Z;
 		static int n_RF_KILL_Ljava_lang_String_Ljava_lang_String_Z (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, bool p2)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -364,7 +350,6 @@ namespace Cydevik.Sled {
 			}
 		}
 
-		static Delegate cb_RF_LOCK_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Z;
 		static int n_RF_LOCK_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Z (IntPtr jnienv, IntPtr native__this, IntPtr native_p0, IntPtr native_p1, IntPtr native_p2, bool p3)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -394,7 +379,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_ModuleReboot", "()I"));
 		}
 
-		static Delegate cb_RF_ModuleReboot;
 		static int n_RF_ModuleReboot (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -430,7 +414,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_PerformInventory", "(ZZZ)I"), __args);
 		}
 
-		static Delegate cb_RF_PerformInventory_ZZZ;
 		static int n_RF_PerformInventory_ZZZ (IntPtr jnienv, IntPtr native__this, bool p0, bool p1, bool p2)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -470,7 +453,6 @@ namespace Cydevik.Sled {
 			}
 		}
 
-		static Delegate cb_RF_PerformInventoryForLocating_Ljava_lang_String_;
 		static int n_RF_PerformInventoryForLocating_Ljava_lang_String_ (IntPtr jnienv, IntPtr native__this, IntPtr native_p0)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -506,7 +488,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_PerformInventoryWithLocating", "(ZZZ)I"), __args);
 		}
 
-		static Delegate cb_RF_PerformInventoryWithLocating_ZZZ;
 		static int n_RF_PerformInventoryWithLocating_ZZZ (IntPtr jnienv, IntPtr native__this, bool p0, bool p1, bool p2)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -554,7 +535,6 @@ namespace Cydevik.Sled {
 			}
 		}
 
-		static Delegate cb_RF_READ_IIILjava_lang_String_Z;
 		/// <summary>
 		/// The native parameter list mirrors the Java signature, with the string arriving as a raw
 		/// JNI handle at the fourth argument position.
@@ -588,7 +568,6 @@ namespace Cydevik.Sled {
 				return JNIEnv.CallNonvirtualIntMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_RemoveSelection", "()I"));
 		}
 
-		static Delegate cb_RF_RemoveSelection;
 		static int n_RF_RemoveSelection (IntPtr jnienv, IntPtr native__this)
 		{
 			Reader __this = Java.Lang.Object.GetObject<Cydevik.Sled.Reader>(jnienv, native__this, JniHandleOwnership.DoNotTransfer);
@@ -603,11 +582,6 @@ namespace Cydevik.Sled {
 			return cb_RF_RemoveSelection;
 		}
 #pragma warning restore 0169
-		/// <summary>
-		/// This delegate cache is filled on first request by the handler below, in the same way as
-		/// the other cb_ fields.
-		/// </summary>
-		static Delegate cb_RF_ResetConfigToFactoryDefaults;
 #pragma warning disable 0169
 		/// <summary>
 		/// As with the other handlers, this is reached only by name through registration, hence the

@@ -78,6 +78,10 @@ namespace Cydevik.Sled
     static IntPtr id_RF_GetMinSingulationControl;
     static Delegate cb_RF_GetRFIDVersion;
     static IntPtr id_RF_GetRFIDVersion;
+    /// <summary>
+    /// This holds the delegate that Java invokes when a managed subclass overrides the method.
+    /// It is built once on first request.
+    /// </summary>
     static Delegate cb_RF_GetRFMode;
     static IntPtr id_RF_GetRFMode;
     static Delegate cb_RF_GetRadioPowerState;
@@ -112,6 +116,10 @@ namespace Cydevik.Sled
     static IntPtr id_RF_READ_IIILjava_lang_String_Z;
     static Delegate cb_RF_RemoveSelection;
     static IntPtr id_RF_RemoveSelection;
+    /// <summary>
+    /// This delegate cache is filled on first request by the handler below, in the same way as
+    /// the other cb_ fields.
+    /// </summary>
     static Delegate cb_RF_ResetConfigToFactoryDefaults;
     static IntPtr id_RF_ResetConfigToFactoryDefaults;
     static Delegate cb_RF_SetAccessTimeout_I;

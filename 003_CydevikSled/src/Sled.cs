@@ -6,8 +6,6 @@ using Android.Runtime;
 
 namespace Cydevik.Sled
 {
-	// Metadata.xml XPath class reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']"
-	[global::Android.Runtime.Register ("co/kr/cydevik/sled/BTReader", DoNotGenerateAcw=true)]
 	public partial class BTReader : global::Cydevik.Sled.AbstractReader, global::Cydevik.Sled.IBluetoothManager {
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_BlockErase' and count(parameter)=4 and parameter[1][@type='int'] and parameter[2][@type='int'] and parameter[3][@type='int'] and parameter[4][@type='java.lang.String']]"
@@ -264,46 +262,7 @@ namespace Cydevik.Sled
 				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelectionFlag", "()I"));
 		}
 
-		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetSession' and count(parameter)=0]"
-		[global::Android.Runtime.Register ("RF_GetSession", "()I", "GetRF_GetSessionHandler")]
-		public override int RF_GetSession ()
-		{
-			if (id_RF_GetSession == IntPtr.Zero)
-				id_RF_GetSession = JNIEnv.GetMethodID (class_ref, "RF_GetSession", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetSession);
-			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSession", "()I"));
-		}
-		static IntPtr id_RF_BlockErase_IIILjava_lang_String_;
-		static IntPtr id_RF_BlockPermalock_IIILjava_lang_String_;
-		static IntPtr id_RF_BlockWrite_IILjava_lang_String_Ljava_lang_String_;
-		static IntPtr id_RF_GetAccessTimeout;
-		static IntPtr id_RF_GetAvailableRegionAtThisDevice;
-		static IntPtr id_RF_GetDutyCycle;
-		static IntPtr id_RF_GetDwelltime;
-		static IntPtr id_RF_GetInventorySessionTarget;
-		static IntPtr id_RF_GetLibVersion;
-		static IntPtr id_RF_GetMaxSingulationControl;
-		static IntPtr id_RF_GetMinSingulationControl;
-		static IntPtr id_RF_GetRFIDVersion;
-		static IntPtr id_RF_GetRFMode;
-		static IntPtr id_RF_GetRadioPowerState;
-		static IntPtr id_RF_GetRegion;
-		static IntPtr id_RF_GetRssiTrackingState;
-		static IntPtr id_RF_GetSelection;
-		static IntPtr id_RF_GetSelectionFlag;
-		static IntPtr id_RF_GetSession;
-
-		static Delegate? cb_RF_BlockErase_IIILjava_lang_String_;
 #pragma warning disable 0169
-		static Delegate GetRF_BlockErase_IIILjava_lang_String_Handler ()
-		{
-			if (cb_RF_BlockErase_IIILjava_lang_String_ == null)
-				cb_RF_BlockErase_IIILjava_lang_String_ = JNINativeWrapper.CreateDelegate ((Func<IntPtr, IntPtr, int, int, int, IntPtr, int>) n_RF_BlockErase_IIILjava_lang_String_);
-			return cb_RF_BlockErase_IIILjava_lang_String_;
-		}
-
 		static int n_RF_BlockErase_IIILjava_lang_String_ (IntPtr jnienv, IntPtr native__this, int p0, int p1, int p2, IntPtr native_p3)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
@@ -312,7 +271,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_BlockPermalock_IIILjava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetRF_BlockPermalock_IIILjava_lang_String_Handler ()
 		{
@@ -329,7 +287,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_BlockWrite_IILjava_lang_String_Ljava_lang_String_;
 #pragma warning disable 0169
 		static Delegate GetRF_BlockWrite_IILjava_lang_String_Ljava_lang_String_Handler ()
 		{
@@ -347,7 +304,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetAccessTimeout;
 #pragma warning disable 0169
 		static Delegate GetRF_GetAccessTimeoutHandler ()
 		{
@@ -363,7 +319,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetAvailableRegionAtThisDevice;
 #pragma warning disable 0169
 		static Delegate GetRF_GetAvailableRegionAtThisDeviceHandler ()
 		{
@@ -378,7 +333,6 @@ namespace Cydevik.Sled
 			return global::Android.Runtime.JNIEnv.NewString (__this.RF_GetAvailableRegionAtThisDevice ());
 		}
 
-		static Delegate? cb_RF_GetDutyCycle;
 #pragma warning disable 0169
 		static Delegate GetRF_GetDutyCycleHandler ()
 		{
@@ -394,7 +348,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetDwelltime;
 #pragma warning disable 0169
 		static Delegate GetRF_GetDwelltimeHandler ()
 		{
@@ -410,7 +363,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetInventorySessionTarget;
 #pragma warning disable 0169
 		static Delegate GetRF_GetInventorySessionTargetHandler ()
 		{
@@ -426,7 +378,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetLibVersion;
 #pragma warning disable 0169
 		static Delegate GetRF_GetLibVersionHandler ()
 		{
@@ -441,7 +392,6 @@ namespace Cydevik.Sled
 			return global::Android.Runtime.JNIEnv.NewString (__this.RF_GetLibVersion ());
 		}
 
-		static Delegate? cb_RF_GetMaxSingulationControl;
 #pragma warning disable 0169
 		static Delegate GetRF_GetMaxSingulationControlHandler ()
 		{
@@ -457,7 +407,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetMinSingulationControl;
 #pragma warning disable 0169
 		static Delegate GetRF_GetMinSingulationControlHandler ()
 		{
@@ -473,7 +422,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetRFIDVersion;
 #pragma warning disable 0169
 		static Delegate GetRF_GetRFIDVersionHandler ()
 		{
@@ -488,7 +436,6 @@ namespace Cydevik.Sled
 			return global::Android.Runtime.JNIEnv.NewString (__this.RF_GetRFIDVersion ());
 		}
 
-		static Delegate? cb_RF_GetRFMode;
 #pragma warning disable 0169
 		static Delegate GetRF_GetRFModeHandler ()
 		{
@@ -504,7 +451,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetRadioPowerState;
 #pragma warning disable 0169
 		static Delegate GetRF_GetRadioPowerStateHandler ()
 		{
@@ -520,7 +466,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetRegion;
 #pragma warning disable 0169
 		static Delegate GetRF_GetRegionHandler ()
 		{
@@ -536,7 +481,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetRssiTrackingState;
 #pragma warning disable 0169
 		static Delegate GetRF_GetRssiTrackingStateHandler ()
 		{
@@ -552,7 +496,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetSelection;
 #pragma warning disable 0169
 		static Delegate GetRF_GetSelectionHandler ()
 		{
@@ -567,7 +510,6 @@ namespace Cydevik.Sled
 			return global::Android.Runtime.JNIEnv.ToLocalJniHandle (__this.RF_GetSelection ());
 		}
 
-		static Delegate? cb_RF_GetSelectionFlag;
 #pragma warning disable 0169
 		static Delegate GetRF_GetSelectionFlagHandler ()
 		{
@@ -583,7 +525,6 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		static Delegate? cb_RF_GetSession;
 #pragma warning disable 0169
 		static Delegate GetRF_GetSessionHandler ()
 		{

@@ -12,6 +12,7 @@ using TorsaLin.Utils;
 using TorsaLin.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
+using static Xamarin.Forms.PlatformConfiguration.AndroidSpecific.AppCompat.Application;
 using TorsaLin.SoftwareManagement;
 using ScanditUnified = Scandit.BarcodePicker.Unified;
 using Log = TorsaLin.Utils.Log;
@@ -26,8 +27,8 @@ namespace TorsaLin
 
             // Appearing and disappearing events are not raised on resume or pause on Android, so
             // pages only see real navigation.
-            On<Xamarin.Forms.PlatformConfiguration.Android>().SetSendAppearingEventOnResume(false);
-            On<Xamarin.Forms.PlatformConfiguration.Android>().SetSendDisappearingEventOnPause(false);
+            On<Xamarin.Forms.PlatformConfiguration.Android>().SendAppearingEventOnResume(false);
+            On<Xamarin.Forms.PlatformConfiguration.Android>().SendDisappearingEventOnPause(false);
 
             if (!string.IsNullOrEmpty(Application.Options.ScanditLicense))
             {
@@ -289,7 +290,7 @@ namespace TorsaLin
             {
                 MainPage = new HamburgerPage(false)
                 {
-                    Detail = new NavigationPage(new ActivatePage())
+                    Detail = WithPopped(new NavigationPage(new ActivatePage()))
                 };
                 return;
             }
@@ -344,15 +345,15 @@ namespace TorsaLin
                 // with a string, AutoConfigurePage applies it instead.
                 if (Application.Options.ServerConfigurationPage != null && string.IsNullOrEmpty(Application.Options.AppConfiguration))
                 {
-                    mainPage.Detail = new NavigationPage(Application.Options.ServerConfigurationPage());
+                    mainPage.Detail = WithPopped(new NavigationPage(Application.Options.ServerConfigurationPage()));
                 }
                 else if (string.IsNullOrEmpty(Application.Options.AppConfiguration))
                 {
-                    mainPage.Detail = new NavigationPage(new ServerConfigurationPage());
+                    mainPage.Detail = WithPopped(new NavigationPage(new ServerConfigurationPage()));
                 }
                 else 
                 {
-                    mainPage.Detail = new NavigationPage(new AutoConfigurePage());
+                    mainPage.Detail = WithPopped(new NavigationPage(new AutoConfigurePage()));
                 }
                 MainPage = mainPage;
                 return;
@@ -362,7 +363,7 @@ namespace TorsaLin
             {
                 MainPage = new HamburgerPage(false)
                 {
-                    Detail = new NavigationPage(new LoginPage())
+                    Detail = WithPopped(new NavigationPage(new LoginPage()))
                 };
                 return;
             }
@@ -373,7 +374,7 @@ namespace TorsaLin
             {
                 MainPage = new HamburgerPage(true)
                 {
-                    Detail = new NavigationPage(new UpdateLocalDataPage())
+                    Detail = WithPopped(new NavigationPage(new UpdateLocalDataPage()))
                 };
                 return;
             }
@@ -414,6 +415,19 @@ namespace TorsaLin
             };
             MainPage = mainPage;
 		}
+
+        /// <summary>
+        /// Passes pops on to the page's SendPopped, as for the main page, so pages that hand back
+        /// a result when popped (SelectRfidReaderPage) also finish on the setup screens.
+        /// </summary>
+        static NavigationPage WithPopped(NavigationPage navigationPage)
+        {
+            navigationPage.Popped += (s, e) =>
+            {
+                (e.Page as BaseView)?.SendPopped();
+            };
+            return navigationPage;
+        }
 
         public IConfigurationCollection Configuration
         {

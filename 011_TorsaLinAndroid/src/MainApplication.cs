@@ -7,7 +7,7 @@ using System;
 namespace TorsaLin.Android
 {
     [Application(Debuggable = false, Theme = "@style/MyTheme")]
-    public class MainApplication : Application, Application.IActivityLifecycleCallbacks
+    public class MainApplication : global::Android.App.Application, global::Android.App.Application.IActivityLifecycleCallbacks
     {
         public MainApplication(IntPtr handle, JniHandleOwnership transer) : base(handle, transer)
         {

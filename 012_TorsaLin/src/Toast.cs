@@ -20,14 +20,14 @@ namespace TorsaLin
         public static void Success(string message, ToastPosition position)
         {
             var toastConfig = new ToastConfig(message) { BackgroundColor = System.Drawing.Color.Green };
-            toastConfig.SetPosition(position);
+            toastConfig.SetPosition(position == ToastPosition.Top ? Acr.UserDialogs.ToastPosition.Top : Acr.UserDialogs.ToastPosition.Bottom);
             UserDialogs.Instance.Toast(toastConfig);
         }
 
         public static void Error(string message, ToastPosition position)
         {
             var toastConfig = new ToastConfig(message) { BackgroundColor = System.Drawing.Color.Red };
-            toastConfig.SetPosition(position);
+            toastConfig.SetPosition(position == ToastPosition.Top ? Acr.UserDialogs.ToastPosition.Top : Acr.UserDialogs.ToastPosition.Bottom);
             UserDialogs.Instance.Toast(toastConfig);
         }
 

@@ -112,7 +112,7 @@ namespace TorsaLin.Sync
                 try
                 {
                     statusAction?.Invoke(L10N.GetText("Text.Logging in"));
-                    if (solviToConfiguration.UserMode == UserMode.User)
+                    if (solviToConfiguration.UserMode == UserMode.Credentials)
                         await dsc.LoginUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
                     else if (solviToConfiguration.UserMode == UserMode.ExternalUser)
                         await dsc.LoginExternalUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
@@ -263,7 +263,7 @@ namespace TorsaLin.Sync
                 try
                 {
                     statusAction?.Invoke(L10N.GetText("Text.Logging in"));
-                    if (solviToConfiguration.UserMode == UserMode.User)
+                    if (solviToConfiguration.UserMode == UserMode.Credentials)
                         await dsc.LoginUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
                     else if (solviToConfiguration.UserMode == UserMode.ExternalUser)
                         await dsc.LoginExternalUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
@@ -297,7 +297,7 @@ namespace TorsaLin.Sync
             {
                 try
                 {
-                    if (solviToConfiguration.UserMode == UserMode.User)
+                    if (solviToConfiguration.UserMode == UserMode.Credentials)
                         await client.LoginUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
                     else if (solviToConfiguration.UserMode == UserMode.ExternalUser)
                         await client.LoginExternalUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
@@ -334,7 +334,7 @@ namespace TorsaLin.Sync
             {
                 try
                 {
-                    if (solviToConfiguration.UserMode == UserMode.User)
+                    if (solviToConfiguration.UserMode == UserMode.Credentials)
                         await client.LoginUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);
                     else if (solviToConfiguration.UserMode == UserMode.ExternalUser)
                         await client.LoginExternalUser(solviToConfiguration.UserName, solviToConfiguration.UserPassword);

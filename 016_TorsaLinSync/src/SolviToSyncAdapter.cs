@@ -139,9 +139,9 @@ namespace TorsaLin.Sync
 				bool isLoginOk = false;
 				// Internal and External users log in with a name and password. Any other mode logs
 				// in with the configured UserID alone.
-				if (_configuration.UserMode == UserMode.Internal)
+				if (_configuration.UserMode == UserMode.Credentials)
 					isLoginOk = await _client.LoginUser(_configuration.UserName, _configuration.UserPassword, cancellationToken);
-				else if (_configuration.UserMode == UserMode.External)
+				else if (_configuration.UserMode == UserMode.ExternalUser)
 					isLoginOk = await _client.LoginExternalUser(_configuration.UserName, _configuration.UserPassword, cancellationToken);
 				else
 					isLoginOk = await _client.Login(_configuration.UserID, cancellationToken);
@@ -460,7 +460,7 @@ namespace TorsaLin.Sync
 				// Zero filling is on unless the configuration turns it off. It pads to 14 digits:
 				// "12345678" becomes "00000012345678". Values of 14 or more characters are left
 				// unchanged.
-				var zeroFillGtin = TerminalConfiguration.System.GetBoolean("ZeroFillGtin", defaultValue: true);
+				var zeroFillGtin = TerminalConfiguration.System.GetBoolean("ZeroFillGtin", defaultvalue: true);
 				BusinessLayer.UpdateOrReplace(response.Content.Select(x => 
 					new Gtin
 					{
@@ -1520,7 +1520,7 @@ namespace TorsaLin.Sync
 				_limitToUser = true;
 				// The product limit defaults to on once user limiting is enabled. The product and
 				// image downloads use this flag.
-				_limitProductToUser = TerminalConfiguration.System.GetBoolean("LocalData.LimitProductToUser", defaultValue: true);
+				_limitProductToUser = TerminalConfiguration.System.GetBoolean("LocalData.LimitProductToUser", defaultvalue: true);
 			}
 			else if (TerminalConfiguration.System.GetBoolean("LocalData.IncrementalUpdate", false))
 			{

@@ -4,11 +4,8 @@ using TorsaLin;
 using TorsaLin.DataService;
 using TorsaLin.DataService.Views;
 using TorsaLin.Helpers;
-using Module.HotelVoucherScan.Helpers;
-using Module.HotelVoucherScan.Resources.Strings;
 using Module.HotelVoucherScan.Views;
 using GARRETRA.DataService.Client;
-using GARRETRA.DataService.Core;
 using Xamarin.Forms;
 using BRIRIVO.Common;
 

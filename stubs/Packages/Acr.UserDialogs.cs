@@ -39,8 +39,8 @@ namespace Acr.UserDialogs
 
     public enum ToastPosition
     {
-        Bottom,
-        Top
+        Top,
+        Bottom
     }
 
     public class ToastConfig

@@ -196,13 +196,13 @@ namespace CSLibrary.Tools
 
 namespace CSLibrary
 {
-    public class NotificationEvents
+    public class NotificationChannel
     {
         public event EventHandler<HotKeyEventArgs> OnKeyEvent;
         public event EventHandler<VoltageEventArgs> OnVoltageEvent;
     }
 
-    public class RfidEvents
+    public class RfidChannel
     {
         public event EventHandler<OnStateChangedEventArgs> OnStateChanged;
         public event EventHandler<OnAsyncCallbackEventArgs> OnAsyncCallback;
@@ -233,8 +233,8 @@ namespace CSLibrary
     {
         public event EventHandler<OnReaderStateChangedEventArgs> OnReaderStateChanged;
 
-        public NotificationEvents notification { get; } = new NotificationEvents();
-        public RfidEvents rfid { get; } = new RfidEvents();
+        public NotificationChannel notification { get; } = new NotificationChannel();
+        public RfidChannel rfid { get; } = new RfidChannel();
         public bool BLEBusy => false;
 
         public Task ConnectAsync(IAdapter adapter, IDevice device) =>

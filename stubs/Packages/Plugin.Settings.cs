@@ -1,7 +1,8 @@
 // Stands in for the NuGet package Xam.Plugins.Settings (namespaces Plugin.Settings and
 // Plugin.Settings.Abstractions): CrossSettings.Current, a small key/value store kept in the file
-// Settings.json in the app's data folder (Environment.SpecialFolder.Personal, i.e. $HOME), so the
-// values outlive a restart. Values are kept as invariant-culture text.
+// Settings.json in the app's data folder (Environment.SpecialFolder.Personal, created if missing;
+// on Linux .NET that is $HOME/Documents), so the values outlive a restart. Values are kept as
+// invariant-culture text.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -39,7 +40,7 @@ namespace Plugin.Settings
     }
 
     /// <summary>
-    /// Reads the file when first used and again whenever the data folder changes (a new $HOME);
+    /// Reads the file when first used and again whenever the data folder changes (a new HOME);
     /// every change is written straight back.
     /// </summary>
     public class SettingsImplementation : ISettings
@@ -54,7 +55,7 @@ namespace Plugin.Settings
         {
             get
             {
-                var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), FileName);
+                var path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create), FileName);
                 if (_values == null || path != _path)
                 {
                     _path = path;
@@ -90,7 +91,6 @@ namespace Plugin.Settings
 
         private void Save()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(_path));
             var temp = _path + ".tmp";
             File.WriteAllText(temp, JsonSerializer.Serialize(_values));
             File.Move(temp, _path, true);

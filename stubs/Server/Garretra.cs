@@ -58,9 +58,8 @@ namespace Server
                 lock (this)
                     return Json(_flights.Where(x => (int?)x.SelectToken("Department.Id") == departmentId).ToList());
             });
-            app.MapPost(api + "voucherflight/taxiandhotelvoucher", async (HttpContext c) =>
+            Post(app, api + "voucherflight/taxiandhotelvoucher", (f, c) =>
             {
-                var f = await Body(c);
                 var errors = new Dictionary<string, string[]>();
                 Need(errors, f["Flight"], "Flight", FlightPattern);
                 Need(errors, f["PayingFlight"], "PayingFlight", FlightPattern);
@@ -92,9 +91,8 @@ namespace Server
                         HotelId = (int)x["HotelId"], HotelName = (string)x["HotelName"], Available = Available(x)
                     }).ToList());
             });
-            app.MapPost(api + "hotelroom/reserve", async (HttpContext c) =>
+            Post(app, api + "hotelroom/reserve", (b, c) =>
             {
-                var b = await Body(c);
                 lock (this)
                 {
                     var room = Rows("hotelRooms").FirstOrDefault(x => (int)x["HotelId"] == (int)b["HotelId"] && (Guid)x["RoomTypeId"] == (Guid)b["RoomTypeId"]);
@@ -110,15 +108,15 @@ namespace Server
                 }
             });
             // Confirm keeps the room; release frees an unconfirmed one.
-            app.MapPost(api + "hotelroom/{action:regex(^(confirm|release)$)}", async (HttpContext c, string action) =>
+            Post(app, api + "hotelroom/{verb:regex(^(confirm|release)$)}", (b, c) =>
             {
-                var b = await Body(c);
+                var verb = (string)c.Request.RouteValues["verb"];
                 lock (this)
                 {
                     var r = _reservations.FirstOrDefault(x => (Guid)x["ReservationId"] == (Guid)b["ReservationId"]);
                     if (r == null || (bool)r["Confirmed"])
                         return Json(false);
-                    if (action == "confirm")
+                    if (verb == "confirm")
                         r["Confirmed"] = true;
                     else
                         r.Remove();
@@ -152,9 +150,8 @@ namespace Server
                     return Json(new { Status = 2, Voucher = v });
                 }
             });
-            app.MapPost(api + "voucher/taxiandhotelvoucher", async (HttpContext c) =>
+            Post(app, api + "voucher/taxiandhotelvoucher", (f, c) =>
             {
-                var f = await Body(c);
                 var errors = new Dictionary<string, string[]>();
                 Need(errors, f["PayingFlight"], "PayingFlight", FlightPattern);
                 Need(errors, f["DelayReasonId"], "DelayReasonId");
@@ -184,7 +181,8 @@ namespace Server
                     {
                         var x = (JObject)p.DeepClone();
                         x["Id"] = ++_nextID;
-                        x["Created"] = x["Modified"] = DateTime.Now;
+                        x["Created"] = DateTime.Now;
+                        x["Modified"] = DateTime.Now;
                         return x;
                     }));
                     v["Comments"] = string.IsNullOrEmpty((string)f["Comment"]) ? new JArray()

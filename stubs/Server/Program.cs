@@ -90,6 +90,14 @@ namespace Server
             }
         }
 
+        /// <summary>Maps a POST whose JSON body the handler reads.</summary>
+        static void Post(WebApplication app, string pattern, Func<JObject, HttpContext, IResult> handler) =>
+            app.MapPost(pattern, async (HttpContext c) =>
+            {
+                var body = await Body(c);
+                return handler(body, c);
+            });
+
         IEnumerable<JObject> Rows(string name) => (_data[name] as JArray ?? new JArray()).Children<JObject>();
 
         IEnumerable<JObject> SyncRows(string name) => (_data["sync"]?[name] as JArray ?? new JArray()).Children<JObject>();
@@ -197,9 +205,8 @@ namespace Server
                 Ok(SyncRows("users").Concat(SyncRows("externalusers")).FirstOrDefault(x => (int?)x["ID"] == Sess(c).UserID)));
             app.MapGet("/system/date", () => Ok(DateTime.Now));
             app.MapGet("/system/prompts", () => Ok(_data["prompts"] ?? new JObject()));
-            app.MapPost("/system/setpushnotificationtoken", async (HttpContext c) =>
+            Post(app, "/system/setpushnotificationtoken", (b, c) =>
             {
-                var b = await Body(c);
                 lock (this)
                 {
                     _pushTokens.Where(x => (string)x["Token"] == (string)b["Token"]).ToList().ForEach(x => x.Remove());
@@ -207,9 +214,8 @@ namespace Server
                 }
                 return Ok();
             });
-            app.MapPost("/system/clearpushnotificationtoken", async (HttpContext c) =>
+            Post(app, "/system/clearpushnotificationtoken", (b, c) =>
             {
-                var b = await Body(c);
                 lock (this)
                     _pushTokens.Where(x => (string)x["Token"] == (string)b["Token"]).ToList().ForEach(x => x.Remove());
                 return Ok();
@@ -268,9 +274,9 @@ namespace Server
             app.MapGet("/image/{id:int}", (int id) => ImageFile(id, false) is string f ? Results.Bytes(File.ReadAllBytes(f), "image/jpeg") : Results.NotFound());
             app.MapGet("/image/{id:int}/thumbnail", (int id) => ImageFile(id, true) is string f ? Results.Bytes(File.ReadAllBytes(f), "image/jpeg") : Results.NotFound());
 
-            app.MapPost("/orders/{kind}/create", async (HttpContext c, string kind) =>
+            Post(app, "/orders/{kind}/create", (order, c) =>
             {
-                var order = await Body(c);
+                var kind = (string)c.Request.RouteValues["kind"];
                 lock (this)
                 {
                     var id = ++_nextID;
@@ -284,9 +290,9 @@ namespace Server
                 lock (this)
                     return Ok(_counters[name] = (_counters.TryGetValue(name, out var n) ? n : 0) + 1);
             });
-            app.MapPost("/v1/createtransaction", async (HttpContext c) =>
+            Post(app, "/v1/createtransaction", (b, c) =>
             {
-                if (!((await Body(c))["Transaction"] is JObject t))
+                if (!(b["Transaction"] is JObject t))
                     return Ok(null, 90000, "Transaction missing");
                 lock (this)
                 {
@@ -295,24 +301,22 @@ namespace Server
                     return Ok((int)t["ID"]);
                 }
             });
-            app.MapPost("/v1/gettransactionlist", async (HttpContext c) =>
+            Post(app, "/v1/gettransactionlist", (f, c) =>
             {
-                var f = await Body(c);
                 lock (this)
                     return Ok(Where(_transactions.Children<JObject>(), f, "OrderID=Order.ID", "OrderType=Order.Type", "DistrictID=District.ID", "DepartmentID=Department.ID",
                         "OperationID=Operation.ID", "ProductID=Product.ID", "StockID=Stock.ID").ToList());
             });
-            app.MapPost("/v1/getstocklist", async (HttpContext c) => Ok(Where(SyncRows("stocks"), await Body(c), "StockID=ID", "GroupID=", "UserID=", "ExternalUserID=")));
-            app.MapPost("/v1/getimagelist", async (HttpContext c) => Ok(Where(Rows("images"), await Body(c))));
+            Post(app, "/v1/getstocklist", (f, c) => Ok(Where(SyncRows("stocks"), f, "StockID=ID", "GroupID=", "UserID=", "ExternalUserID=")));
+            Post(app, "/v1/getimagelist", (f, c) => Ok(Where(Rows("images"), f)));
             app.MapGet("/v1/getimage/{id:int}", (int id) => ImageFile(id, false) is string f ? Ok(File.ReadAllBytes(f)) : Results.NotFound());
-            app.MapPost("/v1/getprinterlist", async (HttpContext c) => Ok(Where(Rows("printers"), await Body(c),
+            Post(app, "/v1/getprinterlist", (f, c) => Ok(Where(Rows("printers"), f,
                 "PrinterID=ID", "PrinterName=Name", "FactoryID=Factory.ID", "DepartmentID=Department.ID", "PrinterApplicationID=PrinterApplication.ID")));
             app.MapGet("/v1/getprinterbyid/{id:int}", (int id) => Rows("printers").FirstOrDefault(x => (int)x["ID"] == id) is JObject p ? Ok(p) : Results.NotFound());
-            app.MapPost("/v1/getreportlist", async (HttpContext c) => Ok(Where(Rows("reports"), await Body(c), "ReportID=ID")
+            Post(app, "/v1/getreportlist", (f, c) => Ok(Where(Rows("reports"), f, "ReportID=ID")
                 .Select(x => new { ID = (int)x["ID"], Name = (string)x["Name"], PrinterID = (int?)x["PrinterID"] })));
-            app.MapPost("/v1/printlabelreport", async (HttpContext c) =>
+            Post(app, "/v1/printlabelreport", (p, c) =>
             {
-                var p = await Body(c);
                 var report = Rows("reports").FirstOrDefault(x => (int)x["ID"] == ((int?)p["ReportID"] ?? 0));
                 if (report == null)
                     return Ok(null, 90000, "Report not found");
@@ -325,8 +329,8 @@ namespace Server
                 lock (this)
                 {
                     var order = _orders.FirstOrDefault(x => (int)x["ID"] == ((int?)p.SelectToken("Order.ID") ?? 0));
-                    foreach (var v in order?["Order"].Descendants().OfType<JValue>() ?? Enumerable.Empty<JValue>())
-                        values[v.Path] = Str(v);
+                    foreach (var v in (order?["Order"] as JContainer)?.Descendants().OfType<JValue>() ?? Enumerable.Empty<JValue>())
+                        values[v.Path.Substring(order.Path.Length + 1)] = Str(v);
                 }
                 foreach (var v in p.Descendants().OfType<JValue>())
                     values[v.Path.StartsWith("CustomParameters.") ? v.Path.Substring(17) : v.Path] = Str(v);

@@ -39,12 +39,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			/// <summary>
-			/// The delegate is kept in a static field so it lives as long as the process. Java
-			/// holds a native pointer to it, and a collected delegate would leave Java calling
-			/// freed code.
-			/// </summary>
-			static Delegate cb_RF_SetRadioPowerState_I;
 #pragma warning disable 0169
 			static Delegate GetRF_SetRadioPowerState_IHandler ()
 			{
@@ -91,7 +85,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_SetRegion_I;
 #pragma warning disable 0169
 			static Delegate GetRF_SetRegion_IHandler ()
 			{
@@ -122,7 +115,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_SetRssiTrackingState_I;
 #pragma warning disable 0169
 			static Delegate GetRF_SetRssiTrackingState_IHandler ()
 			{
@@ -153,11 +145,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			/// <summary>
-			/// The mangled field name encodes the JNI parameter type. It must stay consistent with
-			/// the getter and the Register connector string.
-			/// </summary>
-			static Delegate cb_RF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_;
 #pragma warning disable 0169
 			static Delegate GetRF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_Handler ()
 			{
@@ -198,7 +185,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_SetSelectionFlag_I;
 #pragma warning disable 0169
 			static Delegate GetRF_SetSelectionFlag_IHandler ()
 			{
@@ -229,7 +215,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_SetSession_I;
 #pragma warning disable 0169
 			static Delegate GetRF_SetSession_IHandler ()
 			{
@@ -260,7 +245,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_SetSingulationControl_III;
 #pragma warning disable 0169
 			static Delegate GetRF_SetSingulationControl_IIIHandler ()
 			{
@@ -298,7 +282,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_SetToggle_I;
 #pragma warning disable 0169
 			static Delegate GetRF_SetToggle_IHandler ()
 			{
@@ -329,7 +312,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_StopInventory;
 #pragma warning disable 0169
 			static Delegate GetRF_StopInventoryHandler ()
 			{
@@ -362,7 +344,6 @@ namespace Cydevik {
 				return __rm;
 			}
 
-			static Delegate cb_RF_UpdateRFIDFirmware_Ljava_lang_String_;
 #pragma warning disable 0169
 			static Delegate GetRF_UpdateRFIDFirmware_Ljava_lang_String_Handler ()
 			{
@@ -404,7 +385,6 @@ namespace Cydevik {
 				}
 			}
 
-			static Delegate cb_RF_WRITE_IILjava_lang_String_Ljava_lang_String_Z;
 #pragma warning disable 0169
 			static Delegate GetRF_WRITE_IILjava_lang_String_Ljava_lang_String_ZHandler ()
 			{
@@ -455,12 +435,6 @@ namespace Cydevik {
 				}
 			}
 
-			/// <summary>
-			/// Access-password writes follow the same two-strings-and-a-flag pattern as
-			/// kill-password writes. The two bindings differ only in the Java method name, so a
-			/// copy-edit must update every name string together.
-			/// </summary>
-			static Delegate cb_RF_WriteAccessPassword_Ljava_lang_String_Ljava_lang_String_Z;
 #pragma warning disable 0169
 			static Delegate GetRF_WriteAccessPassword_Ljava_lang_String_Ljava_lang_String_ZHandler ()
 			{
@@ -506,7 +480,6 @@ namespace Cydevik {
 				}
 			}
 
-			static Delegate cb_RF_WriteKillPassword_Ljava_lang_String_Ljava_lang_String_Z;
 #pragma warning disable 0169
 			static Delegate GetRF_WriteKillPassword_Ljava_lang_String_Ljava_lang_String_ZHandler ()
 			{
@@ -548,7 +521,6 @@ namespace Cydevik {
 				}
 			}
 
-			static Delegate cb_RF_WriteTagID_ILjava_lang_String_Ljava_lang_String_Z;
 #pragma warning disable 0169
 			static Delegate GetRF_WriteTagID_ILjava_lang_String_Ljava_lang_String_ZHandler ()
 			{

@@ -191,8 +191,8 @@ namespace TorsaLin.Views
                                 await DisplayAlert(T("Title.Activate"), T("Error.Invalid license key"), T("Button.Ok"));
                                 break;
                             }
-                        case ActivationStatus.New:
-                        case ActivationStatus.Active:
+                        case ActivationStatus.Activated:
+                        case ActivationStatus.AlreadyActivated:
                             {
                                 // A demo activation drops the stored terminal and app
                                 // configuration and re-initialises the business layer, so that no

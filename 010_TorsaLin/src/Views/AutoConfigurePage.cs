@@ -106,7 +106,7 @@ namespace TorsaLin.Views
                         {
                             switch (serverConfiguration.UserMode)
                             {
-                                case UserMode.Automatic:
+                                case UserMode.None:
                                     {
                                         // Hämta automatisk konfiguration
                                         var newConf = await SolviToClient.GetTerminalConfiguration(serverConfiguration, statusAction =>

@@ -3,11 +3,9 @@ using System.Text;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
 using Xamarin.Forms.Xaml;
 using TorsaLin.ViewModels;
 using TorsaLin.Data;
-using TorsaLin.SyncServices;
 
 namespace TorsaLin.Views
 {

@@ -4,7 +4,7 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorsaLin.Helpers;
 using TorsaLin.Sync;
-using TorsaLin.Icons;
+using static TorsaLin.Icons;
 
 namespace TorsaLin.Views
 {
@@ -142,7 +142,7 @@ namespace TorsaLin.Views
 
             // Logout is offered only for a logged-in SolviTo configuration not in
             // service-account mode; any other configuration type hides it.
-            _logoutView.IsVisible = Settings.IsLoggedIn && Settings.AppConfiguration is SolviToConfiguration configuration && configuration.UserMode != SolviToUserMode.ServiceAccount;
+            _logoutView.IsVisible = Settings.IsLoggedIn && Settings.AppConfiguration is SolviToConfiguration configuration && configuration.UserMode != UserMode.None;
             _listView.ItemsSource = menu;
         }
     }

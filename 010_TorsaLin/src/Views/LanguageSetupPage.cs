@@ -3,7 +3,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using TorsaLin.ViewModels;
 using TorsaLin.Data;
-using TorsaLin.SyncServices;
 using TorsaLin.Helpers;
 
 namespace TorsaLin.Views
@@ -106,9 +105,11 @@ namespace TorsaLin.Views
 
         private async void btnSave_Clicked(object sender, EventArgs e)
         {
-            // With no selection the index is -1 and this throws; saving therefore relies on the
-            // picker having a value.
-            Settings.Language = _languageCodes[_pickerLanguage.SelectedIndex];
+            // With no selection (index -1) the stored language is kept.
+            if (_pickerLanguage.SelectedIndex >= 0)
+            {
+                Settings.Language = _languageCodes[_pickerLanguage.SelectedIndex];
+            }
 
             await Navigation.PopAsync();
         }

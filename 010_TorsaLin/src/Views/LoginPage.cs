@@ -2,7 +2,6 @@ using System;
 using Xamarin.Forms;
 using TorsaLin.Data;
 using TorsaLin.ViewModels;
-using TorsaLin.ApplicationOptions;
 using TorsaLin.Sync;
 using TorsaLin.ValueConverters;
 using TorsaLin.Pages.Views;
@@ -118,11 +117,11 @@ namespace TorsaLin.Views
                     var id = await SolviToClient.GetMe(configuration, (statusAction) => model.Status = statusAction);
                     if (id != null)
                     {
-                        if (configuration.UserMode == UserMode.Internal)
+                        if (configuration.UserMode == UserMode.Credentials)
                         {
                             configuration.SetUserId((int)id);
                         }
-                        else if (configuration.UserMode == UserMode.External)
+                        else if (configuration.UserMode == UserMode.ExternalUser)
                         {
                             configuration.SetExternalUserId((int)id);
                         }

@@ -262,7 +262,7 @@ TerminalID=1");
 
 				if (appConfiguration is SolviToConfiguration ftConfiguration)
 				{
-					if (ftConfiguration.UserMode == UserMode.Terminal)
+					if (ftConfiguration.UserMode == UserMode.None)
 					{
 						var terminalConfiguration = await Sync.SolviToClient.GetTerminalConfiguration(ftConfiguration, (statusAction) => { model.Status = statusAction; });
 						if (terminalConfiguration == null)

@@ -94,7 +94,7 @@ namespace TorsaLin.Views
             // an initial update automatically
             if (Settings.LastFullUpdate == DateTime.MinValue)
             {
-                // Must be set before StartUpdate so that a Succeeded message arriving later can
+                // Must be set before StartUpdate so that a Finished message arriving later can
                 // see it.
                 _updateStartedAutomatically = true;
                 StartUpdate();
@@ -195,27 +195,27 @@ namespace TorsaLin.Views
             // changes run on the main thread.
             Device.BeginInvokeOnMainThread(async () =>
             {
-                // Busy only for in-progress states; Succeeded, Failed and Cancelled all clear it,
+                // Busy only for in-progress states; Finished, Exception and Canceled all clear it,
                 // which also stops the countdown timer.
-                model.IsBusy = (message.Status == LocalDataUpdater.Status.Started
-                                || message.Status == LocalDataUpdater.Status.Querying
-                                || message.Status == LocalDataUpdater.Status.Notifying);
+                model.IsBusy = (message.Status == LocalDataUpdater.Status.Starting
+                                || message.Status == LocalDataUpdater.Status.Message
+                                || message.Status == LocalDataUpdater.Status.ProgressMessage);
 
                 switch (message.Status)
                 {
-                    case LocalDataUpdater.Status.Started:
+                    case LocalDataUpdater.Status.Starting:
                         stopWatch.Start();
                         break;
 
-                    case LocalDataUpdater.Status.Querying:
+                    case LocalDataUpdater.Status.Message:
                         model.Status = message.Message;
                         break;
 
-                    case LocalDataUpdater.Status.Notifying:
+                    case LocalDataUpdater.Status.ProgressMessage:
                         model.ProgressText = message.Message;
                         break;
 
-                    case LocalDataUpdater.Status.Succeeded:
+                    case LocalDataUpdater.Status.Finished:
                         model.Status = message.Message;
                         model.LastUpdate = Settings.LastFullUpdate.ToLocalTime().ToString("g");
                         stopWatch.Stop();
@@ -232,12 +232,12 @@ namespace TorsaLin.Views
                         }
                         break;
 
-                    case LocalDataUpdater.Status.Failed:
+                    case LocalDataUpdater.Status.Exception:
                         stopWatch.Reset();
                         await DisplayAlert(T("Title.Error message"), message.Message, T("Button.Ok"));
                         break;
 
-                    case LocalDataUpdater.Status.Cancelled:
+                    case LocalDataUpdater.Status.Canceled:
                         stopWatch.Reset();
                         model.Status = message.Message;
                         break;
@@ -301,9 +301,9 @@ namespace TorsaLin.Views
                     return "";
                 }
 
-                // Formats as minutes and seconds only, so hours are dropped: 1 h 2 min 5 s shows
-                // as 02:05.
-                return L10N.GetText("ApproxRemainingTime") + $"{timeSpan:mm\\:ss}";
+                // Formats as minutes and seconds, with hours in front from one hour on: 1 h 2 min
+                // 5 s shows as 1:02:05.
+                return L10N.GetText("ApproxRemainingTime") + (timeSpan.TotalHours >= 1 ? $"{(int)timeSpan.TotalHours}:" : "") + $"{timeSpan:mm\\:ss}";
             }
 
             public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)

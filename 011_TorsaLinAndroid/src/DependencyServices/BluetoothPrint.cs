@@ -4,6 +4,8 @@ using Android.Bluetooth;
 using Android.Util;
 using Java.Util;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.BluetoothPrint))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     class BluetoothPrint : IBluetoothPrint

@@ -2,6 +2,8 @@ using TorsaLin.Android.Utils;
 using TorsaLin.DependencyServices;
 using Plugin.CurrentActivity;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.Bug5497Workaround))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     /// <summary>

@@ -5,6 +5,8 @@ using Android.Provider;
 using TorsaLin.DependencyServices;
 using Java.Net;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.DeviceInfo))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     internal class DeviceInfo : IDeviceInfo
@@ -12,7 +14,7 @@ namespace TorsaLin.Android.DependencyServices
         /// <summary>
         /// Upper-cased so the id reads the same whatever case Android returns.
         /// </summary>
-        public string DeviceID => Settings.Secure.GetString(Application.Context.ContentResolver, Settings.Secure.AndroidId).ToUpper();
+        public string DeviceID => Settings.Secure.GetString(global::Android.App.Application.Context.ContentResolver, Settings.Secure.AndroidId).ToUpper();
 
         public string HWVersion => Build.Manufacturer + " " + Build.Model;
 

@@ -2,6 +2,8 @@ using Android.App;
 using TorsaLin.DependencyServices;
 
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.FileSystem))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     /// <summary>
@@ -9,8 +11,8 @@ namespace TorsaLin.Android.DependencyServices
     /// </summary>
     class FileSystem : IFileSystem
     {
-        public string PlatformCacheDirectory => Application.Context.CacheDir.AbsolutePath;
+        public string PlatformCacheDirectory => global::Android.App.Application.Context.CacheDir.AbsolutePath;
 
-        public string PlatformAppDataDirectory => Application.Context.FilesDir.AbsolutePath;
+        public string PlatformAppDataDirectory => global::Android.App.Application.Context.FilesDir.AbsolutePath;
     }
 }

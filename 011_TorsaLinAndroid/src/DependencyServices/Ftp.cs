@@ -4,6 +4,8 @@ using System.Threading.Tasks;
 using TorsaLin.Sync;
 using IO = global::System.IO;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.Ftp))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     public class Ftp : IFtpWebRequest

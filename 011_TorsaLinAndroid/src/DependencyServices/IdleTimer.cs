@@ -2,6 +2,8 @@ using Android.Views;
 using TorsaLin.DependencyServices;
 using Plugin.CurrentActivity;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.IdleTimer))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     internal class IdleTimer : IIdleTimer

@@ -4,6 +4,8 @@ using TorsaLin.DependencyServices;
 using Android.Media;
 using Android.Graphics;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.ImageResizer))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     public class ImageResizer : IImageResizer
@@ -26,6 +28,14 @@ namespace TorsaLin.Android.DependencyServices
             }
             catch
             {
+            }
+
+            // The size asked for is that of the rotated picture; the bitmap is scaled before it turns.
+            if (orientation == Orientation.Rotate90 || orientation == Orientation.Rotate270)
+            {
+                var w = width;
+                width = height;
+                height = w;
             }
 
             // First pass reads only the size, without decoding pixels.

@@ -4,6 +4,8 @@ using TorsaLin.DependencyServices;
 using TorsaLin.Utils;
 using Plugin.CurrentActivity;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.KeyboardHelper))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     public class KeyboardHelper : IKeyboardHelper

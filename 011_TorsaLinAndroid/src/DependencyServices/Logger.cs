@@ -2,6 +2,8 @@ using TorsaLin.DependencyServices;
 using TorsaLin.Utils;
 using Log = Android.Util.Log;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.Logger))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     class Logger : ILogger

@@ -5,6 +5,8 @@ using Android.OS;
 using Java.IO;
 using Xamarin.Forms.Internals;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.OpenFileImplementation))]
+
 namespace TorsaLin.Android.DependencyServices
 {
     public class OpenFileImplementation : IFilePicker

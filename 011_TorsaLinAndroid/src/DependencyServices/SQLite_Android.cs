@@ -4,6 +4,8 @@ using TorsaLin.DependencyServices;
 using TorsaLin.Helpers;
 using Environment = System.Environment;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.SQLite_Android))]
+
 namespace TorsaLin.Android.DependencyServices
 {
   public class SQLite_Android : ISQLite

@@ -5,6 +5,8 @@ using TorsaLin.DependencyServices;
 using System;
 using System.IO;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.DependencyServices.SelfUpdate))]
+
 namespace TorsaLin.Android.DependencyServices
 {
 	class SelfUpdate : ISelfUpdate

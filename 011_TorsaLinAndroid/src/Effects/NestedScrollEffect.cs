@@ -2,6 +2,9 @@ using Android.Support.V4.View;
 using Android.Widget;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: Xamarin.Forms.ResolutionGroupName("Syvidex")]
+[assembly: Xamarin.Forms.ExportEffect(typeof(TorsaLin.Android.Effects.NestedScrollEffect), "NestedScrollEffect")]
+
 namespace TorsaLin.Android.Effects
 {
     /// <summary>

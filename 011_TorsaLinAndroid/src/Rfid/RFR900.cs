@@ -7,6 +7,8 @@ using Plugin.CurrentActivity;
 using System;
 using System.Threading.Tasks;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.Rfid.RFR900))]
+
 namespace TorsaLin.Android.Rfid
 {
     /// <summary>
@@ -78,10 +80,10 @@ namespace TorsaLin.Android.Rfid
         {
             MessageTypes what = (MessageTypes)msg.What;
             switch (what) {
-                case MessageTypes.RF_MESSAGE:
+                case MessageTypes.RFMessage:
                     RFMessage rfmsg = (RFMessage)(msg.Arg1);
                     switch (rfmsg) {
-                        case RFMessage.RF_TAG_RANGING:
+                        case RFMessage.Inventory:
                             // Tags are reported only between a trigger press and its release.
                             if (msg.Arg2 == 0 && _scanning) {
                                 Java.Lang.String str = (msg.Obj as Java.Lang.String);
@@ -92,13 +94,13 @@ namespace TorsaLin.Android.Rfid
                                     str3 = str3.Substring(pos2, str3.Length - pos2);
                                     string epc = str.Substring(0, pos);
                                     float rssi;
-                                    float.TryParse(str3, out rssi);
+                                    float.TryParse(str3, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rssi);
                                     SendTagReported(this, new TagReportedEventArgs(epc, rssi));
                                 }
                             }
                             break;
 
-                        case RFMessage.RF_REGION_LIST:
+                        case RFMessage.RegionChangeEnd:
                             tcs.SetResult(true);
                             break;
                         default:
@@ -107,11 +109,11 @@ namespace TorsaLin.Android.Rfid
 
                     break;
 
-                case MessageTypes.DEVICE_MESSAGE:
+                case MessageTypes.SDMessage:
                     SDMessage SDmsg = (SDMessage)(msg.Arg1);
                     switch (SDmsg) {
 
-                        case SDMessage.SD_WAKEUP:
+                        case SDMessage.SledWakeup:
                             if (msg.Arg2 == 0) {
                                 // always connect after wake since connect is returning no.  Who knows what state the reader is in?
                                 var point = _reader.SD_Connect();
@@ -148,7 +150,7 @@ namespace TorsaLin.Android.Rfid
                                 }
                             }
                             else {
-                                Toast.MakeText(CrossCurrentActivity.Current.Activity, "Wakeup failed!", ToastLength.Long).Show();
+                                global::Android.Widget.Toast.MakeText(CrossCurrentActivity.Current.Activity, "Wakeup failed!", ToastLength.Long).Show();
                             }
 
                             // The loading dialog is hidden whether the wakeup or connect succeeded
@@ -157,18 +159,18 @@ namespace TorsaLin.Android.Rfid
 
                             break;
 
-                        case SDMessage.SD_KEYUP:
+                        case SDMessage.TriggerReleased:
                             _reader.RF_StopInventory();
                             _scanning = false;
-                            Toast.MakeText(CrossCurrentActivity.Current.Activity, "Scan: Off", ToastLength.Short).Show();
+                            global::Android.Widget.Toast.MakeText(CrossCurrentActivity.Current.Activity, "Scan: Off", ToastLength.Short).Show();
                             break;
 
-                        case SDMessage.SD_KEYDOWN:
+                        case SDMessage.TriggerPressed:
                             // The inventory result is ignored, and _scanning is set even if the
                             // start failed.
                             _reader.RF_PerformInventory(true, false, true);
                             _scanning = true;
-                            Toast.MakeText(CrossCurrentActivity.Current.Activity, "Scan: On", ToastLength.Short).Show();
+                            global::Android.Widget.Toast.MakeText(CrossCurrentActivity.Current.Activity, "Scan: On", ToastLength.Short).Show();
                             break;
 
                         default:

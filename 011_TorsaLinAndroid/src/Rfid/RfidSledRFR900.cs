@@ -7,6 +7,8 @@ using System.Threading;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
+[assembly: Xamarin.Forms.Dependency(typeof(TorsaLin.Android.Rfid.RfidSledRFR900))]
+
 namespace TorsaLin.Android.Rfid
 {
     internal partial class RfidSledRFR900 : IRfidSledRFR900
@@ -119,16 +121,13 @@ namespace TorsaLin.Android.Rfid
                         _wakeupComplete.TrySetResult(false);
                     })) {
                         if (await _wakeupComplete.Task) {
+                            IsConnected = true;
                             OnStatusChanged(RfidSledStatus.Connected, "Connected", "Ready");
                         }
                         else {
                             OnStatusChanged(RfidSledStatus.Error, "Disconnected", "");
                         }
                     }
-
-                    // IsConnected is set after any awaited wakeup that returns, including a
-                    // timeout. Button events are gated on this flag.
-                    IsConnected = true;
                 }
             } catch (Exception ex) {
                 OnStatusChanged(RfidSledStatus.Error, "Disconnected", ex.Message);
@@ -277,11 +276,11 @@ namespace TorsaLin.Android.Rfid
             MessageTypes what = (MessageTypes)msg.What;
 
             switch (what) {
-                case MessageTypes.RF_MESSAGE: {
+                case MessageTypes.RFMessage: {
                         var rfmsg = (RFMessage)(msg.Arg1);
 
                         switch (rfmsg) {
-                            case RFMessage.RF_TAG_RANGING:
+                            case RFMessage.Inventory:
                                 // Ranging reports are dropped unless an inventory started by
                                 // StartInventory is active.
                                 if (msg.Arg2 == 0 && _scanning) {
@@ -298,14 +297,14 @@ namespace TorsaLin.Android.Rfid
                                         int pos2 = str3.IndexOf(":") + 1;
                                         str3 = str3.Substring(pos2, str3.Length - pos2);
                                         string epc = str2.Substring(0, pos);
-                                        float.TryParse(str3, out rssi);
+                                        float.TryParse(str3, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rssi);
 
                                         OnTagRanging(epc, rssi);
                                     }
                                 }
                                 break;
 
-                            case RFMessage.RF_LOCATE_TAG:
+                            case RFMessage.Locate:
                                 // Locate results are sent with an empty EPC, because only the
                                 // proximity value matters here.
                                 if (msg.Arg2 == 0 && _locating && msg.Obj is Java.Lang.Integer) {
@@ -313,33 +312,37 @@ namespace TorsaLin.Android.Rfid
                                 }
                                 break;
 
-                            case RFMessage.RF_REGION_LIST:
+                            case RFMessage.RegionChangeEnd:
                                 // This completes the region change awaited inside the SD_WAKEUP
                                 // handling.
-                                _setRegionComplete.TrySetResult(true);
+                                _setRegionComplete?.TrySetResult(true);
+                                break;
+
+                            case RFMessage.Write:
+                                _writeComplete?.TrySetResult(msg.Arg2 == 0);
                                 break;
                         }
 
                         break;
                     }
 
-                case MessageTypes.DEVICE_MESSAGE: {
+                case MessageTypes.SDMessage: {
                         switch ((SDMessage)(msg.Arg1)) {
-                            case SDMessage.SD_BatteryChanged:
+                            case SDMessage.SledBatteryStateChanged:
                                 // Arg2 is divided by 100 to make a fraction. For example, 85 gives
                                 // 0.85. The -1 is passed through as the first argument.
                                 BatteryStatus?.Invoke(this, new BatteryStatusEventArgs(-1, msg.Arg2 / 100.0));
                                 break;
 
-                            case SDMessage.SD_DISCONNECTED: {
+                            case SDMessage.SledUnknownDisconnected: {
                                     IsConnected = false;
                                     OnStatusChanged(RfidSledStatus.Error, "Disconnected", "Reader disconnected");
                                 }
                                 break;
 
-                            case SDMessage.SD_WAKEUP: {
+                            case SDMessage.SledWakeup: {
                                     if (msg.Arg2 != 0) {
-                                        _wakeupComplete.TrySetException(new Exception("Wakeup failed"));
+                                        _wakeupComplete?.TrySetException(new Exception("Wakeup failed"));
                                     }
                                     else if (msg.Arg2 == 0) {
                                         // always connect after wake since connect is returning no.  Who knows what state the reader is in?
@@ -361,20 +364,20 @@ namespace TorsaLin.Android.Rfid
                                             _reader.SD_SetModeKeyEnable(0);
                                             _reader.SD_SetTriggerMode(0);
 
-                                            _wakeupComplete.TrySetResult(true);
+                                            _wakeupComplete?.TrySetResult(true);
                                         }
                                         else {
-                                            _wakeupComplete.TrySetException(new Exception("Connect failed"));
+                                            _wakeupComplete?.TrySetException(new Exception("Connect failed"));
                                         }
                                     }
                                 }
                                 break;
 
-                            case SDMessage.SD_KEYDOWN:
-                            case SDMessage.SD_KEYUP: {
+                            case SDMessage.TriggerPressed:
+                            case SDMessage.TriggerReleased: {
                                     // KEYDOWN and KEYUP share one branch, and Arg1 tells which one
                                     // arrived.
-                                    var keyDown = msg.Arg1 == (int)SDMessage.SD_KEYDOWN;
+                                    var keyDown = msg.Arg1 == (int)SDMessage.TriggerPressed;
                                     if (IsConnected) {
                                         EventHandler<ButtonClickEventArgs> handlers = ButtonClick;
                                         Device.BeginInvokeOnMainThread(() => {

@@ -35,7 +35,7 @@ namespace TorsaLin.Views
             Padding = new Thickness(2, 0);
 
             // Visibility of the whole grid follows the model's IsVisible, which starts as false.
-            SetBinding(IsVisibleProperty, "IsVisible");
+            this.SetBinding(IsVisibleProperty, "IsVisible");
 
             RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
 

@@ -97,7 +97,7 @@ namespace TorsaLin.Pages.Views
 
                 // Lines with the same product and option are merged into one row, for example two
                 // lines of 3 and 2 units at prices 6 and 4 become one row of 5 units priced 10.
-                // Product, unit and order are taken from the first line of each group.
+                // Product, unit, unit price and order are taken from the first line of each group.
                 var items = BusinessLayer.GetOrderLines(order.ID, OrderLineOrderBy.ProductName, OrderByDirection.Ascending)
                     .GroupBy(ol => new { ol.ProductID, ol.OrderLineOptionID })
                     .Select(ol => new OrderLine
@@ -112,7 +112,7 @@ namespace TorsaLin.Pages.Views
                         OrderID = ol.First().OrderID,
 
                         Quantity = ol.Sum(x => x.Quantity),
-                        Price = ol.Sum(p => p.Price),
+                        Price = ol.First().Price,
                     });
 
                 summaryList.ItemsSource = items;

@@ -149,7 +149,7 @@ namespace TorsaLin.Pages.Views
             {
                 FontSize = FontSize.Small,
             };
-            labelPrice.SetBinding(Label.TextProperty, "Price");
+            labelPrice.SetBinding(Label.TextProperty, "Price1");
 
             StackLayout priceStackLayout = new StackLayout() { Padding = new Thickness(0, 0, 0, 0), Spacing = 0, HorizontalOptions = LayoutOptions.EndAndExpand };
             priceStackLayout.Children.Add(labelPrice);

@@ -206,7 +206,7 @@ namespace TorsaLin.Pages.Views
 							// responsive.
 							await Task.Run(async () =>
 							{
-								using (var device = DependencyService.Get<IBluetoothPrint>().Open(_txtBluetoothAddress.Text, _config.InsecureBluetoothSocket))
+								using (var device = DependencyService.Get<IBluetoothPrint>().Open(_txtBluetoothAddress.Text, !_config.InsecureBluetoothSocket))
 								{
 									// Each copy is written separately, with a 500 ms pause between
 									// copies.
@@ -297,7 +297,11 @@ namespace TorsaLin.Pages.Views
 						dlg.Show();
 						_reports = await Task.Run(() => _businessProvider.GetReportList(new SolviTo.Business.Filter.ReportListFilter()));
 						_printers = await Task.Run(() => _businessProvider.GetPrinterList(new SolviTo.Business.Filter.PrinterListFilter()));
-						// Items are appended after the placeholder at index 0.
+						// The lists are refilled after the placeholder at index 0.
+						while (_cmbReports.Items.Count > 1)
+							_cmbReports.Items.RemoveAt(1);
+						while (_cmbPrinters.Items.Count > 1)
+							_cmbPrinters.Items.RemoveAt(1);
 						foreach (var report in _reports)
 							_cmbReports.Items.Add($"{report.ID}. {report.Name}");
 						foreach (var printer in _printers)

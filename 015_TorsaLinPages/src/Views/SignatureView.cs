@@ -68,7 +68,7 @@ namespace TorsaLin.Pages.Views
 			var btnCancel = new Button
             {
 				Text = T("Cancel"),
-				Command = new Command(async delegate
+				Command = new Command(async delegate ()
 				{
 					// Cancel reports null to the caller even if a signature was already saved.
 					_stream = null;
@@ -82,7 +82,7 @@ namespace TorsaLin.Pages.Views
 			var btnSave = new Button
             {
 				Text = T("Save"),
-				Command = new Command(async delegate
+				Command = new Command(async delegate ()
 				{
 					// The stream is captured before popping, because OnPopped reads _stream to
 					// complete the task.

@@ -74,8 +74,8 @@ namespace TorsaLin.Pages.Views
 
             public CustomerCell()
             {
-                SetBinding(TextCell.TextProperty, "ID");
-                SetBinding(TextCell.DetailProperty, "Name");
+                this.SetBinding(TextCell.TextProperty, "ID");
+                this.SetBinding(TextCell.DetailProperty, "Name");
 
                 SetValue(TextCell.TextColorProperty, Color.Black);
 

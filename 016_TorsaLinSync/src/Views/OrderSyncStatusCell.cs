@@ -15,7 +15,7 @@ namespace TorsaLin.Sync.Views
                 Orientation = StackOrientation.Vertical,
                 Spacing = 0
             };
-            stack.SetBinding(BackgroundColorProperty, "BackgroundColor");
+            stack.SetBinding(VisualElement.BackgroundColorProperty, "BackgroundColor");
 
             var titlestack = new StackLayout { Orientation = StackOrientation.Horizontal };
             var title = new Label
@@ -39,7 +39,7 @@ namespace TorsaLin.Sync.Views
                 FontSize = FontSize.Medium,
             };
             status.SetBinding(Label.TextProperty, "Status");
-            status.SetBinding(IsVisibleProperty, "Status", converter: new StringEmptyConverter(false));
+            status.SetBinding(VisualElement.IsVisibleProperty, "Status", converter: new StringEmptyConverter(false));
             stack.Children.Add(status);
 
             View = stack;

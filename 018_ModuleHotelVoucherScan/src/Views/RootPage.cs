@@ -6,7 +6,6 @@ using Acr.UserDialogs;
 using Syvidex;
 using TorsaLin;
 using TorsaLin.Barcode;
-using TorsaLin.Data.BusinessObjects;
 using TorsaLin.Elements;
 using TorsaLin.Helpers;
 using TorsaLin.ValueConverters;
@@ -200,7 +199,7 @@ namespace Module.HotelVoucherScan.Views
 								FromAirport = leg.FromAirport
 							};
 
-							var voucher = await Task.Run(async () => await BaseModule<Module>.Current.DataServiceClient.GetTaxiAndHotelVoucher(identity).ConfigureAwait(false));
+							var voucher = await FindVoucher(() => BaseModule<Module>.Current.DataServiceClient.GetTaxiAndHotelVoucher(identity));
 
 							var hotelId = voucher?.HotelRoom?.HotelId;
 							// A missing voucher, a voucher without a hotel room, or a room for
@@ -225,7 +224,7 @@ namespace Module.HotelVoucherScan.Views
 					if (serial.Substring(0, Math.Min(serial.Length, 5)) == "SASHT")
 						using (UserDialogs.Instance.Loading("Fetching voucher"))
 						{
-							var voucher = await Task.Run(async () => await BaseModule<Module>.Current.DataServiceClient.GetTaxiAndHotelVoucher(serial).ConfigureAwait(false));
+							var voucher = await FindVoucher(() => BaseModule<Module>.Current.DataServiceClient.GetTaxiAndHotelVoucher(serial));
 
 							if (voucher == null)
 								throw new Exception($"Voucher {serial} was not found");
@@ -268,6 +267,21 @@ namespace Module.HotelVoucherScan.Views
 				// Reset in finally so the entry field and scan button, both bound to IsBusy, are
 				// re-enabled even after an error.
 				Model.IsBusy = false;
+			}
+		}
+
+		/// <summary>
+		/// The client throws NotFound for an unknown voucher; the callers take that as null.
+		/// </summary>
+		private static async Task<TaxiAndHotelVoucher> FindVoucher(Func<Task<TaxiAndHotelVoucher>> get)
+		{
+			try
+			{
+				return await Task.Run(async () => await get().ConfigureAwait(false));
+			}
+			catch (GARRETRA.DataService.DataServiceException ex) when (ex.ExceptionCode == GARRETRA.DataService.DataServiceExceptionCode.NotFound)
+			{
+				return null;
 			}
 		}
 
@@ -335,17 +349,16 @@ namespace Module.HotelVoucherScan.Views
 
 				grid.AddHeader(voucher.VoucherIdShort);
 				grid.AddInfo("Scanned date", voucher.ScannedDate?.ToString("dd'.'MM'.'yyyy HH'.'mm"));
-				// Flight details come from the first participant only, so the voucher must have at
-				// least one participant or First throws.
-				grid.AddInfo("Flight", $"{voucher.Participants.First().Carrier} {voucher.Participants.First().FlightNumber}");
+				// Flight details come from the first participant only.
+				grid.AddInfo("Flight", $"{voucher.Participants?.FirstOrDefault()?.Carrier} {voucher.Participants?.FirstOrDefault()?.FlightNumber}");
 				grid.AddSpacer(1, Color.FromHex("CCCCCC"));
 
-				foreach (var participant in voucher.Participants)
+				foreach (var participant in voucher.Participants ?? new List<VoucherParticipant>())
 					grid.AddInfo(participant.PassengerNameRecord, participant.PassengerName);
 
 				grid.AddSpacer(1, Color.FromHex("CCCCCC"));
 
-				grid.AddInfo("Delay reason", voucher.DelayReason.Name);
+				grid.AddInfo("Delay reason", voucher.DelayReason?.Name);
 
 				grid.AddInfo("Paying flight", voucher.PayingFlight);
 

@@ -182,9 +182,9 @@ namespace Module.LanvoRio.Views
         }
 
         /// <summary>
-        /// Flights are added from the arrival airport of the last leg of the scanned pass. The new
-        /// list is rebuilt from the pass legs plus this one, so each addition replaces any earlier
-        /// added flight rather than accumulating. _boardingPass is not modified.
+        /// Flights are added from the arrival airport of the last leg in the list. The new list is
+        /// rebuilt from the listed legs plus this one, so added flights accumulate. _boardingPass
+        /// is not modified.
         /// </summary>
         private async void AddFlight()
         {
@@ -198,7 +198,7 @@ namespace Module.LanvoRio.Views
             if (toAirport != null)
             {
                 var legTcs = new TaskCompletionSource<BoardingPass.Leg>();
-                var fromAirport = _boardingPass.Legs.Last().ToAirport;
+                var fromAirport = _model.Flights.Last().Leg.ToAirport;
                 var targetAirportID = toAirport.ID;
 
                 await Navigation.PushAsync(new AddFlightPage(legTcs, fromAirport, targetAirportID), false);
@@ -206,7 +206,7 @@ namespace Module.LanvoRio.Views
                 // Only a non-null leg is added; a cancelled page adds nothing.
                 if (await legTcs.Task is BoardingPass.Leg leg)
                 {
-                    var legs = _boardingPass.Legs.ToList();
+                    var legs = _model.Flights.Select(x => x.Leg).ToList();
                     legs.Add(leg);
                     UpdateFlightList(legs);
                 }
@@ -399,7 +399,7 @@ namespace Module.LanvoRio.Views
             }
 
             // But we will accept serials such as ffffffffffff
-            if (barcode.Length == 12)
+            if (barcode.Length == 12 && barcode.All(Uri.IsHexDigit))
             {
                 var newBarcode = barcode;
                 int offset = 0;

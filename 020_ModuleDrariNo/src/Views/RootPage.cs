@@ -20,6 +20,9 @@ using BRIRIVO.Common.Print;
 using SolviTo.Business;
 using SolviTo.Business.Models;
 using Xamarin.Forms;
+using Department = TorsaLin.Data.Objects.Department;
+using Product = TorsaLin.Data.Objects.Product;
+using OrderLine = TorsaLin.Data.Objects.OrderLine;
 
 namespace Module.DrariNo.Views
 {
@@ -60,7 +63,7 @@ namespace Module.DrariNo.Views
 
 
 			var priceGroupID = Module.Current.Configuration.GetString("PriceGroupID");
-			var products = TorsaLin.Data.BusinessLayer.GetProducts(null,
+			var products = TorsaLin.Data.BusinessLayer.GetProducts((ProductQuery)null,
 				new ProductLimit { PriceGroupID = priceGroupID },
 				0, 0, ProductOrderBy.NameAscending);
 			_products = products.Select(x => new ProductWrapper(x)).ToList();
@@ -179,7 +182,7 @@ namespace Module.DrariNo.Views
 			{
 				// A scanned code may set up the printer instead of carrying a boarding pass. Those
 				// codes are consumed here and never read as passes.
-				if (_printService.ConfigureFromBarcode(barcode.BarcodeData))
+				if (_printService.ConfigureFromBarcode(barcode.BarcodeData.Trim()))
 					return;
 
 				if (_printService.Printer == null)
@@ -191,10 +194,6 @@ namespace Module.DrariNo.Views
 				try
 				{
 					Model.IsBusy = true;
-					var barcodeData = barcode.BarcodeData.Trim();
-					if (_printService.ConfigureFromBarcode(barcodeData))
-						return;
-
 					BoardingPass boardingPass = null;
 
 					try

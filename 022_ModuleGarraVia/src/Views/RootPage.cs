@@ -134,7 +134,7 @@ namespace Module.GarraVia.Views
 
 					var priceGroupID = TorsaLin.BaseModule<Module>.Current.Configuration.GetString("PriceGroupID", "");
 
-					_stations = TorsaLin.Data.BusinessLayer.GetProducts(null, new ProductLimit { PriceGroupID = priceGroupID });
+					_stations = TorsaLin.Data.BusinessLayer.GetProducts((ProductQuery)null, new ProductLimit { PriceGroupID = priceGroupID });
 
 					foreach (var station in _stations)
 					{
@@ -181,11 +181,11 @@ namespace Module.GarraVia.Views
 			}
 
 			_automaticNextInput = new AutomaticNextInput();
-			_automaticNextInput.Add(_cmbAirline, moveOnWhenSelected: true);
+			_automaticNextInput.Add(_cmbAirline, skipIfSelectedIndexIsZero: true);
 			_automaticNextInput.Add(_txtAirline);
 			_automaticNextInput.Add(_txtFlight);
-			_automaticNextInput.Add(_cmbTicket, moveOnWhenSelected: true);
-			_automaticNextInput.Add(_cmbStation, moveOnWhenSelected: true);
+			_automaticNextInput.Add(_cmbTicket, skipIfSelectedIndexIsZero: true);
+			_automaticNextInput.Add(_cmbStation, skipIfSelectedIndexIsZero: true);
 			_automaticNextInput.Add(_txtCopies);
 
 			// Every input is disabled while the page is busy, so the values cannot change during a
@@ -345,7 +345,8 @@ namespace Module.GarraVia.Views
 				{
 					// The progress is set before the copy prints, so the bar shows the copy in
 					// progress as done; with 4 copies the first step shows 0.25.
-					Device.BeginInvokeOnMainThread(() => { Model.Progress = (copy + 1.0) / copies; Model.Status = $"Printing receipt {copy + 1} of {copies}"; });
+					var current = copy + 1;
+					Device.BeginInvokeOnMainThread(() => { Model.Progress = (double)current / copies; Model.Status = $"Printing receipt {current} of {copies}"; });
 
 					// A fresh counter value is fetched for every copy, so each printed ticket
 					// carries its own serial.

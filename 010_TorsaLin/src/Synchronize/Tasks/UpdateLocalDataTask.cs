@@ -27,10 +27,10 @@ namespace TorsaLin.Synchronize.Tasks {
 
                 await sync.UpdateLocalData();
             }
+            Settings.LastFullUpdate = DateTime.Now;
 
             var format = L10N.GetText("Label.LastFullUpdate");
-            // Reread after the update so the message shows the new time if the update recorded
-            // one.
+            // Reread after the update so the message shows the new time.
             var value = Settings.LastFullUpdate == DateTime.MinValue ? "–" : Settings.LastFullUpdate.ToLocalTime().ToString("g");
             Message = string.Format(format, value);
         }

@@ -146,7 +146,7 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
 
         void BarcodeReader.IBarcodeListener.OnBarcodeEvent(BarcodeReadEvent p0)
         {
-            var barcode = new Barcode {BarcodeData = p0.BarcodeData};
+            var barcode = new global::TorsaLin.Barcode.Barcode {BarcodeData = p0.BarcodeData};
             // Only these code ids get a named symbology; anything else, including Code39, Code93,
             // Aztec and UPC-A, is sent as Unknown with its data kept.
             switch (p0.CodeId)

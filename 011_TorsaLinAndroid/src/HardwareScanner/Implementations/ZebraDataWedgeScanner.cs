@@ -216,7 +216,7 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
                         if (!result.Equals("SUCCESS"))
                         {
                             var code = intent.GetBundleExtra("RESULT_INFO")?.GetString("RESULT_CODE");
-                            Toast.MakeText(_context, "Unable set active DataWedge profile: " + code, ToastLength.Long).Show();
+                            global::Android.Widget.Toast.MakeText(_context, "Unable set active DataWedge profile: " + code, ToastLength.Long).Show();
                         }
                     }
                     else if (command.Equals("com.symbol.datawedge.api.SET_CONFIG"))
@@ -225,7 +225,7 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
                         if (!result.Equals("SUCCESS"))
                         {
                             var code = intent.GetBundleExtra("RESULT_INFO")?.GetString("RESULT_CODE");
-                            Toast.MakeText(_context, "Unable set DataWedge config: " + code, ToastLength.Long).Show();
+                            global::Android.Widget.Toast.MakeText(_context, "Unable set DataWedge config: " + code, ToastLength.Long).Show();
                         }
                     }
                     else if (intent.HasExtra("com.symbol.datawedge.api.RESULT_GET_ACTIVE_PROFILE"))

@@ -1,0 +1,218 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading.Tasks;
+using TorsaLin.DependencyServices;
+using TorsaLin.Sync;
+using Xamarin.Forms;
+using Xunit;
+
+namespace BrinoRix.Tests.Android
+{
+    public class AndroidServicesTests
+    {
+        /// <summary>
+        /// On the device 011 is loaded before Forms.Init looks for [assembly: Dependency] services;
+        /// in this test run other tests may start DependencyService first, so load it up front.
+        /// </summary>
+        [ModuleInitializer]
+        internal static void LoadAndroidHost() => RuntimeHelpers.RunClassConstructor(typeof(global::TorsaLin.Android.DependencyServices.SQLite_Android).TypeHandle);
+
+        static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+
+        public AndroidServicesTests()
+        {
+            Forms.Init(new global::Android.App.Activity(), null);
+        }
+
+        [Fact]
+        public void Local_database_is_a_file_in_home()
+        {
+            var name = "AndroidTest" + Guid.NewGuid().ToString("N") + ".db3";
+            try
+            {
+                var sqlite = DependencyService.Get<ISQLite>();
+                using (var db = sqlite.GetConnection(name))
+                {
+                    db.CreateTable<Row>();
+                    db.Insert(new Row { Id = 1, Text = "kept" });
+                }
+                Assert.True(File.Exists(Path.Combine(Home, name)));
+                using (var db = sqlite.GetConnection(name))
+                    Assert.Equal("kept", db.Find<Row>(1).Text);
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Home, name));
+            }
+        }
+
+        public class Row
+        {
+            [SQLite.PrimaryKey]
+            public int Id { get; set; }
+            public string Text { get; set; }
+        }
+
+        [Fact]
+        public void Device_and_folders_answer_from_the_host()
+        {
+            var device = DependencyService.Get<IDeviceInfo>();
+            Assert.Matches("^[0-9A-F]{16}$", device.DeviceID);
+            Assert.Equal(device.DeviceID, DependencyService.Get<IDeviceInfo>().DeviceID);
+            Assert.True(device.IPAddress == null || (IPAddress.Parse(device.IPAddress).AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(IPAddress.Parse(device.IPAddress))));
+
+            var fileSystem = DependencyService.Get<IFileSystem>();
+            Assert.True(Directory.Exists(fileSystem.PlatformAppDataDirectory));
+            Assert.StartsWith(Home, fileSystem.PlatformAppDataDirectory);
+            Assert.StartsWith(Home, fileSystem.PlatformCacheDirectory);
+            Assert.NotEqual(fileSystem.PlatformAppDataDirectory, fileSystem.PlatformCacheDirectory);
+        }
+
+        [Fact]
+        public void Bluetooth_print_sends_the_label_to_the_printer()
+        {
+            var mac = "00:11:22:" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            var label = "^XA^FO50,50^FDBAG 123^FS^XZ";
+            try
+            {
+                using (var device = DependencyService.Get<IBluetoothPrint>().Open(mac))
+                    device.Write(Encoding.UTF8.GetBytes(label));
+                Assert.Equal(label, File.ReadAllText(Path.Combine(Home, mac)));
+            }
+            finally
+            {
+                File.Delete(Path.Combine(Home, mac));
+            }
+        }
+
+        [Fact]
+        public void Hardware_scanner_sends_a_scan_as_BarcodeEvent()
+        {
+            var context = new global::Android.App.Activity();
+            var received = new List<global::TorsaLin.Barcode.Barcode>();
+            MessagingCenter.Subscribe<global::TorsaLin.Barcode.Barcode>(this, "BarcodeEvent", b => received.Add(b));
+            try
+            {
+                global::TorsaLin.Android.HardwareScanner.HardwareScanner.Initialize(context);
+
+                // What DataWedge broadcasts for a scan.
+                var intent = new global::Android.Content.Intent("com.lexitgroup.BARCODE_ACTION");
+                intent.PutExtra("com.symbol.datawedge.source", "scanner");
+                intent.PutExtra("com.symbol.datawedge.data_string", "4006381333931");
+                intent.PutExtra("com.symbol.datawedge.label_type", "LABEL-TYPE-EAN13");
+                context.SendBroadcast(intent);
+
+                // Paused (another activity in front), a scan reaches nobody.
+                global::TorsaLin.Android.HardwareScanner.HardwareScanner.Pause();
+                context.SendBroadcast(intent);
+                global::TorsaLin.Android.HardwareScanner.HardwareScanner.Resume();
+
+                var barcode = Assert.Single(received);
+                Assert.Equal("4006381333931", barcode.BarcodeData);
+                Assert.Equal(global::TorsaLin.Barcode.Symbology.Ean13, barcode.Symbology);
+            }
+            finally
+            {
+                global::TorsaLin.Android.HardwareScanner.HardwareScanner.Pause();
+                MessagingCenter.Unsubscribe<global::TorsaLin.Barcode.Barcode>(this, "BarcodeEvent");
+            }
+        }
+
+        /// <summary>
+        /// A loopback FTP server keeping files in memory: passive mode, STOR and RETR.
+        /// </summary>
+        static async Task ServeFtpAsync(TcpListener listener, Dictionary<string, byte[]> files)
+        {
+            while (true)
+            {
+                TcpClient client;
+                try { client = await listener.AcceptTcpClientAsync(); }
+                catch (Exception) { return; }
+                _ = Task.Run(async () =>
+                {
+                    using (client)
+                    using (var stream = client.GetStream())
+                    {
+                        var reader = new StreamReader(stream);
+                        var writer = new StreamWriter(stream) { NewLine = "\r\n", AutoFlush = true };
+                        TcpListener data = null;
+                        await writer.WriteLineAsync("220 ready");
+                        string line;
+                        while ((line = await reader.ReadLineAsync()) != null)
+                        {
+                            var verb = line.Split(' ')[0];
+                            var argument = line.Length > verb.Length ? line.Substring(verb.Length + 1) : "";
+                            switch (verb)
+                            {
+                                case "USER": await writer.WriteLineAsync("331 password please"); break;
+                                case "PASS": await writer.WriteLineAsync(argument == "secret" ? "230 logged in" : "530 wrong"); break;
+                                case "PWD": await writer.WriteLineAsync("257 \"/\" is current"); break;
+                                case "PASV":
+                                    data = new TcpListener(IPAddress.Loopback, 0);
+                                    data.Start();
+                                    var port = ((IPEndPoint)data.LocalEndpoint).Port;
+                                    await writer.WriteLineAsync($"227 Entering Passive Mode (127,0,0,1,{port / 256},{port % 256})");
+                                    break;
+                                case "STOR":
+                                case "RETR":
+                                    await writer.WriteLineAsync("150 opening");
+                                    using (var transfer = await data.AcceptTcpClientAsync())
+                                    using (var content = transfer.GetStream())
+                                    {
+                                        if (verb == "RETR")
+                                            await content.WriteAsync(files[argument]);
+                                        else
+                                        {
+                                            var buffer = new MemoryStream();
+                                            await content.CopyToAsync(buffer);
+                                            files[argument] = buffer.ToArray();
+                                        }
+                                    }
+                                    data.Stop();
+                                    await writer.WriteLineAsync("226 transfer complete");
+                                    break;
+                                case "QUIT": await writer.WriteLineAsync("221 bye"); return;
+                                default: await writer.WriteLineAsync("200 ok"); break;
+                            }
+                        }
+                    }
+                });
+            }
+        }
+
+        [Fact]
+        public async Task Ftp_uploads_and_downloads_a_file()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var files = new Dictionary<string, byte[]>();
+            var server = ServeFtpAsync(listener, files);
+            try
+            {
+                var ftp = DependencyService.Get<IFtpWebRequest>();
+                var url = "ftp://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+
+                var status = await ftp.UploadAsync(url, "Ølbørn;1", "user", "secret", "orders.csv", "sync");
+                Assert.StartsWith("226", status);
+                Assert.Equal("Ølbørn;1", Encoding.UTF8.GetString(files["sync/orders.csv"]));
+
+                var output = new MemoryStream();
+                status = await ftp.DownloadAsync(url, output, "user", "secret", "orders.csv", "sync");
+                Assert.StartsWith("226", status);
+                Assert.Equal("Ølbørn;1", Encoding.UTF8.GetString(output.ToArray()));
+
+                await Assert.ThrowsAsync<WebException>(() => ftp.UploadAsync(url, "x", "user", "wrong", "orders.csv"));
+            }
+            finally
+            {
+                listener.Stop();
+                await server;
+            }
+        }
+    }
+}
