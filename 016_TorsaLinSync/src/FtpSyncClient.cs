@@ -58,7 +58,14 @@ namespace TorsaLin.Sync
             for (int i = 0; i < lines.Count; i++)
             {
                 OrderLine line = lines[i];
-                foreach (var tr in Data.BusinessLayer.GetTransactions(order.ID, line.ID))
+                var transactions = Data.BusinessLayer.GetTransactions(order.ID, line.ID);
+                // A line without transactions (a sale entered by quantity) is written once with
+                // its own date and quantity, so the order is not sent as an empty file.
+                if (transactions.Count == 0)
+                {
+                    transactions = new List<Transaction> { new Transaction { TransactionDate = line.OrderLineDate, Quantity = line.Quantity } };
+                }
+                foreach (var tr in transactions)
                 {
                     // Uses the same row layout as the file-based sale export.
                     sb.Append($"\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.UserID ?? ""}\";\"{order.ID}\";\"{order.Reference ?? ""}\";\"{line.ProductID}\";\"{line.Product?.Name ?? ""}\";{line.Quantity};{tr.Quantity}\n");

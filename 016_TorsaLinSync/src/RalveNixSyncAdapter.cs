@@ -301,6 +301,7 @@ namespace TorsaLin.Sync
             {
                 Data.BusinessLayer.UpdateOrReplace(
                     GetGtinsFromStream(s)
+                        .Where(x => !string.IsNullOrEmpty(x.GtinNo))
                         .Select((x, i) => new Gtin()
                         {
                             ID = i + 1,
@@ -457,8 +458,8 @@ namespace TorsaLin.Sync
         protected override async Task<int> SyncPurchaseOrder(Order order,
             CancellationToken cancellationToken = default(CancellationToken))
         {
-            // Purchase orders are not exported, and 0 is returned as the reference.
-            return await Task.FromResult(0);
+            // Purchase orders are not exported, so they are refused rather than marked as sent.
+            throw new Exception(L10N.GetText("Text.Synchronizing of order type not implemented"));
         }
 
         protected override async Task<int> SyncSalesOrder(Order order,
@@ -487,7 +488,7 @@ namespace TorsaLin.Sync
 
         public override async Task<IEnumerable<string>> GetAvailableProgramUpdates(CancellationToken cancellationToken = default)
         {
-            return await Task.FromResult<IEnumerable<string>>(null);
+            return await Task.FromResult(Enumerable.Empty<string>());
         }
 
         public override async Task DownloadProgramUpdate(string name, Stream stream, CancellationToken cancellationToken = default)

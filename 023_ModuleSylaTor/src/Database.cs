@@ -70,9 +70,7 @@ namespace Module.SylaTor
 			{
 				using (SQLiteConnection db = Database.OpenDatabase())
 				{
-					// The second OrderBy replaces the first, so the list ends up sorted by ID and
-					// the departure order is lost.
-					var list = db.Table<Buss>().OrderBy(x => x.Departure).OrderBy(x => x.ID).ToList();
+					var list = db.Table<Buss>().OrderBy(x => x.Departure).ThenBy(x => x.ID).ToList();
                     foreach(var buss in list)
                     {
                         // The delay reason is not stored in the table, so it is looked up again on

@@ -2,7 +2,6 @@ using SolviTo.Business.Models;
 using TorsaLin;
 using TorsaLin.DataService;
 using TorsaLin.DataService.Views;
-using TorsaLin.Services;
 using TorsaLin.Views;
 using Module.VelvoTro.Views;
 using Xamarin.Forms;
@@ -39,7 +38,7 @@ namespace Module.VelvoTro
                         // When "UserLogin" is on, the user sign-in page comes first and leads on
                         // to the root page; it defaults to off.
                         if (Current.Configuration.GetBoolean("UserLogin", false))
-                            return new Views.UserLoginPage(rootPage);
+                            return new Views.UserLoginPage(rootPage, Configuration, id => UserId = id);
                         else
                             return rootPage;
                     }

@@ -41,7 +41,7 @@ namespace Module.EvdeVio
 				TransactionManager = new TransactionManager(BusinessProvider, page);
 
 				if (Current.Configuration.GetBoolean("UserLogin", false))
-					return new Views.UserLoginPage(page);
+					return new VelvoTro.Views.UserLoginPage(page, Configuration, id => UserId = id);
 
 				return page;
 			}

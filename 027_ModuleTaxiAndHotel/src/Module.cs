@@ -1,4 +1,3 @@
-using SolviTo.Business.Core;
 using TorsaLin;
 using TorsaLin.Data;
 using TorsaLin.DataService;

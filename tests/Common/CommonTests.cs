@@ -109,6 +109,7 @@ namespace BrinoRix.Tests.Common
                     case "get_RuntimePlatform": return Device.Android;
                     case "get_IsInvokeRequired": return false;
                     case "BeginInvokeOnMainThread": ((Action)args[0])(); return null;
+                    case "GetNamedSize": return 14.0;
                     default: throw new NotSupportedException(method.Name);
                 }
             }

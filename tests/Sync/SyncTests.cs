@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading.Tasks;
 using BrinoRix.Tests.Common;
 using Newtonsoft.Json.Linq;
@@ -48,6 +49,17 @@ namespace BrinoRix.Tests.Sync
                 Assert.Equal(0, db.ExecuteScalar<int>("SELECT COUNT(*) FROM [Product]"));
         }
 
+        /// <summary>Navigation without a device: a pushed page appears at once, a pop does nothing.</summary>
+        public class Navigation : DispatchProxy
+        {
+            protected override object Invoke(MethodInfo method, object[] args)
+            {
+                if (method.Name == "PushAsync")
+                    ((Page)args[0]).SendAppearing();
+                return method.ReturnType == typeof(Task) ? Task.CompletedTask : Task.FromResult<Page>(null);
+            }
+        }
+
         [Fact]
         public async Task SyncOrder_UploadsTheOrder_AndMarksItSentWithItsExternalID()
         {
@@ -56,9 +68,7 @@ namespace BrinoRix.Tests.Sync
             BusinessLayer.AddOrder(order);
             BusinessLayer.AddOrderLine(new OrderLine { OrderID = order.ID, ProductID = "1", Quantity = 2, Price = 50 });
 
-            var navigation = new NavigationPage(new ContentPage());
-            var result = SyncManager.SyncOrder(navigation.Navigation, order.ID, autoclose: true);
-            navigation.CurrentPage.SendAppearing();
+            var result = Task.Run(() => SyncManager.SyncOrder(DispatchProxy.Create<INavigation, Navigation>(), order.ID, autoclose: true));
 
             Assert.True(await result.WaitAsync(TimeSpan.FromSeconds(30)));
             var sent = ((JArray)(await _app.State())["Orders"]).Single();

@@ -36,8 +36,7 @@ namespace TorsaLin.Android.Rfid
         bool _scanning;
 
         /// <summary>
-        /// This single completion source is created once per instance and finished with SetResult.
-        /// A second region change would throw, because it can only complete once.
+        /// Created anew for each region change and completed by RF_REGION_LIST.
         /// </summary>
         TaskCompletionSource<bool> tcs = new TaskCompletionSource<bool>();
 
@@ -73,7 +72,7 @@ namespace TorsaLin.Android.Rfid
 
         protected override void OnClose()
         {
-            _reader.SD_Disconnect();
+            _reader?.SD_Disconnect();
         }
 
         private async void HandleMessage(Message msg)
@@ -101,7 +100,7 @@ namespace TorsaLin.Android.Rfid
                             break;
 
                         case RFMessage.RegionChangeEnd:
-                            tcs.SetResult(true);
+                            tcs.TrySetResult(true);
                             break;
                         default:
                             break;
@@ -120,6 +119,7 @@ namespace TorsaLin.Android.Rfid
 
                                 if (point == 0 || point == -10) {
                                     if (_reader.RF_GetRegion() != 1) {
+                                        tcs = new TaskCompletionSource<bool>();
                                         _reader.RF_SetRegion(1);
                                         // The wakeup handling is held until RF_REGION_LIST
                                         // finishes tcs, and there is no timeout.

@@ -139,8 +139,8 @@ namespace TorsaLin.Android.Rfid
 
         void IRfidSled.Close()
         {
-            _reader.SD_Disconnect();
-            _reader.SD_Close();
+            _reader?.SD_Disconnect();
+            _reader?.SD_Close();
         }
 
         bool IRfidSled.StartInventory(InventoryConfig config)

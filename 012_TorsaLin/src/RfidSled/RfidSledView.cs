@@ -98,7 +98,8 @@ namespace TorsaLin.RfidSled
         void Sled_BatteryStatus(object sender, BatteryStatusEventArgs e)
         {
             // VoltagePercent is treated as a fraction from 0 to 1: 0.8734 shows as "Bat. 87.34%".
-            _battery.Text = string.Format("Bat. {0:F2}%", e.VoltagePercent * 100.0);
+            // -1 means no reading, shown as no text.
+            _battery.Text = e.VoltagePercent < 0 ? "" : string.Format("Bat. {0:F2}%", e.VoltagePercent * 100.0);
         }
 
         /// <summary>

@@ -30,7 +30,7 @@ namespace TorsaLin.Views
 
             // Replaces the page content with the fixed frame; the Content property below is
             // shadowed so callers fill the inner area, not this stack.
-            Content = new StackLayout
+            base.Content = new StackLayout
             {
                 Padding = 0,
                 Spacing = 0,

@@ -65,7 +65,7 @@ namespace Module.DrariNo.Views
 			var priceGroupID = Module.Current.Configuration.GetString("PriceGroupID");
 			var products = TorsaLin.Data.BusinessLayer.GetProducts((ProductQuery)null,
 				new ProductLimit { PriceGroupID = priceGroupID },
-				0, 0, ProductOrderBy.NameAscending);
+				0, 0, ProductOrderBy.Name);
 			_products = products.Select(x => new ProductWrapper(x)).ToList();
 			// Price1 is replaced with the first price matrix entry for the configured price group.
 			// If there is no match it becomes null, and Price then reads 0.

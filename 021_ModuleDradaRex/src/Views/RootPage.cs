@@ -87,7 +87,7 @@ namespace Module.DradaRex.Views
             var productQuery = new ProductQuery(QueryOperator.And)
             {
                 ProductGroupID = Module.Current.Configuration.GetString("ProductGroupID", ""),
-                ProductGroupIDCondition = QueryStringCondition.Equal,
+                ProductGroupIDCondition = QueryStringCondition.Equals,
             };
             // Fills _products in the same order as the picker items added below; the index offset
             // relies on this.

@@ -53,13 +53,13 @@ namespace Module.SylaTor.Views
 			};
 			view.Children.Add(g);
 
-			this._lblBussNr = g.AddInfo("Buss number");
-			this._lblRegNr = g.AddInfo("RegNr");
-			this._lblSeats = g.AddInfo("Seats");
-			this._lblChildSeats = g.AddInfo("Child seats");
-			this._lblPhone = g.AddInfo("Phone");
-			this._lblSource = g.AddInfo("Departure");
-			this._lblDelayReason = g.AddInfo("Delay reason");
+			this._lblBussNr = g.AddInfo("Buss number", string.Empty);
+			this._lblRegNr = g.AddInfo("RegNr", string.Empty);
+			this._lblSeats = g.AddInfo("Seats", string.Empty);
+			this._lblChildSeats = g.AddInfo("Child seats", string.Empty);
+			this._lblPhone = g.AddInfo("Phone", string.Empty);
+			this._lblSource = g.AddInfo("Departure", string.Empty);
+			this._lblDelayReason = g.AddInfo("Delay reason", string.Empty);
 
 			// The departure and arrival rows are built once here, so they reflect the bus as
 			// loaded when the page opened; Arrival is read with .Value and must be set whenever
@@ -222,7 +222,7 @@ namespace Module.SylaTor.Views
 				{
 					this._model.IsBusy = true;
 
-					barcode.BarcodeData.Trim();
+					barcode.BarcodeData = barcode.BarcodeData.Trim();
 					// A bus that has departed takes no more passengers; the check sits inside try
 					// so IsBusy is still reset by finally.
 					if (this._buss.Departure != null) return;

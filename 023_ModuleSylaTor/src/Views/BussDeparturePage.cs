@@ -1,7 +1,6 @@
 namespace Module.SylaTor.Views
 {
 	using TorsaLin;
-	using TorsaLin.ButtonColor;
 	using TorsaLin.ValueConverters;
 	using TorsaLin.ViewModels;
 	using TorsaLin.Views;
@@ -45,7 +44,7 @@ namespace Module.SylaTor.Views
 			grid.AddInfo("Phone", buss.Phone);
 			grid.AddInfo("Departure", buss.Source);
 			grid.AddInfo("Delay reason", buss.DelayReason?.Name);
-			grid.AddSpacer();
+			grid.AddSpacer(7);
 
 			_departureDate = new DatePicker()
 			{

@@ -5,12 +5,10 @@ using Newtonsoft.Json;
 using Xamarin.Forms;
 using TorsaLin;
 using TorsaLin.Barcode;
-using TorsaLin.ButtonColor;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;
-using TorsaLin.Icons;
-using TorsaLin.Reports;
+using Toolbar = TorsaLin.Icons.Toolbar;
 using TorsaLin.Views;
 using Syvidex;
 using BRIRIVO.Common;
@@ -386,6 +384,7 @@ namespace Module.VelvoTro.Views
                 product.Item1.Price1 = product.Item2.Text.ToDouble();
 
             var prices = _availableProducts.Select(x => new Flight.ProductPrice {ID = x.Item1.ID, Price = x.Item1.Price1});
+            var oldID = _flight.ID;
             _flight.ID = airline + "-" + flight;
             _flight.Delay1 = delay1;
             _flight.Delay2 = delay2;
@@ -393,15 +392,18 @@ namespace Module.VelvoTro.Views
             _flight.DelayReason = delayReason;
             _flight.Products = JsonConvert.SerializeObject(prices);
 
-            if (_isNew)
+            if (_isNew || _flight.ID != oldID)
             {
-                // A new flight whose airline and number match an existing ID is refused before the
-                // insert. Existing flights are updated under their current ID.
+                // A new flight, or an edited one whose airline or number changed, is refused when
+                // that ID is already registered; an edited one replaces its row under the old ID.
                 if (Database.GetFlightByID(_flight.ID) != null)
                 {
+                    _flight.ID = oldID;
                     await DisplayAlert(T("Title.Error message"), T("Text.Flight already registered"), T("Button.Ok"));
                     return;
                 }
+                if (!_isNew)
+                    Database.Delete(new Flight { ID = oldID });
                 Database.Insert(_flight);
                 await Navigation.PopAsync(false);
             }

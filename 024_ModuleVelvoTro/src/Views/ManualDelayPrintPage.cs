@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using TorsaLin;
-using TorsaLin.ButtonColor;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;

@@ -5,7 +5,6 @@ using SolviTo.DataService;
 using Syvidex;
 using TorsaLin;
 using TorsaLin.Barcode;
-using TorsaLin.ButtonColor;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Pages;
@@ -24,6 +23,9 @@ using Xamarin.Forms;
 using Application = TorsaLin.Application;
 using BarcodeScanner = TorsaLin.BarcodeScanner;
 using Color = TorsaLin.ButtonColor.Color;
+using Transaction = SolviTo.Business.Models.Transaction;
+using TransactionOption = SolviTo.Business.Models.TransactionOption;
+using TransactionType = SolviTo.Business.TransactionType;
 using Department = TorsaLin.Data.Objects.Department;
 using Product = TorsaLin.Data.Objects.Product;
 using Module = Module.VelvoTro.Module;
@@ -57,7 +59,7 @@ namespace Module.VelvoTro.Views
                 ItemTemplate = new DataTemplate(typeof(FlightCell)),
                 HasUnevenRows = true
             };
-            _flightListView.SetBinding(IsEnabledProperty, nameof(BaseViewModel.IsBusy), converter: new NegateBooleanConverter());
+            _flightListView.SetBinding(IsEnabledProperty, nameof(IsBusyViewModel.IsBusy), converter: new NegateBooleanConverter());
             _flightListView.ItemSelected += async (s, e) =>
             {
                 if (e.SelectedItem is Flight flight)
@@ -78,8 +80,8 @@ namespace Module.VelvoTro.Views
             mainStackLayout.Children.Add(_flightListView);
 
             var activityIndicator = new ActivityIndicator();
-            activityIndicator.SetBinding(IsVisibleProperty, nameof(BaseViewModel.IsBusy));
-            activityIndicator.SetBinding(ActivityIndicator.IsRunningProperty, nameof(BaseViewModel.IsBusy));
+            activityIndicator.SetBinding(IsVisibleProperty, nameof(IsBusyViewModel.IsBusy));
+            activityIndicator.SetBinding(ActivityIndicator.IsRunningProperty, nameof(IsBusyViewModel.IsBusy));
             mainStackLayout.Children.Add(activityIndicator);
 
             ///////////////////////////////////////////////////////////
@@ -137,15 +139,15 @@ namespace Module.VelvoTro.Views
                 };
 
                 ButtonBar.Add(scanButton, Color.Accent);
-                scanButton.SetBinding(IsEnabledProperty, nameof(BaseViewModel.IsBusy), converter: new NegateBooleanConverter());
+                scanButton.SetBinding(IsEnabledProperty, nameof(IsBusyViewModel.IsBusy), converter: new NegateBooleanConverter());
             }
 
             var button = new Button { Text = "Add flight", Command = new Command(AddFlight) };
-            button.SetBinding(IsEnabledProperty, nameof(BaseViewModel.IsBusy), converter: new NegateBooleanConverter());
+            button.SetBinding(IsEnabledProperty, nameof(IsBusyViewModel.IsBusy), converter: new NegateBooleanConverter());
             ButtonBar.Add(button, Color.Primary);
 
             button = new Button { Text = "Manual print", Command = new Command(ManualPrint) };
-            button.SetBinding(IsEnabledProperty, nameof(BaseViewModel.IsBusy), converter: new NegateBooleanConverter());
+            button.SetBinding(IsEnabledProperty, nameof(IsBusyViewModel.IsBusy), converter: new NegateBooleanConverter());
             ButtonBar.Add(button, Color.Accent);
         }
 
@@ -404,8 +406,8 @@ namespace Module.VelvoTro.Views
 
                 await Print(info, flight);
 
-                // A new transaction is queued only after Print returns. The inner Print catches
-                // its own errors, so a voucher is still queued even if printing failed.
+                // A new transaction is queued only after Print returns, so a failed print queues
+                // nothing.
                 if (!transactions.Any())
                 {
                     Module.Current.TransactionManager.Queue(new Transaction
@@ -440,51 +442,44 @@ namespace Module.VelvoTro.Views
             var supplierIDs = Module.Current.Configuration.GetString("Suppliers", "").Split(',').Select(x => x.Trim()).Where(x => x.Length > 0).ToList();
             var validList = BusinessLayer.GetSuppliers(null).Where(x => supplierIDs.Contains(x.ID)).OrderBy(x => x.Name).ToList();
 
-            try
+            // A flight with a report name uses its own local and remote report IDs. Otherwise
+            // the module-wide configured IDs apply. When flight is null (manual print), the
+            // null-conditional sends it down the configured path.
+            var localReportId = string.IsNullOrEmpty(flight?.ReportName) ? Module.Current.Configuration.GetInteger("Local.ReportID", 0) : flight.ReportLocalId;
+            var remoteReportId = string.IsNullOrEmpty(flight?.ReportName) ? Module.Current.Configuration.GetInteger("Remote.ReportID", 0) : flight.ReportRemoteId;
+
+            var parameters = new PrintLabelReportParameters
             {
-                // A flight with a report name uses its own local and remote report IDs. Otherwise
-                // the module-wide configured IDs apply. When flight is null (manual print), the
-                // null-conditional sends it down the configured path.
-                var localReportId = string.IsNullOrEmpty(flight?.ReportName) ? Module.Current.Configuration.GetInteger("Local.ReportID", 0) : flight.ReportLocalId;
-                var remoteReportId = string.IsNullOrEmpty(flight?.ReportName) ? Module.Current.Configuration.GetInteger("Remote.ReportID", 0) : flight.ReportRemoteId;
+                ReportID = _printService.IsPrinterLocal ? localReportId : remoteReportId
+            };
 
-                var parameters = new PrintLabelReportParameters
-                {
-                    ReportID = _printService.IsPrinterLocal ? localReportId : remoteReportId
-                };
+            parameters.CustomParameters.Add("AIRPORT", info.Airport);
+            parameters.CustomParameters.Add("DATE", info.Date.ToString("yyyy'.'MM'.'dd HH'.'mm"));
+            parameters.CustomParameters.Add("PNR", info.PNR);
+            parameters.CustomParameters.Add("VALID", info.Valid);
+            parameters.CustomParameters.Add("PRICE", string.Format("{0:F2} {1}", info.Price, info.Currency));
+            parameters.CustomParameters.Add("FLIGHT", info.Flight);
+            parameters.CustomParameters.Add("RULES", info.Rules);
+            // "0000" rounds to a whole number and pads to at least four digits, so 12.5
+            // becomes "0013" and 7 becomes "0007". Any fraction is lost in the QR value, while
+            // PRICE keeps two decimals.
+            parameters.CustomParameters.Add("PRICEQR", info.Price.ToString("0000"));
+            parameters.CustomParameters.Add("DATEQR", info.Date.ToString("ddMMyy"));
+            parameters.CustomParameters.Add("STATIONQR", info.Station);
 
-                parameters.CustomParameters.Add("AIRPORT", info.Airport);
-                parameters.CustomParameters.Add("DATE", info.Date.ToString("yyyy'.'MM'.'dd HH'.'mm"));
-                parameters.CustomParameters.Add("PNR", info.PNR);
-                parameters.CustomParameters.Add("VALID", info.Valid);
-                parameters.CustomParameters.Add("PRICE", string.Format("{0:F2} {1}", info.Price, info.Currency));
-                parameters.CustomParameters.Add("FLIGHT", info.Flight);
-                parameters.CustomParameters.Add("RULES", info.Rules);
-                // "0000" rounds to a whole number and pads to at least four digits, so 12.5
-                // becomes "0013" and 7 becomes "0007". Any fraction is lost in the QR value, while
-                // PRICE keeps two decimals.
-                parameters.CustomParameters.Add("PRICEQR", info.Price.ToString("0000"));
-                parameters.CustomParameters.Add("DATEQR", info.Date.ToString("ddMMyy"));
-                parameters.CustomParameters.Add("STATIONQR", info.Station);
-
-                for (var i = 0; i < validList.Count; i++)
-                {
-                    // Each supplier fills one numbered slot starting at VALID01, so three
-                    // suppliers fill VALID01 to VALID03. There is no upper bound, so the label
-                    // template must define as many slots as may be configured.
-                    parameters.CustomParameters.Add(string.Format("VALID{0:D2}", i + 1), validList[i].Name);
-                }
-
-                parameters.CustomParameters.Add("EXTRATEXT", info.ExtraText);
-
-                parameters.CustomParameters.Add("SASMV", info.Serial);
-
-                await _printService.Print(parameters, new System.Threading.CancellationToken());
-            }
-            catch (Exception ex)
+            for (var i = 0; i < validList.Count; i++)
             {
-                await DisplayAlert(T("Title.Error message"), ex.Message, T("Button.Ok"));
+                // Each supplier fills one numbered slot starting at VALID01, so three
+                // suppliers fill VALID01 to VALID03. There is no upper bound, so the label
+                // template must define as many slots as may be configured.
+                parameters.CustomParameters.Add(string.Format("VALID{0:D2}", i + 1), validList[i].Name);
             }
+
+            parameters.CustomParameters.Add("EXTRATEXT", info.ExtraText);
+
+            parameters.CustomParameters.Add("SASMV", info.Serial);
+
+            await _printService.Print(parameters, new System.Threading.CancellationToken());
         }
     }
 }

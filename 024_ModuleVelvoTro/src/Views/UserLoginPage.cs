@@ -2,9 +2,7 @@ using System.Threading.Tasks;
 using System.Text.RegularExpressions;
 using Xamarin.Forms;
 using TorsaLin;
-using TorsaLin.Controls;
 using TorsaLin.Elements;
-using TorsaLin.Extensions;
 using TorsaLin.Views;
 using TorsaLin.ViewModels;
 using TorsaLin.ValueConverters;
@@ -13,11 +11,13 @@ namespace Module.VelvoTro.Views
 {
     /// <summary>
     /// Login page that stores the entered ID as the module user ID and then replaces itself with
-    /// the root page on the navigation stack.
+    /// the root page on the navigation stack. 025 EvdeVio shows it too, with its own settings and
+    /// user ID.
     /// </summary>
     internal class UserLoginPage : BaseView<UserLoginViewModel>
     {
-        private readonly RootPage _root;
+        private readonly Page _root;
+        private readonly System.Action<string> _setUserId;
 
         private readonly ExtendedEntry _entryChipId;
         private readonly Regex _chipIdRegEx;
@@ -25,9 +25,10 @@ namespace Module.VelvoTro.Views
         /// <summary>
         /// Login Screen
         /// </summary>
-        public UserLoginPage(RootPage root)
+        public UserLoginPage(Page root, IConfigurationCollection configuration, System.Action<string> setUserId)
         {
             _root = root;
+            _setUserId = setUserId;
 
             NavigationPage.SetHasBackButton(this, false);
 
@@ -39,7 +40,7 @@ namespace Module.VelvoTro.Views
             {
                 // A missing or malformed pattern must not crash construction; a null regex blocks
                 // login and makes OnAppearing leave the page.
-                _chipIdRegEx = new Regex(BaseModule<Module>.Current.Configuration.GetString("UserLogin.RegEx", @"^[\d]{5}$"));
+                _chipIdRegEx = new Regex(configuration.GetString("UserLogin.RegEx", @"^[\d]{5}$"));
             }
             catch (System.Exception)
             {
@@ -66,7 +67,7 @@ namespace Module.VelvoTro.Views
                            {
                                SelectAllOnFocus = true,
                                ReturnType = ReturnType.Done,
-                               Keyboard = BaseModule<Module>.Current.Configuration.GetBoolean("UserLogin.Keyboard.Numeric",
+                               Keyboard = configuration.GetBoolean("UserLogin.Keyboard.Numeric",
                                                                                                false) ? Keyboard.Numeric : Keyboard.Default,
                                ReturnCommand = new Command(Login)
                            };
@@ -107,7 +108,7 @@ namespace Module.VelvoTro.Views
             // is disabled.
             if (_chipIdRegEx != null && _chipIdRegEx.IsMatch(Model.ChipId ?? string.Empty))
             {
-                BaseModule<Module>.Current.UserId = Model.ChipId;
+                _setUserId(Model.ChipId);
                 await Navigation.PushAsync(_root, false);
                 // After the push the login page is second from the top, so removing it means Back
                 // from the root page cannot return to login.

@@ -14,6 +14,8 @@ using TorsaLin.ViewModels;
 using Xamarin.Forms;
 using Transaction = SolviTo.Business.Models.Transaction;
 using Department = SolviTo.Business.Models.Department;
+using TransactionOption = SolviTo.Business.Models.TransactionOption;
+using TransactionType = SolviTo.Business.TransactionType;
 
 namespace Module.EvdeVio.Views
 {
@@ -138,10 +140,11 @@ namespace Module.EvdeVio.Views
 				for (var copy = 0; copy < _info.Copies; copy++)
 				{
 					token.ThrowIfCancellationRequested();
+					var number = copy + 1;
 					Device.BeginInvokeOnMainThread(() =>
 					{
-						Model.Progress = (double)(copy + 1) / _info.Copies;
-						Model.Status = string.Format("Printing voucher {0} of {1}", copy + 1, _info.Copies);
+						Model.Progress = (double)number / _info.Copies;
+						Model.Status = string.Format("Printing voucher {0} of {1}", number, _info.Copies);
 					});
 					// A fresh counter value for each voucher. It is fetched without the cancel
 					// token, so Cancel never interrupts a counter fetch.

@@ -1,7 +1,6 @@
 using BRIRIVO.Common.Print;
 using Syvidex;
 using TorsaLin;
-using TorsaLin.ButtonColor;
 using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;
@@ -125,7 +124,7 @@ namespace Module.EvdeVio.Views
             _cmbDelayReason.Items.Add(delayReason.Name);
           }
 
-          form.AddView("Product", (_cmbProducts = new Picker { Title = T("Delay"), VerticalOptions = LayoutOptions.CenterAndExpand }));
+          form.AddView("Product", (_cmbProducts = new Picker { Title = T("Product"), VerticalOptions = LayoutOptions.CenterAndExpand }));
           _cmbProducts.Items.Add(T("NoneSelected"));
           _cmbProducts.SelectedIndex = 0;
           _cmbProducts.SelectedIndexChanged += _cmbProducts_SelectedIndexChanged;
@@ -164,7 +163,7 @@ namespace Module.EvdeVio.Views
           _automaticNextInput.Add(_txtPrice);
           _automaticNextInput.Add(_txtCopies);
 
-          form.AddSpacer();
+          form.AddSpacer(7);
           _printService = new PrintService<Module>(this, TorsaLin.BaseModule<Module>.Current.BusinessProvider) { DepartmentID = TorsaLin.BaseModule<Module>.Current.Configuration.GetInteger("DepartmentID", 0) };
           form.AddView(new PrintServiceInfo(_printService));
 

@@ -18,6 +18,8 @@ using SolviTo.Business;
 using SolviTo.Business.Filter;
 using SolviTo.Business.Models;
 using SolviTo.DataService;
+using Transaction = SolviTo.Business.Models.Transaction;
+using TransactionType = SolviTo.Business.TransactionType;
 
 namespace Module.RalnoTia.Views
 {
@@ -57,7 +59,7 @@ namespace Module.RalnoTia.Views
 
             var configuration = (TorsaLin.Helpers.Settings.AppConfiguration as SolviToConfiguration);
 
-            if (configuration.UserMode == UserMode.Personal)
+            if (configuration.UserMode == UserMode.Credentials)
             {
                 _customers = BusinessLayer.GetCustomers(new CustomerQuery { LimitToCurrentUser = true });
                 // With exactly one customer, that customer is chosen without asking. With several,
@@ -85,7 +87,7 @@ namespace Module.RalnoTia.Views
             else
             {
                 string s = null;
-                if (configuration.UserMode == UserMode.Personal)
+                if (configuration.UserMode == UserMode.Credentials)
                 {
                     s = string.Format("Customer information is missing for the current user {0}", configuration.UserName);
                 }

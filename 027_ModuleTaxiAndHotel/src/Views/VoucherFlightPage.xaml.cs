@@ -1,7 +1,6 @@
 using System;
 
 using Xamarin.Forms;
-using TorsaLin.ActionBars;
 using TorsaLin.Views;
 using TorsaLin.ViewModels;
 using TorsaLin.ValueConverters;
@@ -9,14 +8,10 @@ using System.Threading.Tasks;
 using TorsaLin;
 using TorsaLin.Elements;
 using GARRETRA.DataService.Api.VoucherFlight;
-using TorsaLin.Localization;
 using TorsaLin.Data;
 using Acr.UserDialogs;
 using GARRETRA.DataService.Client;
-using Language = TorsaLin.Localization.Language;
 using Syvidex;
-using GARRETRA.DataService.Api.Core;
-using TorsaLin.Commands;
 using TorsaLin.Data.Objects;
 
 namespace Module.TaxiAndHotel.Views

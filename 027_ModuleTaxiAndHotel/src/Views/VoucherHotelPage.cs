@@ -1,5 +1,4 @@
 using TorsaLin;
-using TorsaLin.ButtonColor;
 using TorsaLin.Data;
 using TorsaLin.ValueConverters;
 using TorsaLin.ViewModels;
@@ -73,7 +72,7 @@ namespace Module.TaxiAndHotel.Views
                     }
                     catch (Exception ex)
                     {
-                        await DisplayAlert(T("Title.Error message"), ex.Message, T("Button.Ok"));
+                        await Device.InvokeOnMainThreadAsync(() => DisplayAlert(T("Title.Error message"), ex.Message, T("Button.Ok")));
                     }
 
                     return null;
@@ -229,7 +228,7 @@ namespace Module.TaxiAndHotel.Views
                         }
                         catch (Exception ex)
                         {
-                            await DisplayAlert(T("Title.Error message"), ex.Message, T("Button.Ok"));
+                            await Device.InvokeOnMainThreadAsync(() => DisplayAlert(T("Title.Error message"), ex.Message, T("Button.Ok")));
                             // On failure the room list stays empty; the finally block still clears
                             // IsBusy.
                             return;

@@ -9,7 +9,7 @@ using TorsaLin.Data;
 using TorsaLin.Data.Objects;
 using TorsaLin.Elements;
 using TorsaLin.ViewModels;
-using BRIRIVO.Common.BoardingPass;
+using static BRIRIVO.Common.BoardingPass;
 using GARRETRA.DataService.Api.HotelRoom;
 using Xamarin.Forms;
 
@@ -243,7 +243,7 @@ namespace Module.TaxiAndHotel.Views
 			// The text is upper-cased before matching, because the pattern accepts only capitals.
 			// For example "sk 1234" becomes "SK 1234" and passes. A code of 2 or 3 letters or
 			// digits, one space, then 2 to 5 digits is required.
-			_txtPayingFlight.Text = _txtPayingFlight.Text?.ToUpper();
+			_txtPayingFlight.Text = _txtPayingFlight.Text?.ToUpper() ?? string.Empty;
 
 			Match flightMatch = (new Regex("^[A-Z0-9]{2,3} [0-9]{2,5}$")).Match(_txtPayingFlight.Text);
 			if (!flightMatch.Success)

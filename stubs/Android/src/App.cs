@@ -1,6 +1,6 @@
 // Stand-in for Mono.Android's Android.App and Android.Content (+ .PM, .Res): activities, the
 // application, intents and broadcasts, as 001 and 011 use them. The app's folders lie under $HOME
-// (Environment.SpecialFolder.Personal); broadcasts go to receivers registered in this process.
+// (Environment.SpecialFolder.UserProfile); broadcasts go to receivers registered in this process.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -116,7 +116,7 @@ namespace Android.Content
         /// <summary>A folder under $HOME, created on first use as Android does for app folders.</summary>
         public static Java.IO.File Dir(params string[] parts)
         {
-            var path = System.IO.Path.Combine(new[] { System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal) }.Concat(parts.Where(p => p != null)).ToArray());
+            var path = System.IO.Path.Combine(new[] { System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile) }.Concat(parts.Where(p => p != null)).ToArray());
             System.IO.Directory.CreateDirectory(path);
             return new Java.IO.File(path);
         }
@@ -249,9 +249,9 @@ namespace Android.Content.PM
     [Flags]
     public enum ConfigChanges { Orientation = 0x80, ScreenSize = 0x400 }
 
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
+    public enum ScreenOrientation { Portrait = 1 }
 
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    public enum LaunchMode { SingleTop = 1 }
 
     public class PackageManager : Java.Lang.Object
     {

@@ -35,7 +35,7 @@ namespace Android.Bluetooth
         /// <summary>Opens $HOME/&lt;device address&gt; for appending.</summary>
         public void Connect()
         {
-            var path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), device.Address);
+            var path = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), device.Address);
             OutputStream = new FileStream(path, FileMode.Append, FileAccess.Write, FileShare.Read);
             InputStream = new MemoryStream(new byte[0], false);
         }
@@ -50,7 +50,7 @@ namespace Android.Bluetooth
 
 namespace Android.Media
 {
-    public enum Orientation { Undefined = 0, Normal = 1, Rotate180 = 3, Rotate90 = 6, Rotate270 = 8 }
+    public enum Orientation { Undefined = 0, Rotate180 = 3, Rotate90 = 6, Rotate270 = 8 }
 
     /// <summary>No EXIF reader: every attribute answers its default.</summary>
     public class ExifInterface : Java.Lang.Object
@@ -81,7 +81,7 @@ namespace Android.Graphics
         public int Width { get; internal set; }
         public int Height { get; internal set; }
 
-        public enum CompressFormat { Jpeg = 0, Png = 1 }
+        public enum CompressFormat { Jpeg = 0 }
 
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) =>
             new Bitmap { Data = src.Data, Width = dstWidth, Height = dstHeight };

@@ -1,7 +1,7 @@
 // Stand-in for Xamarin.Forms.Platform.Android (Forms.Init, FormsAppCompatActivity, PlatformEffect).
 // There is no renderer: Forms.Init gives Xamarin.Forms its platform services (main thread, timers,
 // named sizes, assemblies) and system resources, and answers DisplayAlert, DisplayActionSheet and
-// DisplayPromptAsync through the settable hooks Forms.Alert, Forms.ActionSheet and Forms.Prompt.
+// DisplayPromptAsync through the settable hooks Forms.Alert, Forms.ActionSheet and Forms.Prompt (or Forms.Dialog, for a host that answers later).
 using System;
 using System.IO;
 using System.Linq;
@@ -47,6 +47,9 @@ namespace Xamarin.Forms
             return null;
         };
 
+        /// <summary>When set (a host with its own screen), gets every alert, action sheet and prompt instead of the hooks above and answers later through the arguments' SetResult.</summary>
+        public static Action<object> Dialog { get; set; }
+
         public static void Init(Context activity, Bundle bundle)
         {
             if (IsInitialized)
@@ -58,9 +61,9 @@ namespace Xamarin.Forms
             Device.SetFlags(new string[0]);
             Registrar.RegisterAll(new Type[0]);
             DependencyService.Register<ISystemResourcesProvider, HostSystemResourcesProvider>();
-            MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (page, a) => a.SetResult(Alert(a)));
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(subscriber, Page.ActionSheetSignalName, (page, a) => a.SetResult(ActionSheet(a)));
-            MessagingCenter.Subscribe<Page, PromptArguments>(subscriber, Page.PromptSignalName, (page, a) => a.SetResult(Prompt(a)));
+            MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (page, a) => { if (Dialog != null) Dialog(a); else a.SetResult(Alert(a)); });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(subscriber, Page.ActionSheetSignalName, (page, a) => { if (Dialog != null) Dialog(a); else a.SetResult(ActionSheet(a)); });
+            MessagingCenter.Subscribe<Page, PromptArguments>(subscriber, Page.PromptSignalName, (page, a) => { if (Dialog != null) Dialog(a); else a.SetResult(Prompt(a)); });
         }
 
         sealed class HostDeviceInfo : DeviceInfo
@@ -139,7 +142,7 @@ namespace Xamarin.Forms
         sealed class HostStorage : IIsolatedStorageFile
         {
             static string PathOf(string path) =>
-                Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal), "isolated-storage", path);
+                Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.UserProfile), "isolated-storage", path);
 
             public Task CreateDirectoryAsync(string path) => Task.FromResult(Directory.CreateDirectory(PathOf(path)));
             public Task<bool> GetDirectoryExistsAsync(string path) => Task.FromResult(Directory.Exists(PathOf(path)));
@@ -174,6 +177,8 @@ namespace Xamarin.Forms.Platform.Android
     /// <summary>
     /// LoadApplication makes the app current; the activity's lifecycle then sends it start (first
     /// OnStart), sleep (OnStop) and resume (OnStart after a stop), as Xamarin.Forms on Android does.
+    /// Every element in the app's tree counts as shown on the platform (IsPlatformEnabled), so pages
+    /// send their alerts and run their pending actions.
     /// </summary>
     public class FormsAppCompatActivity : global::Android.App.Activity
     {
@@ -187,8 +192,17 @@ namespace Xamarin.Forms.Platform.Android
         {
             this.application = application ?? throw new ArgumentNullException(nameof(application));
             Application.SetCurrentApplication(application);
+            EnablePlatform(application);
+            application.DescendantAdded += (sender, e) => EnablePlatform(e.Element);
             if (started)
                 application.SendStart();
+        }
+
+        static void EnablePlatform(Element element)
+        {
+            foreach (var e in new[] { element }.Concat(element.Descendants()))
+                if (e is VisualElement visual)
+                    visual.IsPlatformEnabled = true;
         }
 
         protected internal override void OnStart()

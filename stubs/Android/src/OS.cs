@@ -21,7 +21,7 @@ namespace Android.OS
         public bool ContainsKey(string key) => values.ContainsKey(key);
     }
 
-    public enum BuildVersionCodes { M = 23, N = 24, Q = 29 }
+    public enum BuildVersionCodes { Q = 29 }
 
     /// <summary>A generic device: not any maker the app treats specially.</summary>
     public static class Build
@@ -98,7 +98,7 @@ namespace Android.Views
         public void ClearFlags(WindowManagerFlags flags) => Flags &= ~flags;
     }
 
-    public enum Keycode { Back = 4, Menu = 82 }
+    public enum Keycode { Menu = 82 }
 
     public class KeyEvent : Java.Lang.Object { }
 }

@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using BrinoRix.Tests.Common;
+using Newtonsoft.Json.Linq;
+using TorsaLin;
+using TorsaLin.DataService;
+using TorsaLin.DataService.Views;
+using TorsaLin.Helpers;
+using TorsaLin.Sync;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xunit;
+
+namespace BrinoRix.Tests.Modules023_027
+{
+    /// <summary>
+    /// The app around a module: local data and terminal settings synced from the replacement server,
+    /// a logged-in provider, the [System] settings, alerts and action sheets answered as a user would.
+    /// </summary>
+    sealed class ModuleHost : IApplication, IDisposable
+    {
+        public const string OneLeg = "M1DOE/JOHN            EABC123 OSLCPHSK 0012 032Y012A0025 100\r\n";
+
+        public TestApp App { get; } = new TestApp();
+        public BusinessProvider Provider { get; private set; }
+        public List<string> Alerts { get; } = new List<string>();
+        /// <summary>Answer to yes/no alerts.</summary>
+        public bool Answer { get; set; }
+        /// <summary>Answer to action sheets.</summary>
+        public string Choice { get; set; }
+
+        public static async Task<ModuleHost> Start()
+        {
+            var host = new ModuleHost();
+            using (var sync = SyncAdapter.Create(host.App.Configuration()))
+                await sync.UpdateLocalData();
+            Settings.AppConfiguration = host.App.Configuration();
+            TerminalConfiguration.Reload();
+            host.Provider = new BusinessProvider(host.App.Configuration());
+            Assert.True(await host.Provider.LoginUser("test", "test"));
+            global::TorsaLin.Application.Instance = host;
+            MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => { lock (host.Alerts) host.Alerts.Add(a.Message); a.SetResult(host.Answer); });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => a.SetResult(host.Choice));
+            return host;
+        }
+
+        /// <summary>The module's page after the SolviTo login, on a navigation stack, with network printer 1 chosen.</summary>
+        public Page Login(BaseModule module, string moduleNamespace)
+        {
+            var config = GetLocalModuleConfiguration(moduleNamespace);
+            config.SetInteger("Print.PrinterType", 1);
+            config.SetInteger("Print.PrinterID", 1);
+            var page = ((BusinessProviderLoginPage)module.RootPage).Connected(Provider, null);
+            Show(page);
+            return page;
+        }
+
+        public static void Show(Page page)
+        {
+            if (page.Parent == null)
+                new NavigationPage(page);
+            page.IsPlatformEnabled = true;
+            page.SendAppearing();
+        }
+
+        public static async Task Push(Page over, Page page)
+        {
+            await over.Navigation.PushAsync(page);
+            Show(page);
+        }
+
+        public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
+
+        public static IEnumerable<T> Find<T>(Element root) where T : Element
+        {
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                if (child is T t)
+                    yield return t;
+                foreach (var d in Find<T>(child))
+                    yield return d;
+            }
+        }
+
+        public static void Tap(Page page, string text) => Find<Button>(page).Single(x => x.Text == text).Command.Execute(null);
+
+        public async Task<JArray> State(string name) => (JArray)(await App.State())[name];
+
+        /// <summary>Waits until the server holds the given number of rows of a kind.</summary>
+        public async Task<JArray> Until(string name, int count)
+        {
+            await TestApp.Until(async () => (await State(name)).Count >= count);
+            return await State(name);
+        }
+
+        public async Task<string> UntilAlert(int count)
+        {
+            await TestApp.Until(() => Task.FromResult(Alerts.Count >= count));
+            lock (Alerts)
+                return Alerts.ElementAtOrDefault(count - 1);
+        }
+
+        public void Dispose()
+        {
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            App.Dispose();
+        }
+
+        public void ShowMainPage() { }
+        public IConfigurationCollection Configuration => TerminalConfiguration.System;
+        public ILocalConfiguration LocalConfiguration => App.LocalConfiguration;
+        public ILocalConfiguration GetLocalModuleConfiguration(string context) => App.GetLocalModuleConfiguration(context);
+    }
+}
