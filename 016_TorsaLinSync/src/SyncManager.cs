@@ -34,8 +34,9 @@ namespace TorsaLin.Sync
 
             await navigation.PushAsync(new OrderSyncPage(tcs, ids, autoclose, showCancel), false);
 
-            // Waits until OrderSyncPage completes the source with the sync outcome.
-            var result = await tcs.Task;
+            // Waits until OrderSyncPage completes the source with the sync outcome; a cancelled
+            // sync is a failed one, so callers get false rather than an exception.
+            var result = await tcs.Task.ContinueWith(t => !t.IsCanceled && t.Result);
 
             if (result)
             {

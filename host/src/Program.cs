@@ -113,9 +113,9 @@ namespace Host
                     var argument = space < 0 ? "" : line.Substring(space + 1).Trim();
                     if (command == "quit")
                         break;
-                    if (command == "wait")
+                    if (command == "wait" && double.TryParse(argument, NumberStyles.Float, CultureInfo.InvariantCulture, out var seconds))
                     {
-                        Pump(TimeSpan.FromSeconds(double.Parse(argument, CultureInfo.InvariantCulture)), null, true);
+                        Pump(TimeSpan.FromSeconds(seconds), null, true);
                         continue;
                     }
                     Do(() => Command(command, argument));
@@ -172,7 +172,7 @@ namespace Host
                 if (quiet != null && DateTime.UtcNow - idle >= quiet)
                 {
                     lock (dialogs)
-                        if (dialogs.Count > 0 || HttpWatch.Pending == 0 && !new Screen().Busy(Xamarin.Forms.Application.Current))
+                        if (dialogs.Count > 0 || HttpWatch.Pending <= 0 && !new Screen().Busy(Xamarin.Forms.Application.Current))
                             break;
                     idle = DateTime.UtcNow;
                 }
@@ -271,7 +271,7 @@ namespace Host
                     if (rest != "enter")
                     {
                         var text = enter ? rest.Substring(0, rest.Length - " enter".Length) : rest;
-                        if (target.Element is InputView field) field.Text = text; else ((EntryCell)target.Element).Text = text;
+                        ((InputView)target.Element).Text = text;
                     }
                     if (enter)
                         target.Act();
@@ -284,7 +284,7 @@ namespace Host
                         var item = items.FirstOrDefault(i => string.Equals(i, rest, StringComparison.OrdinalIgnoreCase))
                             ?? items.FirstOrDefault(i => i.StartsWith(rest, StringComparison.OrdinalIgnoreCase))
                             ?? items.FirstOrDefault(i => i.IndexOf(rest, StringComparison.OrdinalIgnoreCase) >= 0);
-                        if (item == null)
+                        if (item == null || rest.Length == 0)
                             output.WriteLine($"(no item \"{rest}\"; items: {string.Join(" | ", items)})");
                         else
                             picker.SelectedIndex = items.IndexOf(item);
@@ -299,7 +299,6 @@ namespace Host
                 case "toggle":
                     target = screen.Find("switch", argument);
                     if (target?.Element is Switch toggle) toggle.IsToggled = !toggle.IsToggled;
-                    else if (target?.Element is SwitchCell switchCell) switchCell.On = !switchCell.On;
                     else output.WriteLine($"(no switch named \"{argument}\")");
                     return;
                 case "scan":
@@ -329,22 +328,27 @@ namespace Host
             }
         }
 
+        /// <summary>Answers with the button named so (ignoring case), else the first whose text contains the answer.</summary>
         void Answer(object dialog, string answer)
         {
-            bool Is(string button) => button != null && string.Equals(button, answer, StringComparison.OrdinalIgnoreCase);
+            var buttons = (dialog is AlertArguments a ? new[] { a.Accept, a.Cancel }
+                : dialog is ActionSheetArguments s ? (s.Buttons ?? new string[0]).Append(s.Destruction).Append(s.Cancel)
+                : new string[0]).Where(b => b != null).ToList();
+            var button = buttons.FirstOrDefault(b => string.Equals(b, answer, StringComparison.OrdinalIgnoreCase))
+                ?? buttons.FirstOrDefault(b => b.IndexOf(answer, StringComparison.OrdinalIgnoreCase) >= 0);
             switch (dialog)
             {
                 case null:
                     output.WriteLine("(no alert open)");
                     return;
-                case AlertArguments alert when Is(alert.Accept) || Is(alert.Cancel):
-                    alert.SetResult(Is(alert.Accept));
+                case AlertArguments alert when button != null:
+                    alert.SetResult(button == alert.Accept);
                     break;
-                case ActionSheetArguments sheet when (sheet.Buttons ?? new string[0]).Append(sheet.Destruction).Append(sheet.Cancel).Any(Is):
-                    sheet.SetResult((sheet.Buttons ?? new string[0]).Append(sheet.Destruction).Append(sheet.Cancel).First(Is));
+                case ActionSheetArguments sheet when button != null:
+                    sheet.SetResult(button);
                     break;
                 case PromptArguments prompt:
-                    prompt.SetResult(Is(prompt.Cancel) ? null : answer);
+                    prompt.SetResult(string.Equals(answer, prompt.Cancel, StringComparison.OrdinalIgnoreCase) ? null : answer);
                     break;
                 default:
                     output.WriteLine($"(no button \"{answer}\": {Screen.DialogText(dialog)})");

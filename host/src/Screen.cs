@@ -24,6 +24,9 @@ namespace Host
         readonly List<string> lines = new List<string>();
         List<string> row;
         string lastLabel;
+        /// <summary>A switch is named by the label before it and the label after it.</summary>
+        Target lastSwitch;
+        bool busy;
 
         public List<Target> Targets { get; } = new List<Target>();
 
@@ -42,18 +45,10 @@ namespace Host
             return pages;
         }
 
-        bool busy;
-
         /// <summary>Whether the page shows a running busy indicator.</summary>
         public bool Busy(Application app)
         {
-            try
-            {
-                Render(app, new object[0]);
-            }
-            catch (Exception)
-            {
-            }
+            try { Render(app, new object[0]); } catch (Exception) { }
             return busy;
         }
 
@@ -116,11 +111,12 @@ namespace Host
                 lines.Add(text);
         }
 
-        void Add(string kind, Element element, Action act, params string[] names)
+        Target Add(string kind, Element element, Action act, params string[] names)
         {
             var target = new Target { Kind = kind, Element = element, Act = act };
             target.Names.AddRange(names.Where(n => !string.IsNullOrWhiteSpace(n)).Select(n => n.Trim().TrimEnd(':').Trim()).Distinct());
             Targets.Add(target);
+            return target;
         }
 
         void View(View view)
@@ -139,6 +135,11 @@ namespace Host
                 case Label label:
                     lastLabel = label.FormattedText?.ToString() ?? label.Text;
                     Emit(lastLabel);
+                    if (!string.IsNullOrWhiteSpace(lastLabel))
+                    {
+                        lastSwitch?.Names.Add(lastLabel.Trim());
+                        lastSwitch = null;
+                    }
                     break;
                 case Button button:
                     Emit($"[{button.Text}]{disabled}");
@@ -174,7 +175,7 @@ namespace Host
                     break;
                 case Switch toggle:
                     Emit($"({(toggle.IsToggled ? "on" : "off")}){disabled}");
-                    Add("switch", toggle, null, lastLabel);
+                    lastSwitch = Add("switch", toggle, null, lastLabel);
                     break;
                 case ActivityIndicator indicator:
                     if (indicator.IsRunning) Emit("(busy)");
@@ -265,14 +266,6 @@ namespace Host
                     Emit(text.Text);
                     Emit(text.Detail);
                     break;
-                case SwitchCell toggle:
-                    Emit($"{toggle.Text} ({(toggle.On ? "on" : "off")})");
-                    Add("switch", toggle, null, toggle.Text);
-                    break;
-                case EntryCell entry:
-                    Emit($"{entry.Label} {entry.Placeholder}: [{entry.Text}]");
-                    Add("field", entry, ((IEntryCellController)entry).SendCompleted, entry.Label, entry.Placeholder);
-                    break;
                 case ViewCell viewCell:
                     View(viewCell.View);
                     break;
@@ -296,14 +289,26 @@ namespace Host
         Target Find(string kind, Func<string, string, bool> match, string text) =>
             Targets.FirstOrDefault(t => t.Kind == kind && t.Names.Any(n => match(n, text)));
 
-        /// <summary>For "type/pick/toggle NAME REST": the target whose longest name starts the arguments, and the rest.</summary>
+        /// <summary>
+        /// For "type/pick NAME REST": the target whose longest name starts the arguments, and the rest;
+        /// else the first whose name starts with the most leading words of the arguments ("Price" for "Price (points)").
+        /// </summary>
         public (Target target, string rest) FindLeading(string kind, string arguments)
         {
             var best = Targets.Where(t => t.Kind == kind)
                 .SelectMany(t => t.Names.Select(n => (target: t, name: n)))
                 .Where(x => arguments.Equals(x.name, StringComparison.OrdinalIgnoreCase) || arguments.StartsWith(x.name + " ", StringComparison.OrdinalIgnoreCase))
                 .OrderByDescending(x => x.name.Length).FirstOrDefault();
-            return best.target == null ? (null, null) : (best.target, arguments.Substring(Math.Min(arguments.Length, best.name.Length + 1)));
+            if (best.target != null)
+                return (best.target, arguments.Substring(Math.Min(arguments.Length, best.name.Length + 1)));
+            var words = arguments.Split(' ');
+            for (var n = words.Length - 1; n > 0; n--)
+            {
+                var target = Find(kind, (name, t) => name.StartsWith(t, StringComparison.OrdinalIgnoreCase), string.Join(" ", words.Take(n)));
+                if (target != null)
+                    return (target, string.Join(" ", words.Skip(n)));
+            }
+            return (null, null);
         }
     }
 }

@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading.Tasks;
 using BrinoRix.Tests.Common;
@@ -14,41 +14,41 @@ using Xunit;
 
 namespace BrinoRix.Tests.Android
 {
+    [Collection(TestApp.Name)]
     public class AndroidServicesTests
     {
         /// <summary>
-        /// On the device 011 is loaded before Forms.Init looks for [assembly: Dependency] services;
-        /// in this test run other tests may start DependencyService first, so load it up front.
+        /// The service 011 registers for T with [assembly: Dependency], made as DependencyService
+        /// makes it (DependencyService itself may hold another test's stand-in).
         /// </summary>
-        [ModuleInitializer]
-        internal static void LoadAndroidHost() => RuntimeHelpers.RunClassConstructor(typeof(global::TorsaLin.Android.DependencyServices.SQLite_Android).TypeHandle);
+        static T Service<T>() => (T)Activator.CreateInstance(typeof(global::TorsaLin.Android.CoreActivity).Assembly.CustomAttributes
+            .Where(a => a.AttributeType == typeof(DependencyAttribute)).Select(a => (Type)a.ConstructorArguments[0].Value).Single(t => typeof(T).IsAssignableFrom(t)));
 
-        static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        /// <summary>The app's data folder; other tests of the collection move HOME.</summary>
+        static string Home => Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
 
-        public AndroidServicesTests()
-        {
-            Forms.Init(new global::Android.App.Activity(), null);
-        }
+        /// <summary>$HOME/Documents here; made to exist, as Android (and host/) does for the app's data folder.</summary>
+        static string Personal => Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
 
         [Fact]
-        public void Local_database_is_a_file_in_home()
+        public void Local_database_is_a_file_in_the_personal_folder()
         {
             var name = "AndroidTest" + Guid.NewGuid().ToString("N") + ".db3";
             try
             {
-                var sqlite = DependencyService.Get<ISQLite>();
+                var sqlite = Service<ISQLite>();
                 using (var db = sqlite.GetConnection(name))
                 {
                     db.CreateTable<Row>();
                     db.Insert(new Row { Id = 1, Text = "kept" });
                 }
-                Assert.True(File.Exists(Path.Combine(Home, name)));
+                Assert.True(File.Exists(Path.Combine(Personal, name)));
                 using (var db = sqlite.GetConnection(name))
                     Assert.Equal("kept", db.Find<Row>(1).Text);
             }
             finally
             {
-                File.Delete(Path.Combine(Home, name));
+                File.Delete(Path.Combine(Personal, name));
             }
         }
 
@@ -62,12 +62,12 @@ namespace BrinoRix.Tests.Android
         [Fact]
         public void Device_and_folders_answer_from_the_host()
         {
-            var device = DependencyService.Get<IDeviceInfo>();
+            var device = Service<IDeviceInfo>();
             Assert.Matches("^[0-9A-F]{16}$", device.DeviceID);
-            Assert.Equal(device.DeviceID, DependencyService.Get<IDeviceInfo>().DeviceID);
+            Assert.Equal(device.DeviceID, Service<IDeviceInfo>().DeviceID);
             Assert.True(device.IPAddress == null || (IPAddress.Parse(device.IPAddress).AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(IPAddress.Parse(device.IPAddress))));
 
-            var fileSystem = DependencyService.Get<IFileSystem>();
+            var fileSystem = Service<IFileSystem>();
             Assert.True(Directory.Exists(fileSystem.PlatformAppDataDirectory));
             Assert.StartsWith(Home, fileSystem.PlatformAppDataDirectory);
             Assert.StartsWith(Home, fileSystem.PlatformCacheDirectory);
@@ -81,7 +81,7 @@ namespace BrinoRix.Tests.Android
             var label = "^XA^FO50,50^FDBAG 123^FS^XZ";
             try
             {
-                using (var device = DependencyService.Get<IBluetoothPrint>().Open(mac))
+                using (var device = Service<IBluetoothPrint>().Open(mac))
                     device.Write(Encoding.UTF8.GetBytes(label));
                 Assert.Equal(label, File.ReadAllText(Path.Combine(Home, mac)));
             }
@@ -133,7 +133,7 @@ namespace BrinoRix.Tests.Android
             var server = LoopbackFtp.ServeAsync(listener, files);
             try
             {
-                var ftp = DependencyService.Get<IFtpWebRequest>();
+                var ftp = Service<IFtpWebRequest>();
                 var url = "ftp://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
 
                 var status = await ftp.UploadAsync(url, "Ølbørn;1", "user", "secret", "orders.csv", "sync");

@@ -32,8 +32,8 @@ namespace BrinoRix.Tests.Devices
 
         public DevicesTests()
         {
-            Forms.Init(new global::Android.App.Activity(), null);
             _app = new TestApp();
+            RegisterRfr900();
             Console.SetOut(_console);
         }
 
@@ -41,6 +41,17 @@ namespace BrinoRix.Tests.Devices
         {
             Console.SetOut(_out);
             _app.Dispose();
+        }
+
+        /// <summary>
+        /// What Forms does at start for 011's [assembly: Dependency] RFR900 services; here
+        /// DependencyService may have started before 011 was loaded.
+        /// </summary>
+        private static void RegisterRfr900()
+        {
+            var register = typeof(DependencyService).GetMethods().Single(x => x.Name == "Register" && x.GetGenericArguments().Length == 2);
+            foreach (var (service, name) in new[] { (typeof(IRFR900), "RFR900"), (typeof(IRfidSledRFR900), "RfidSledRFR900") })
+                register.MakeGenericMethod(service, typeof(global::TorsaLin.Android.CoreActivity).Assembly.GetType("TorsaLin.Android.Rfid." + name)).Invoke(null, null);
         }
 
         private static void ReaderType(int type)

@@ -20,7 +20,7 @@ namespace BrinoRix.Tests.Modules018_022
             using (var host = await ModuleHost.Start())
             {
                 var module = new global::Module.HotelVoucherScan.Module(host);
-                var page = host.Login(module, "Module.HotelVoucherScan").WithApp();
+                var page = host.Open(module, "Module.HotelVoucherScan");
                 var room = await module.DataServiceClient.ReserveRoom(new ReserveRoomRequest { HotelId = 10, RoomTypeId = Guid.Parse("0b5c3a1e-1111-4c1e-9a51-000000000001") });
                 await module.DataServiceClient.CreateTaxiAndHotelVoucher(new TaxiAndHotelVoucherForm
                 {

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using BrinoRix.Tests.Common;
 using BrinoRix.Tests.Modules023_027;
+using TorsaLin;
 using TorsaLin.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -14,22 +15,33 @@ namespace BrinoRix.Tests.Modules018_022
     /// <summary>What the app adds around a module page that ModuleHost leaves out.</summary>
     static class Ui
     {
-        /// <summary>Device.StartTimer (018 starts one) and, as the app's NavigationPage does, BaseView.SendPopped on a pop.</summary>
-        public static Page WithApp(this Page page)
+        /// <summary>ModuleHost.Login with Device.StartTimer (018 starts one) and what the platform and the app's
+        /// NavigationPage do on a push or pop: pages appear and disappear, a popped BaseView gets SendPopped.</summary>
+        public static Page Open(this ModuleHost host, BaseModule module, string moduleNamespace)
         {
             if (Device.PlatformServices is TestApp.Platform && !(Device.PlatformServices is TimerPlatform))
                 Device.PlatformServices = DispatchProxy.Create<IPlatformServices, TimerPlatform>();
-            if (page.Parent is NavigationPage navigation)
-                navigation.Popped += (s, e) => (e.Page as BaseView)?.SendPopped();
+            var page = host.Login(module, moduleNamespace);
+            var navigation = (NavigationPage)page.Parent;
+            navigation.Pushed += (s, e) =>
+            {
+                navigation.Navigation.NavigationStack[navigation.Navigation.NavigationStack.Count - 2].SendDisappearing();
+                ModuleHost.Show(e.Page);
+            };
+            navigation.Popped += (s, e) =>
+            {
+                e.Page.SendDisappearing();
+                (e.Page as BaseView)?.SendPopped();
+                navigation.CurrentPage.SendAppearing();
+            };
             return page;
         }
 
-        /// <summary>The page on top of the module's navigation stack, shown.</summary>
-        public static Page Top(this Page root)
+        /// <summary>The page on top once the stack holds that many pages.</summary>
+        public static async Task<Page> Top(this Page root, int depth)
         {
-            var page = root.Navigation.NavigationStack.Last();
-            ModuleHost.Show(page);
-            return page;
+            await TestApp.Until(() => Task.FromResult(root.Navigation.NavigationStack.Count == depth));
+            return root.Navigation.NavigationStack.Last();
         }
 
         public static async Task<bool> UntilLabel(Page page, string text)

@@ -36,7 +36,10 @@ namespace BrinoRix.Tests.Modules023_027
             var host = new ModuleHost();
             using (var sync = SyncAdapter.Create(host.App.Configuration()))
                 await sync.UpdateLocalData();
-            Settings.AppConfiguration = host.App.Configuration();
+            // As the app's login page leaves it: user 1 signed in.
+            var configuration = host.App.Configuration();
+            configuration.SetUserId(1);
+            Settings.AppConfiguration = configuration;
             TerminalConfiguration.Reload();
             host.Provider = new BusinessProvider(host.App.Configuration());
             Assert.True(await host.Provider.LoginUser("test", "test"));
@@ -57,19 +60,40 @@ namespace BrinoRix.Tests.Modules023_027
             return page;
         }
 
+        /// <summary>Pages shown; they stop taking scans when the host ends.</summary>
+        static readonly List<Page> Shown = new List<Page>();
+
+        /// <summary>Shows a page as the platform does; on a new navigation stack when it has none.</summary>
         public static void Show(Page page)
         {
+            Shown.Add(page);
             if (page.Parent == null)
-                new NavigationPage(page);
+            {
+                var navigation = new NavigationPage(page);
+                // The page pushed over another is shown and the other hidden, and back again on a pop.
+                navigation.Pushed += (s, e) =>
+                {
+                    var stack = navigation.Navigation.NavigationStack;
+                    stack[stack.Count - 2].SendDisappearing();
+                    Show(e.Page);
+                };
+                navigation.Popped += (s, e) =>
+                {
+                    e.Page.SendDisappearing();
+                    navigation.CurrentPage.SendAppearing();
+                };
+                navigation.PoppedToRoot += (s, e) =>
+                {
+                    foreach (var popped in ((PoppedToRootEventArgs)e).PoppedPages)
+                        popped.SendDisappearing();
+                    navigation.CurrentPage.SendAppearing();
+                };
+            }
             page.IsPlatformEnabled = true;
             page.SendAppearing();
         }
 
-        public static async Task Push(Page over, Page page)
-        {
-            await over.Navigation.PushAsync(page);
-            Show(page);
-        }
+        public static Task Push(Page over, Page page) => over.Navigation.PushAsync(page);
 
         public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
 
@@ -104,6 +128,8 @@ namespace BrinoRix.Tests.Modules023_027
 
         public void Dispose()
         {
+            Shown.ForEach(x => x.SendDisappearing());
+            Shown.Clear();
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
             App.Dispose();

@@ -55,7 +55,7 @@ namespace BrinoRix.Tests.Modules023_027
                 Database.Insert(new Flight { ID = "SK-0012", Delay1 = "2", Delay2 = "4", DelayReasonID = "1" });
                 var root = host.Login(module, "Module.VelvoTro");
 
-                var page = new FlightPage(Database.GetFlightByID("SK-0012"));
+                var page = new FlightPage(Database.GetFlights().Single());
                 await ModuleHost.Push(root, page);
                 ModuleHost.Find<Entry>(page).First().Text = "99";
                 ModuleHost.Tap(page, "Save");

@@ -26,12 +26,10 @@ namespace BrinoRix.Tests.RalveNix
         // Field 2 is the product ID, 5 the name, 7 the price, 18 the GTIN (empty on the second row).
         const string Products = "P;1001;;;Coffee;pcs;25.50;10;;;;;;;;;;7038010000010\r\nP;1002;;;Tea;pcs;19;8\r\n";
 
-        private readonly TestApp _app;
+        private readonly TestApp _app = new TestApp();
 
         public RalveNixTests()
         {
-            Forms.Init(new global::Android.App.Activity(), null);
-            _app = new TestApp();
             DependencyService.Register<IFilePicker, OpenFileImplementation>();
             DependencyService.Register<IFtpWebRequest, Ftp>();
         }

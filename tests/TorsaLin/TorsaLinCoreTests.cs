@@ -9,19 +9,20 @@ using TorsaLin;
 using TorsaLin.Barcode;
 using TorsaLin.Helpers;
 using TorsaLin.ValueConverters;
+using BrinoRix.Tests.Common;
 using Xunit;
 using Color = Xamarin.Forms.Color;
 
 namespace BrinoRix.Tests.TorsaLin
 {
+    [Collection(TestApp.Name)]
     public class TorsaLinCoreTests
     {
-        // Settings.TerminalConfiguration reads Device.RuntimePlatform, which throws until Forms.Init has run.
-        const string NeedsForms = "needs Device.PlatformServices (Forms.Init of the Android stand-in)";
-
-        [Fact(Skip = NeedsForms)]
+        [Fact]
         public void TerminalConfigurationReadsTypedValuesOfItsSections()
         {
+            // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
+            using var app = new TestApp();
             Settings.TerminalConfiguration = "[System]\r\nRfid.Reader.Type=2\r\nScanner.Enabled=true\r\nWeight=1.5\r\n[Modules]\r\nMenu.Columns=3";
             TerminalConfiguration.Reload();
 
@@ -32,9 +33,11 @@ namespace BrinoRix.Tests.TorsaLin
             Assert.Equal(3, TerminalConfiguration.Modules.GetInteger("Menu.Columns"));
         }
 
-        [Fact(Skip = NeedsForms)]
+        [Fact]
         public void BarcodeParserEngineFollowsTerminalConfiguration()
         {
+            // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
+            using var app = new TestApp();
             Settings.TerminalConfiguration = "[System]\r\nBarcodeParser.Syvidex.Barcodes.GS1128BarcodeParser=true\r\nBarcodeParser.Syvidex.Barcodes.GS1128BarcodeParser.RequireAim=false";
             TerminalConfiguration.Reload();
 
@@ -45,9 +48,11 @@ namespace BrinoRix.Tests.TorsaLin
             Assert.Equal("HELLO", engine.Parse("HELLO").GetData(BarcodeDataType.Product));
         }
 
-        [Fact(Skip = NeedsForms)]
+        [Fact]
         public void L10NLoadsTheCustomLanguageSectionOfTheTerminalConfiguration()
         {
+            // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
+            using var app = new TestApp();
             Settings.TerminalConfiguration = "[CustomLanguage:en]\r\n# comment\r\nTorsaLinTest.Greeting=\"Hello\\nthere\"";
 
             L10N.LoadCustomLanguage();

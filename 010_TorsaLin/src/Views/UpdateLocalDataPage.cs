@@ -90,16 +90,6 @@ namespace TorsaLin.Views
             };
             this.ButtonBar.Add(btn, ButtonColor.Color.Green);
 
-            // If no update has been performed yet, start
-            // an initial update automatically
-            if (Settings.LastFullUpdate == DateTime.MinValue)
-            {
-                // Must be set before StartUpdate so that a Finished message arriving later can
-                // see it.
-                _updateStartedAutomatically = true;
-                StartUpdate();
-            }
-
             if (TerminalConfiguration.System.GetBoolean("LocalData.IncrementalUpdate", false))
             {
                 // Add menu for a manual full update
@@ -117,6 +107,16 @@ namespace TorsaLin.Views
                         ButtonColor.Apply(btn, model.IsBusy ? ButtonColor.Color.Red : ButtonColor.Color.Green);
                     }
                 };
+
+            // If no update has been performed yet, start
+            // an initial update automatically
+            if (Settings.LastFullUpdate == DateTime.MinValue)
+            {
+                // Must be set before StartUpdate so that a Finished message arriving later can
+                // see it.
+                _updateStartedAutomatically = true;
+                StartUpdate();
+            }
         }
 
         protected override void OnAppearing()

@@ -118,10 +118,9 @@ namespace TorsaLin.Pages.Views
             bool isOk = true;
             string error = T("FieldsError") + "\r\n";
 
-            // If gross weight is hidden, gwgt stays 0 and overwrites the package's gross weight on
-            // save.
+            // If gross weight is hidden, gwgt keeps the package's gross weight.
             double qty = 0;
-            double gwgt = 0;
+            double gwgt = _package?.GrossWeight ?? 0;
 
             try
             {

@@ -19,8 +19,9 @@ namespace TorsaLin.Pages.Views
         private readonly Image _image;
 
         /// <summary>
-        /// Completed with the edited product on save. Edits go straight into the bound Product
-        /// through the two-way bindings, so the caller receives the same instance.
+        /// Completed with the edited product on save, with null on back or delete. Edits go
+        /// straight into the bound Product through the two-way bindings, so the caller receives
+        /// the same instance.
         /// </summary>
         private TaskCompletionSource<Product> tcs;
         private Product _product;
@@ -56,8 +57,8 @@ namespace TorsaLin.Pages.Views
                 ToolbarItems.Add(new ToolbarItem(T("Delete"), Icons.Toolbar.Delete,
                     () =>
                     {
-                        // The callback runs before the page is popped, and the completion source
-                        // is not set on this path.
+                        // The callback runs before the page is popped; OnPopped then completes
+                        // the task with null.
                         deleteCallback();
                         Navigation.PopAsync();
                     }));
@@ -241,6 +242,11 @@ namespace TorsaLin.Pages.Views
             // throwing.
             tcs.TrySetResult(_product);
             Navigation.PopAsync();
+        }
+
+        protected override void OnPopped()
+        {
+            tcs.TrySetResult(null);
         }
     }
 }

@@ -346,11 +346,12 @@ namespace TorsaLin.Pages.Views
 					foreach (var pmg in pmgl)
 					{
 						var pg = BusinessLayer.GetPriceGroupByID(pmg.PriceGroupID);
-						lblPrGr.Text += $"{pg.Name}, ";
+						if (pg != null)
+							lblPrGr.Text += $"{pg.Name}, ";
 					}
-					// Removes the trailing ", " left by the loop. This runs only when there was at
-					// least one row, so the text is at least two characters long.
-					lblPrGr.Text = lblPrGr.Text.Remove(lblPrGr.Text.Length - 2, 2);
+					// Removes the trailing ", " left by the loop, when a known group was listed.
+					if (lblPrGr.Text.Length > 0)
+						lblPrGr.Text = lblPrGr.Text.Remove(lblPrGr.Text.Length - 2, 2);
 				}
 			}
 		}

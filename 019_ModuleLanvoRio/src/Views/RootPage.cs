@@ -224,6 +224,8 @@ namespace Module.LanvoRio.Views
             try
             {
                 _model.IsBusy = true;
+                if (string.IsNullOrEmpty(Module.Current.LocalConfiguration.GetString("printer.address", "")))
+                    throw new Exception("No printer selected");
 
                 var assembly = typeof(Module).Assembly;
                 var resourceName = "Module.LanvoRio.print.zpl";

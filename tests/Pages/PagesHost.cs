@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using BrinoRix.Tests.Common;
+using TorsaLin;
+using TorsaLin.Helpers;
+using TorsaLin.Sync;
+using TorsaLin.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace BrinoRix.Tests.Pages
+{
+    /// <summary>
+    /// A first run's local data (synced from the replacement server) and a navigation stack that
+    /// shows pages as the app's NavigationPage does: Appearing on the page on top, SendPopped on a pop.
+    /// Alerts and action sheets are answered with Answer / Choice.
+    /// </summary>
+    sealed class PagesHost : IDisposable
+    {
+        private Page _current;
+
+        public TestApp App { get; } = new TestApp();
+        public NavigationPage Stack { get; } = new NavigationPage(new ContentPage());
+        public INavigation Navigation => Stack.RootPage.Navigation;
+        public List<string> Alerts { get; } = new List<string>();
+        public bool Answer { get; set; } = true;
+        public string Choice { get; set; }
+
+        /// <summary>Extra [System] terminal settings, e.g. "ChooseUser.Type=1".</summary>
+        public static async Task<PagesHost> Start(params string[] system)
+        {
+            var host = new PagesHost();
+            using (var sync = SyncAdapter.Create(host.App.Configuration()))
+                await sync.UpdateLocalData();
+            Settings.AppConfiguration = host.App.Configuration();
+            Configure(system);
+            host._current = host.Stack.RootPage;
+            host.Stack.Pushed += (s, e) => host.Switch();
+            host.Stack.Popped += (s, e) => { (e.Page as BaseView)?.SendPopped(); host.Switch(); };
+            MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => { lock (host.Alerts) host.Alerts.Add(a.Message); a.SetResult(host.Answer); });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => a.SetResult(host.Choice));
+            return host;
+        }
+
+        /// <summary>Adds [System] terminal settings, as a new terminal configuration from the server would.</summary>
+        public static void Configure(params string[] system)
+        {
+            Settings.TerminalConfiguration = Settings.TerminalConfiguration.Replace("[System]", string.Join("\r\n", new[] { "[System]" }.Concat(system)));
+            TerminalConfiguration.Reload();
+        }
+
+        public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
+
+        private void Switch()
+        {
+            _current.SendDisappearing();
+            _current = Stack.CurrentPage;
+            _current.IsPlatformEnabled = true;
+            _current.SendAppearing();
+        }
+
+        public Page Top => Stack.CurrentPage;
+
+        /// <summary>Shows a page as the first one over the root (as a module's own page would be).</summary>
+        public async Task<T> Show<T>(T page) where T : Page
+        {
+            await Navigation.PushAsync(page);
+            return page;
+        }
+
+        public void Back() => Stack.SendBackButtonPressed();
+
+        public static IEnumerable<T> Find<T>(Element root) where T : Element
+        {
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                if (child is T t)
+                    yield return t;
+                foreach (var d in Find<T>(child))
+                    yield return d;
+            }
+        }
+
+        public static void Tap(Page page, string text) => ((IButtonController)Find<Button>(page).Single(x => x.Text == text && x.IsVisible)).SendClicked();
+
+        public static void Menu(Page page, string text) => ((IMenuItemController)page.ToolbarItems.Single(x => x.Text == text)).Activate();
+
+        public static ListView List(Page page, int index = 0) => Find<ListView>(page).ElementAt(index);
+
+        /// <summary>Taps the row showing the given item.</summary>
+        public static void TapRow(ListView list, Func<object, bool> item)
+        {
+            var rows = list.ItemsSource.Cast<object>().ToList();
+            list.NotifyRowTapped(rows.IndexOf(rows.First(item)), null);
+        }
+
+        public static Task Until(Func<bool> condition) => TestApp.Until(() => Task.FromResult(condition()));
+
+        public async Task<string> UntilAlert(int count)
+        {
+            await Until(() => Alerts.Count >= count);
+            lock (Alerts)
+                return Alerts.ElementAtOrDefault(count - 1);
+        }
+
+        public void Dispose()
+        {
+            _current.SendDisappearing();
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
+            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            App.Dispose();
+        }
+    }
+}
