@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Builder;
 using Newtonsoft.Json.Linq;
 using TorsaLin;
 using TorsaLin.Data;
+using TorsaLin.Data.Objects;
 using TorsaLin.DependencyServices;
 using TorsaLin.Helpers;
 using TorsaLin.Sync;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using BrinoRix.Tests.Common;
 using BrinoRix.Tests.Modules023_027;
+using TorsaLin.Helpers;
 using Xamarin.Forms;
 using Xunit;
 
@@ -16,6 +17,8 @@ namespace BrinoRix.Tests.Modules018_022
         {
             using (var host = await ModuleHost.Start())
             {
+                // A shared desk terminal: no user signed in, so every airline is offered, not only the user's customers.
+                Settings.AppConfiguration = host.App.Configuration();
                 var root = host.Open(new global::Module.GarraVia.Module(host), "Module.GarraVia");
                 var entries = ModuleHost.Find<Entry>(root).ToList();
                 var pickers = ModuleHost.Find<Picker>(root).ToList();

@@ -15,25 +15,14 @@ namespace BrinoRix.Tests.Modules018_022
     /// <summary>What the app adds around a module page that ModuleHost leaves out.</summary>
     static class Ui
     {
-        /// <summary>ModuleHost.Login with Device.StartTimer (018 starts one) and what the platform and the app's
-        /// NavigationPage do on a push or pop: pages appear and disappear, a popped BaseView gets SendPopped.</summary>
+        /// <summary>ModuleHost.Login with Device.StartTimer (018 starts one) and, as the app's NavigationPage does,
+        /// BaseView.SendPopped on a pop.</summary>
         public static Page Open(this ModuleHost host, BaseModule module, string moduleNamespace)
         {
             if (Device.PlatformServices is TestApp.Platform && !(Device.PlatformServices is TimerPlatform))
                 Device.PlatformServices = DispatchProxy.Create<IPlatformServices, TimerPlatform>();
             var page = host.Login(module, moduleNamespace);
-            var navigation = (NavigationPage)page.Parent;
-            navigation.Pushed += (s, e) =>
-            {
-                navigation.Navigation.NavigationStack[navigation.Navigation.NavigationStack.Count - 2].SendDisappearing();
-                ModuleHost.Show(e.Page);
-            };
-            navigation.Popped += (s, e) =>
-            {
-                e.Page.SendDisappearing();
-                (e.Page as BaseView)?.SendPopped();
-                navigation.CurrentPage.SendAppearing();
-            };
+            ((NavigationPage)page.Parent).Popped += (s, e) => (e.Page as BaseView)?.SendPopped();
             return page;
         }
 

@@ -43,6 +43,7 @@ namespace BrinoRix.Tests.Modules023_027
                 ModuleHost.Scan(ModuleHost.OneLeg.Replace("DOE/JOHN", "ROE/JANE").Replace("ABC123", "XYZ987").Replace("0025", "0026"));
                 await TestApp.Until(() => Task.FromResult(Seats(scan) == "48 / 50"));
                 ModuleHost.Scan(ModuleHost.OneLeg);
+                await Task.Delay(3000); System.Console.WriteLine("DEBUG " + ((global::TorsaLin.ViewModels.IsBusyViewModel)scan.BindingContext).IsBusy + " " + (await host.State("Transactions")).Count + " " + string.Join("|", host.Alerts));
                 Assert.Equal("Already scanned onto bus", await host.UntilAlert(1));
                 Assert.Equal("48 / 50", Seats(scan));
 
