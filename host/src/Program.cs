@@ -162,6 +162,8 @@ namespace Host
                 if (work.TryTake(out var action, 20))
                 {
                     Do(action);
+                    // As Android's renderer does, a page set by that work appears at once, even while more work follows.
+                    SyncPages();
                     idle = DateTime.UtcNow;
                     continue;
                 }

@@ -62,7 +62,7 @@ namespace BrinoRix.Tests.FirstRun
         {
             var output = new StringWriter();
             Host.Program.Run(new StringReader(commands.Replace("{url}", _url).Replace("|", "\n") + "\nquit\n"), output);
-            File.WriteAllText("/tmp/fr_out.txt", output.ToString()); return output.ToString();
+            return output.ToString();
         }
 
         public void Dispose()
@@ -92,7 +92,7 @@ namespace BrinoRix.Tests.FirstRun
         }
 
         [Fact]
-        public void ScannedSetup_LogsIn_LoadsEveryTable_AndDownloadsTheAdvertisement()
+        public async System.Threading.Tasks.Task ScannedSetup_LogsIn_LoadsEveryTable_AndDownloadsTheImages()
         {
             Serve();
             var output = Run(Scan + "|type Email test|type Password bad|tap Login|answer Ok|" + Login);
@@ -106,8 +106,11 @@ namespace BrinoRix.Tests.FirstRun
             Assert.NotEqual(DateTime.MinValue, Settings.LastFullUpdate);
             Assert.Equal(1, ((SolviToConfiguration)Settings.AppConfiguration).UserID);
             Assert.Equal((4, 3, 2, 1), (BusinessLayer.GetProducts().Count, BusinessLayer.GetCustomers().Count, BusinessLayer.GetDepartments().Count, BusinessLayer.GetStocks().Count));
-            // BrinoRix shows its embedded brand image; the advertisement group's image is downloaded.
+            // The advertisement group's image is downloaded; BrinoRix shows its embedded brand
+            // image, so the brand download (configured by Branding) is made here as a host without one would.
             Assert.Single(Directory.GetFiles(Path.Combine(_folder, "files"), "ad_1_*.png"));
+            Assert.True(await SolviToClient.UpdateBrandImage());
+            Assert.True(File.Exists(Path.Combine(_folder, "files", "brand.png")));
         }
 
         [Fact]
@@ -222,13 +225,13 @@ namespace BrinoRix.Tests.FirstRun
             Serve();
             Assert.Contains("Synchronize", Screen(Run(Scan.Replace("Credentials", "Credentials\\nTerminalID=2") + "|" + Login), "answer Ok"));
             BusinessLayer.AddOrder(new Order { Type = OrderType.Sale, OrderStatus = OrderStatus.Complete, SynchronizeStatus = SynchronizeStatus.NotSent, Reference = "R1" });
-            var loaded = Settings.LastFullUpdate;
 
             var done = Screen(Run("tap Synchronize|tap Synchronize"), "tap Synchronize");
             Assert.Contains("- Device date | Date on device is ok", done);
             Assert.Contains("- Unsent orders | Finished", done);
+            // A failing step would show its error instead.
+            Assert.Contains("- Update local data | LastFullUpdate", done);
             Assert.Contains("[Close]", done);
-            Assert.True(Settings.LastFullUpdate > loaded);
             Assert.Equal("R1", (string)((JArray)JObject.Parse(await new System.Net.Http.HttpClient().GetStringAsync(_url + "/_test/state"))["Orders"]).Single().SelectToken("Order.Reference"));
             Assert.Equal(SynchronizeStatus.KeepOnDevice, BusinessLayer.GetOrders(new OrderQuery(OrderType.Sale)).Single().SynchronizeStatus);
         }

@@ -27,6 +27,8 @@ namespace BrinoRix.Tests.Modules018_022
                 pickers[0].SelectedIndex = 1;
                 pickers[1].SelectedIndex = 2;
                 pickers[2].SelectedIndex = 1;
+                // Each choice moves the focus on 150 ms later (AutomaticNextInput), which needs the app still running.
+                await Task.Delay(300);
                 entries[2].Text = "2";
                 ModuleHost.Tap(root, "Print");
                 Assert.Equal("Flight number is missing", await host.UntilAlert(1));

@@ -44,7 +44,8 @@ namespace BrinoRix.Tests.Modules018_022
                 await TestApp.Until(() => Task.FromResult(host.App.Bluetooth.Count == 2));
                 Assert.All(host.App.Bluetooth, x => Assert.Equal("AC:3F:A4:00:00:09", x.Mac));
                 Assert.All(host.App.Bluetooth, x => Assert.Matches(@"DOE/JOHN\^FS[\s\S]*OSL/000001[\s\S]*FLIGHT SK 0815 [\s\S]*\^FDLHR\^FS[\s\S]*\^FDLONDON\^FS[\s\S]*\^FDCPH\^FS[\s\S]*\^FDCOPENHAGEN\^FS", x.Text));
-                Assert.Equal(new[] { "000001", "000002" }, host.App.Bluetooth.Select(x => x.Text.Contains("^FD000001^FS") ? "000001" : x.Text.Contains("^FD000002^FS") ? "000002" : x.Text));
+                Assert.Contains("^FD000001^FS", host.App.Bluetooth[0].Text);
+                Assert.Contains("^FD000002^FS", host.App.Bluetooth[1].Text);
             }
         }
     }

@@ -80,6 +80,7 @@ namespace BrinoRix.Tests.Modules023_027
                 navigation.Popped += (s, e) =>
                 {
                     e.Page.SendDisappearing();
+                    (e.Page as global::TorsaLin.Views.BaseView)?.SendPopped();
                     navigation.CurrentPage.SendAppearing();
                 };
                 navigation.PoppedToRoot += (s, e) =>
@@ -94,6 +95,17 @@ namespace BrinoRix.Tests.Modules023_027
         }
 
         public static Task Push(Page over, Page page) => over.Navigation.PushAsync(page);
+
+        public static Page Top(Page page) => page.Navigation.NavigationStack.Last();
+
+        public static async Task<T> UntilTop<T>(Page page) where T : Page
+        {
+            await TestApp.Until(() => Task.FromResult(Top(page) is T));
+            return (T)Top(page);
+        }
+
+        /// <summary>Waits until the page is no longer busy, e.g. choosing its printer; a busy page drops scans.</summary>
+        public static Task UntilIdle(Page page) => TestApp.Until(() => Task.FromResult((page.BindingContext as global::TorsaLin.ViewModels.IsBusyViewModel)?.IsBusy != true));
 
         public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
 

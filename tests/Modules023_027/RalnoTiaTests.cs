@@ -21,7 +21,7 @@ namespace BrinoRix.Tests.Modules023_027
                 var velvoTro = new global::Module.VelvoTro.Module(host);
                 Database.Insert(new Flight { ID = "SK-0012", Delay1 = "2", Delay2 = "4", DelayReasonID = "1" });
                 var printing = host.Login(velvoTro, "Module.VelvoTro");
-                await Task.Delay(500);
+                await ModuleHost.UntilIdle(printing);
                 ModuleHost.Scan(ModuleHost.OneLeg);
                 var serial = (string)(await host.Until("Transactions", 1)).Single()["Serial"];
                 printing.SendDisappearing();

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using BrinoRix.Tests.Common;
 using Module.SylaTor;
 using Module.SylaTor.Views;
+using TorsaLin.ViewModels;
 using Xamarin.Forms;
 using Xunit;
 
@@ -16,6 +17,8 @@ namespace BrinoRix.Tests.Modules023_027
             var labels = ModuleHost.Find<Label>(page).Select(x => x.Text).ToList();
             return labels[labels.IndexOf("Seats") + 1];
         }
+
+        static bool Ready(Page page, string seats) => Seats(page) == seats && !((IsBusyViewModel)page.BindingContext).IsBusy;
 
         [Fact]
         public async Task ABusTakesTwoPassengersOnce_AndDeparts()
@@ -37,13 +40,13 @@ namespace BrinoRix.Tests.Modules023_027
 
                 var scan = new BussScanPage((int)bus["ID"]);
                 await ModuleHost.Push(root, scan);
-                // The page takes the next scan once it shows the free seats again.
+                // The page takes the next scan once it shows the free seats and is no longer busy.
+                await TestApp.Until(() => Task.FromResult(Ready(scan, "50 / 50")));
                 ModuleHost.Scan(ModuleHost.OneLeg);
-                await TestApp.Until(() => Task.FromResult(Seats(scan) == "49 / 50"));
+                await TestApp.Until(() => Task.FromResult(Ready(scan, "49 / 50")));
                 ModuleHost.Scan(ModuleHost.OneLeg.Replace("DOE/JOHN", "ROE/JANE").Replace("ABC123", "XYZ987").Replace("0025", "0026"));
-                await TestApp.Until(() => Task.FromResult(Seats(scan) == "48 / 50"));
+                await TestApp.Until(() => Task.FromResult(Ready(scan, "48 / 50")));
                 ModuleHost.Scan(ModuleHost.OneLeg);
-                await Task.Delay(3000); System.Console.WriteLine("DEBUG " + ((global::TorsaLin.ViewModels.IsBusyViewModel)scan.BindingContext).IsBusy + " " + (await host.State("Transactions")).Count + " " + string.Join("|", host.Alerts));
                 Assert.Equal("Already scanned onto bus", await host.UntilAlert(1));
                 Assert.Equal("48 / 50", Seats(scan));
 

@@ -21,8 +21,8 @@ namespace BrinoRix.Tests.Modules023_027
                 Database.Insert(new Flight { ID = "SK-0012", Delay1 = "2", Delay2 = "4", DelayReasonID = "1" });
                 // This flight prints with a report the server does not have.
                 Database.Insert(new Flight { ID = "SK-0013", Delay1 = "2", Delay2 = "4", DelayReasonID = "1", ReportName = "Report: X", ReportRemoteId = 99 });
-                host.Login(module, "Module.VelvoTro");
-                await Task.Delay(500);
+                var root = host.Login(module, "Module.VelvoTro");
+                await ModuleHost.UntilIdle(root);
 
                 ModuleHost.Scan(ModuleHost.OneLeg);
                 var print = (await host.Until("Prints", 1)).Single();
@@ -33,9 +33,11 @@ namespace BrinoRix.Tests.Modules023_027
                 Assert.Equal(("ABC123", "SK0012", 150.0), ((string)sent["Batch"], (string)sent["Info3"], (double)sent["Price"]));
 
                 host.Answer = false;
+                await ModuleHost.UntilIdle(root);
                 ModuleHost.Scan(ModuleHost.OneLeg);
                 Assert.StartsWith("Already printed voucher", await host.UntilAlert(1));
 
+                await ModuleHost.UntilIdle(root);
                 ModuleHost.Scan(ModuleHost.OneLeg.Replace("SK 0012", "SK 0013"));
                 Assert.Equal("Report not found", await host.UntilAlert(2));
                 await Task.Delay(500);

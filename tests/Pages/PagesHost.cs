@@ -20,6 +20,7 @@ namespace BrinoRix.Tests.Pages
     sealed class PagesHost : IDisposable
     {
         private Page _current;
+        private Action<object> _dialog;
 
         public TestApp App { get; } = new TestApp();
         public NavigationPage Stack { get; } = new NavigationPage(new ContentPage());
@@ -39,9 +40,28 @@ namespace BrinoRix.Tests.Pages
             host._current = host.Stack.RootPage;
             host.Stack.Pushed += (s, e) => host.Switch();
             host.Stack.Popped += (s, e) => { (e.Page as BaseView)?.SendPopped(); host.Switch(); };
-            MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => { lock (host.Alerts) host.Alerts.Add(a.Message); a.SetResult(host.Answer); });
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => a.SetResult(host.Choice));
+            // Once the Android stand-in is initialized (by an earlier test) it answers first; its Dialog hook lets a host answer.
+            host._dialog = Forms.Dialog;
+            if (Forms.IsInitialized)
+                Forms.Dialog = host.Reply;
+            else
+            {
+                MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.Reply(a));
+                MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.Reply(a));
+            }
             return host;
+        }
+
+        private void Reply(object dialog)
+        {
+            if (dialog is AlertArguments alert)
+            {
+                lock (Alerts)
+                    Alerts.Add(alert.Message);
+                alert.SetResult(Answer);
+            }
+            else if (dialog is ActionSheetArguments sheet)
+                sheet.SetResult(Choice);
         }
 
         /// <summary>Adds [System] terminal settings, as a new terminal configuration from the server would.</summary>
@@ -108,9 +128,12 @@ namespace BrinoRix.Tests.Pages
         public void Dispose()
         {
             _current.SendDisappearing();
+            Forms.Dialog = _dialog;
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            App.Dispose();
+            // An image a page asked for may still be downloading into the data folder.
+            try { App.Dispose(); }
+            catch (System.IO.IOException) { System.Threading.Thread.Sleep(1000); App.Dispose(); }
         }
     }
 }

@@ -114,7 +114,6 @@ namespace BrinoRix.Tests.Pages
                     Assert.Equal("New version (1.3.0) available", host.Alerts.Single());
                     Assert.Equal(("BrinoRix-1.3.0.apk", "new"), (update.Updated, System.Text.Encoding.UTF8.GetString(update.File.ToArray())));
                     await Until(() => host.Navigation.NavigationStack.Count == 1);
-                    Assert.Single(host.Navigation.NavigationStack);
                 }
                 finally
                 {
