@@ -12,6 +12,7 @@ using TorsaLin.DependencyServices;
 using TorsaLin.Helpers;
 using TorsaLin.Sync;
 using Xamarin.Forms;
+using Xamarin.Forms.Internals;
 using Xunit;
 
 namespace BrinoRix.Tests.FirstRun
@@ -29,18 +30,20 @@ namespace BrinoRix.Tests.FirstRun
         readonly string _folder = Directory.CreateTempSubdirectory("firstrun").FullName;
         WebApplication _server;
         string _url = "http://127.0.0.1:1";
+        readonly IPlatformServices _platform;
 
         public FirstRunTests()
         {
             Environment.SetEnvironmentVariable("HOME", _folder);
-            // Android's services again, should an earlier test have put its own in their place.
+            // Android's services again, should an earlier test have put its own in their place;
+            // Forms.Init is done anew at each start.
             var android = typeof(global::TorsaLin.Android.CoreActivity).Assembly;
             var register = typeof(DependencyService).GetMethods().Single(m => m.Name == "Register" && m.GetGenericArguments().Length == 2);
             foreach (var (service, name) in new[] { (typeof(ISQLite), "SQLite_Android"), (typeof(IDeviceInfo), "DeviceInfo"), (typeof(IFileSystem), "FileSystem"), (typeof(IBluetoothPrint), "BluetoothPrint") })
                 register.MakeGenericMethod(service, android.GetType("TorsaLin.Android.DependencyServices." + name)).Invoke(null, null);
-            var platform = typeof(Forms).GetNestedType("HostPlatformServices", BindingFlags.NonPublic);
-            if (Forms.IsInitialized)
-                Device.PlatformServices = (Xamarin.Forms.Internals.IPlatformServices)Activator.CreateInstance(platform);
+            try { _ = Device.RuntimePlatform; _platform = Device.PlatformServices; }
+            catch (InvalidOperationException) { }
+            EndForms();
         }
 
         /// <summary>Starts the replacement server, on its own data or on a changed copy of it.</summary>
@@ -65,8 +68,21 @@ namespace BrinoRix.Tests.FirstRun
             return output.ToString();
         }
 
+        /// <summary>Undoes Forms.Init: other tests answer their alerts and run their timers themselves.</summary>
+        static void EndForms()
+        {
+            var subscriber = typeof(Forms).GetField("subscriber", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            MessagingCenter.Unsubscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName);
+            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(subscriber, Page.ActionSheetSignalName);
+            MessagingCenter.Unsubscribe<Page, PromptArguments>(subscriber, Page.PromptSignalName);
+            typeof(Forms).GetProperty(nameof(Forms.IsInitialized)).SetValue(null, false);
+        }
+
         public void Dispose()
         {
+            EndForms();
+            Device.PlatformServices = _platform;
+            Xamarin.Forms.Application.Current = null;
             _server?.StopAsync().GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("HOME", _home);
             try { Directory.Delete(_folder, true); } catch (IOException) { }

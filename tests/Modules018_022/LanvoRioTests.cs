@@ -23,9 +23,10 @@ namespace BrinoRix.Tests.Modules018_022
                 ModuleHost.Tap(root, "Add flight");
                 var choose = await root.Top(2);
                 var search = ModuleHost.Find<SearchBar>(choose).Single();
+                var airports = ModuleHost.Find<ListView>(choose).Single();
+                await TestApp.Until(() => Task.FromResult(airports.ItemsSource?.Cast<object>().Count() == 12));
                 search.Text = "heathrow";
                 ((ISearchBarController)search).OnSearchButtonPressed();
-                var airports = ModuleHost.Find<ListView>(choose).Single();
                 await TestApp.Until(() => Task.FromResult(airports.ItemsSource?.Cast<object>().Count() == 1));
                 airports.NotifyRowTapped(0, null);
                 var add = await root.Top(2);

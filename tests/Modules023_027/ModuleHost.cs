@@ -44,9 +44,30 @@ namespace BrinoRix.Tests.Modules023_027
             host.Provider = new BusinessProvider(host.App.Configuration());
             Assert.True(await host.Provider.LoginUser("test", "test"));
             global::TorsaLin.Application.Instance = host;
-            MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => { lock (host.Alerts) host.Alerts.Add(a.Message); a.SetResult(host.Answer); });
-            MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => a.SetResult(host.Choice));
+            // Once the Android stand-in is initialized (by an earlier test) it answers first; its Dialog hook lets the host answer.
+            host._dialog = Forms.Dialog;
+            if (Forms.IsInitialized)
+                Forms.Dialog = host.Reply;
+            else
+            {
+                MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.Reply(a));
+                MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.Reply(a));
+            }
             return host;
+        }
+
+        private Action<object> _dialog;
+
+        private void Reply(object dialog)
+        {
+            if (dialog is AlertArguments alert)
+            {
+                lock (Alerts)
+                    Alerts.Add(alert.Message);
+                alert.SetResult(Answer);
+            }
+            else if (dialog is ActionSheetArguments sheet)
+                sheet.SetResult(Choice);
         }
 
         /// <summary>The module's page after the SolviTo login, on a navigation stack, with network printer 1 chosen.</summary>
@@ -144,6 +165,7 @@ namespace BrinoRix.Tests.Modules023_027
             Shown.Clear();
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            Forms.Dialog = _dialog;
             App.Dispose();
         }
 
