@@ -9,8 +9,6 @@ namespace TorsaLin.Data
 
         Name,
 
-        Default = ID,
-
-        NameAscending = Name
+        Default = ID
     }
 }
