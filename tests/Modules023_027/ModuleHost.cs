@@ -161,6 +161,10 @@ namespace BrinoRix.Tests.Modules023_027
 
         public void Dispose()
         {
+            // A page that appeared again on a pop may still be loading on a worker thread: let it finish
+            // before its data folder goes.
+            Shown.ForEach(x => UntilIdle(x).GetAwaiter().GetResult());
+            System.Threading.Thread.Sleep(300);
             Shown.ForEach(x => x.SendDisappearing());
             Shown.Clear();
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
