@@ -43,6 +43,8 @@ namespace BrinoRix.Tests.Common
         public TestApp()
         {
             Environment.SetEnvironmentVariable("HOME", Folder);
+            // The app's data folder, where Android's SQLite service keeps the databases.
+            Directory.CreateDirectory(Path.Combine(Folder, "Documents"));
             try { _ = Device.RuntimePlatform; }
             catch (InvalidOperationException) { Device.PlatformServices = DispatchProxy.Create<IPlatformServices, Platform>(); }
             DependencyService.RegisterSingleton<ISQLite>(this);
@@ -77,8 +79,9 @@ namespace BrinoRix.Tests.Common
             Directory.Delete(Folder, true);
         }
 
-        public SQLiteConnection GetConnection() => GetConnection("TorsaLin.db3");
-        public SQLiteConnection GetConnection(string filename) => new SQLiteConnection(Path.Combine(Folder, filename), true);
+        static readonly ISQLite Sqlite = new global::TorsaLin.Android.DependencyServices.SQLite_Android();
+        public SQLiteConnection GetConnection() => Sqlite.GetConnection();
+        public SQLiteConnection GetConnection(string filename) => Sqlite.GetConnection(filename);
         public string DeviceID => "device1";
         public string HWVersion => "";
         public string IPAddress => "127.0.0.1";
