@@ -86,9 +86,8 @@ namespace TorsaLin.Sync
 
                     var lastFullUpdate = Settings.LastFullUpdate.ToLocalTime();
                     // Any occurrence between the last full update and now means a run was missed
-                    // or is due; the count matters, not which occurrence it was.
-                    var occurrences = crontab.GetNextOccurrences(lastFullUpdate, DateTime.Now);
-                    if (occurrences.Count > 0)
+                    // or is due; the first one found is enough.
+                    if (crontab.GetNextOccurrence(lastFullUpdate, DateTime.Now) != null)
                     {
                         Log.Info("Starting background update");
 
