@@ -49,6 +49,31 @@ namespace BrinoRix.Tests.Sync
                 Assert.Equal(0, db.ExecuteScalar<int>("SELECT COUNT(*) FROM [Product]"));
         }
 
+        [Fact]
+        public async Task BackgroundUpdater_RunsTheFullUpdateOnItsCrontab()
+        {
+            Settings.AppConfiguration = _app.Configuration();
+            Settings.IsActivated = true;
+            Settings.IsLoggedIn = true;
+            Settings.TerminalConfiguration = "[System]\r\nAutomaticUpdate=true";
+            global::TorsaLin.TerminalConfiguration.Reload();
+
+            // No crontab: every minute is due, and the updater looks once a minute.
+            BackgroundDataUpdater.Start();
+            try
+            {
+                for (var i = 0; i < 120 && Settings.LastFullUpdate == DateTime.MinValue; i++)
+                    await Task.Delay(1000);
+            }
+            finally
+            {
+                BackgroundDataUpdater.Stop();
+            }
+            Assert.NotEqual(DateTime.MinValue, Settings.LastFullUpdate);
+            using (var db = _app.GetConnection())
+                Assert.Equal(4, db.ExecuteScalar<int>("SELECT COUNT(*) FROM [Product]"));
+        }
+
         /// <summary>Navigation without a device: a pushed page appears at once, a pop does nothing.</summary>
         public class Navigation : DispatchProxy
         {
