@@ -72,6 +72,21 @@ namespace BrinoRix.Tests.Common
                 await Task.Delay(100);
         }
 
+        /// <summary>The views of a kind in a page's tree, in order.</summary>
+        public static IEnumerable<T> Find<T>(Element root) where T : Element
+        {
+            foreach (var child in ((IElementController)root).LogicalChildren)
+            {
+                if (child is T t)
+                    yield return t;
+                foreach (var d in Find<T>(child))
+                    yield return d;
+            }
+        }
+
+        /// <summary>A scan, as a hardware scanner sends it.</summary>
+        public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
+
         public void Dispose()
         {
             Server.StopAsync().GetAwaiter().GetResult();

@@ -60,8 +60,7 @@ namespace BrinoRix.Tests.Devices
             TerminalConfiguration.Reload();
         }
 
-        private static IEnumerable<T> Find<T>(Element root) where T : Element =>
-            ((IElementController)root).LogicalChildren.SelectMany(x => (x is T t ? new[] { t } : new T[0]).Concat(Find<T>(x)));
+        private static IEnumerable<T> Find<T>(Element root) where T : Element => TestApp.Find<T>(root);
 
         private static void Show(Page page)
         {

@@ -128,18 +128,9 @@ namespace BrinoRix.Tests.Modules023_027
         /// <summary>Waits until the page is no longer busy, e.g. choosing its printer; a busy page drops scans.</summary>
         public static Task UntilIdle(Page page) => TestApp.Until(() => Task.FromResult((page.BindingContext as global::TorsaLin.ViewModels.IsBusyViewModel)?.IsBusy != true));
 
-        public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
+        public static void Scan(string data) => TestApp.Scan(data);
 
-        public static IEnumerable<T> Find<T>(Element root) where T : Element
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                if (child is T t)
-                    yield return t;
-                foreach (var d in Find<T>(child))
-                    yield return d;
-            }
-        }
+        public static IEnumerable<T> Find<T>(Element root) where T : Element => TestApp.Find<T>(root);
 
         public static void Tap(Page page, string text) => Find<Button>(page).Single(x => x.Text == text).Command.Execute(null);
 

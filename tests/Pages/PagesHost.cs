@@ -71,7 +71,7 @@ namespace BrinoRix.Tests.Pages
             TerminalConfiguration.Reload();
         }
 
-        public static void Scan(string data) => MessagingCenter.Send(new global::TorsaLin.Barcode.Barcode { BarcodeData = data }, "BarcodeEvent");
+        public static void Scan(string data) => TestApp.Scan(data);
 
         private void Switch()
         {
@@ -92,16 +92,7 @@ namespace BrinoRix.Tests.Pages
 
         public void Back() => Stack.SendBackButtonPressed();
 
-        public static IEnumerable<T> Find<T>(Element root) where T : Element
-        {
-            foreach (var child in ((IElementController)root).LogicalChildren)
-            {
-                if (child is T t)
-                    yield return t;
-                foreach (var d in Find<T>(child))
-                    yield return d;
-            }
-        }
+        public static IEnumerable<T> Find<T>(Element root) where T : Element => TestApp.Find<T>(root);
 
         public static void Tap(Page page, string text) => ((IButtonController)Find<Button>(page).Single(x => x.Text == text && x.IsVisible)).SendClicked();
 
