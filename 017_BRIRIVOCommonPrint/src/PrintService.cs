@@ -90,6 +90,12 @@ namespace BRIRIVO.Common.Print
                 {
                     LocalConfiguration.SetInteger("Print.PrinterType", BluetoothPrinter);
                     SetPrinter(BluetoothPrinterFor(LocalConfiguration.GetString("printer.address", string.Empty)), true);
+                    // The next printer configuration code scanned sets the printer, on pages that hand no scans on too.
+                    MessagingCenter.Subscribe<TorsaLin.Barcode.Barcode>(this, "BarcodeEvent", message => Device.BeginInvokeOnMainThread(() =>
+                    {
+                        if (ConfigureFromBarcode(message.BarcodeData?.Trim()))
+                            MessagingCenter.Unsubscribe<TorsaLin.Barcode.Barcode>(this, "BarcodeEvent");
+                    }));
                     if (_printer == null)
                         await _page.DisplayAlert(L10N.GetText("Label.Bluetooth"), L10N.GetText("Text.Scan the printer configuration barcode"), L10N.GetText("Button.Ok"));
                 }

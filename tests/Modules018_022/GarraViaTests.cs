@@ -13,7 +13,7 @@ namespace BrinoRix.Tests.Modules018_022
     public class GarraViaTests
     {
         [Fact]
-        public async Task TwoCopies_PrintAndQueueTwoTicketsWithConsecutiveSerials_AndAFlightIsNeeded()
+        public async Task TwoCopies_PrintAndQueueTwoTicketsWithConsecutiveSerials_AndAFlightIsNeeded_AndABluetoothPrinterIsSetByAScan()
         {
             using (var host = await ModuleHost.Start())
             {
@@ -43,6 +43,18 @@ namespace BrinoRix.Tests.Modules018_022
                 Assert.All(prints, x => Assert.StartsWith("AIRPORT EXPRESS Oslo Gardermoen (OSL)\r\nOslo Gardermoen – Oslo S\r\nOslo S – Oslo Gardermoen\r\nSK12 ", (string)x["Text"]));
                 Assert.All(sent, x => Assert.Equal(("Airport Express Ticket Print", "Scandinavian Airlines", 420.0, "0012"), ((string)x["Operation"]["ID"], (string)x["Actor"]["Name"], (double)x["Price"], (string)x["Info3"])));
                 Assert.All(sent, x => Assert.InRange((DateTime)x["DurabilityDate"] - DateTime.Now, TimeSpan.FromHours(23), TimeSpan.FromHours(24)));
+
+                // Menu -> Select printer -> Bluetooth asks for the printer's code; the page takes no scans itself.
+                host.Choices.Enqueue("Select printer");
+                host.Choices.Enqueue("Bluetooth");
+                ((IMenuItemController)root.ToolbarItems.Single()).Activate();
+                Assert.Equal("Scan the printer configuration barcode", await host.UntilAlert(2));
+                ModuleHost.Scan("001122334455");
+                await TestApp.Until(() => Task.FromResult(ModuleHost.Find<Label>(root).Any(x => x.Text == "Bluetooth 00:11:22:33:44:55")));
+                ModuleHost.Tap(root, "Print");
+                await TestApp.Until(() => Task.FromResult(host.App.Bluetooth.Count == 2));
+                Assert.Equal(new[] { "00:11:22:33:44:55", "00:11:22:33:44:55" }, host.App.Bluetooth.Select(x => x.Mac));
+                Assert.All(host.App.Bluetooth, x => Assert.Matches("^AIRPORT EXPRESS[\\s\\S]*TICKET DALTALIN[0-9]{13}$", x.Text));
             }
         }
     }

@@ -30,6 +30,8 @@ namespace BrinoRix.Tests.Modules023_027
         public bool Answer { get; set; }
         /// <summary>Answer to action sheets.</summary>
         public string Choice { get; set; }
+        /// <summary>Answers to the next action sheets, in turn, before Choice.</summary>
+        public Queue<string> Choices { get; } = new Queue<string>();
 
         public static async Task<ModuleHost> Start()
         {
@@ -67,7 +69,7 @@ namespace BrinoRix.Tests.Modules023_027
                 alert.SetResult(Answer);
             }
             else if (dialog is ActionSheetArguments sheet)
-                sheet.SetResult(Choice);
+                sheet.SetResult(Choices.Count > 0 ? Choices.Dequeue() : Choice);
         }
 
         /// <summary>The module's page after the SolviTo login, on a navigation stack, with network printer 1 chosen.</summary>
