@@ -15,8 +15,13 @@ using Xunit;
 namespace BrinoRix.Tests.Android
 {
     [Collection(TestApp.Name)]
-    public class AndroidServicesTests
+    public class AndroidServicesTests : IDisposable
     {
+        /// <summary>This test's own HOME, with the app's data folder in it.</summary>
+        private readonly TestApp _app = new TestApp();
+
+        public void Dispose() => _app.Dispose();
+
         /// <summary>
         /// The service 011 registers for T with [assembly: Dependency], made as DependencyService
         /// makes it (DependencyService itself may hold another test's stand-in).
@@ -24,11 +29,11 @@ namespace BrinoRix.Tests.Android
         static T Service<T>() => (T)Activator.CreateInstance(typeof(global::TorsaLin.Android.CoreActivity).Assembly.CustomAttributes
             .Where(a => a.AttributeType == typeof(DependencyAttribute)).Select(a => (Type)a.ConstructorArguments[0].Value).Single(t => typeof(T).IsAssignableFrom(t)));
 
-        /// <summary>The app's data folder; other tests of the collection move HOME.</summary>
+        /// <summary>The app's home folder: this test's own.</summary>
         static string Home => Environment.GetFolderPath(Environment.SpecialFolder.UserProfile);
 
-        /// <summary>$HOME/Documents here; made to exist, as Android (and host/) does for the app's data folder.</summary>
-        static string Personal => Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
+        /// <summary>$HOME/Documents here, the app's data folder.</summary>
+        static string Personal => Environment.GetFolderPath(Environment.SpecialFolder.Personal);
 
         [Fact]
         public void Local_database_is_a_file_in_the_personal_folder()

@@ -196,6 +196,10 @@ namespace BrinoRix.Tests.Common
                 Assert.Equal(new[] { "S1", "S2" }, ((JArray)(await _app.State())["Transactions"]).Select(x => (string)x["Serial"]));
                 using (var db = _app.GetConnection("BRIRIVO.Common.db"))
                     Assert.Empty(db.Table<TransactionManager.QueuedTransaction>().ToList());
+                // The failed send is retried 30 s later: let that run here, on this test's empty queue.
+                var retry = typeof(TransactionManager).GetField("_retryScheduled", BindingFlags.NonPublic | BindingFlags.Static);
+                while ((bool)retry.GetValue(null))
+                    await Task.Delay(100);
             }
             finally
             {

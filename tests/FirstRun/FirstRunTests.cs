@@ -31,6 +31,7 @@ namespace BrinoRix.Tests.FirstRun
         WebApplication _server;
         string _url = "http://127.0.0.1:1";
         readonly IPlatformServices _platform;
+        DateTime _started;
 
         public FirstRunTests()
         {
@@ -44,6 +45,7 @@ namespace BrinoRix.Tests.FirstRun
             try { _ = Device.RuntimePlatform; _platform = Device.PlatformServices; }
             catch (InvalidOperationException) { }
             EndForms();
+            MessagingCenter.Subscribe<SyncMessage>(this, "AppStart", m => _started = DateTime.UtcNow);
         }
 
         /// <summary>Starts the replacement server, on its own data or on a changed copy of it.</summary>
@@ -80,10 +82,16 @@ namespace BrinoRix.Tests.FirstRun
 
         public void Dispose()
         {
+            // The app looks for a new terminal configuration 2.5 s and 5 s after its start (App.OnStart): let that
+            // run here, against the stopped server, so it ends at once.
+            MessagingCenter.Unsubscribe<SyncMessage>(this, "AppStart");
+            _server?.StopAsync().GetAwaiter().GetResult();
+            var start = _started.AddSeconds(6) - DateTime.UtcNow;
+            if (start > TimeSpan.Zero)
+                System.Threading.Thread.Sleep(start);
             EndForms();
             Device.PlatformServices = _platform;
             Xamarin.Forms.Application.Current = null;
-            _server?.StopAsync().GetAwaiter().GetResult();
             Environment.SetEnvironmentVariable("HOME", _home);
             try { Directory.Delete(_folder, true); } catch (IOException) { }
         }

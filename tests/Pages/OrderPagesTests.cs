@@ -156,8 +156,10 @@ namespace BrinoRix.Tests.Pages
 
                 Tap(page, "Finish");
                 await Until(() => host.Top != page);
+                var lines = List(page).ItemsSource;
                 Tap(host.Top, "No");
-                await Until(() => host.Top == page);
+                // The page loads its lines again on appearing: let that finish before the test app goes.
+                await Until(() => host.Top == page && List(page).ItemsSource != lines);
                 Assert.Equal(new[] { "open 1001", "finished" }, page.Done);
             }
         }

@@ -20,6 +20,7 @@ namespace BrinoRix.Tests.Pages
     sealed class PagesHost : IDisposable
     {
         private Page _current;
+        private readonly List<Page> _shown = new List<Page>();
         private Action<object> _dialog;
 
         public TestApp App { get; } = new TestApp();
@@ -35,6 +36,9 @@ namespace BrinoRix.Tests.Pages
             var host = new PagesHost();
             using (var sync = SyncAdapter.Create(host.App.Configuration()))
                 await sync.UpdateLocalData();
+            // Product images count as downloaded, so no page starts a download that could outlast its test.
+            using (var db = host.App.GetConnection())
+                db.Execute("UPDATE ProductImageInfo SET ThumbnailLoaded = ?, LargeImageLoaded = ?", true, true);
             Settings.AppConfiguration = host.App.Configuration();
             Configure(system);
             host._current = host.Stack.RootPage;
@@ -77,6 +81,7 @@ namespace BrinoRix.Tests.Pages
         {
             _current.SendDisappearing();
             _current = Stack.CurrentPage;
+            _shown.Add(_current);
             _current.IsPlatformEnabled = true;
             _current.SendAppearing();
         }
@@ -118,13 +123,13 @@ namespace BrinoRix.Tests.Pages
 
         public void Dispose()
         {
+            // A page shown may still be loading on a worker thread: let it finish before the data folder goes.
+            _shown.ForEach(x => Modules023_027.ModuleHost.UntilIdle(x).GetAwaiter().GetResult());
             _current.SendDisappearing();
             Forms.Dialog = _dialog;
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            // An image a page asked for may still be downloading into the data folder.
-            try { App.Dispose(); }
-            catch (System.IO.IOException) { System.Threading.Thread.Sleep(1000); App.Dispose(); }
+            App.Dispose();
         }
     }
 }

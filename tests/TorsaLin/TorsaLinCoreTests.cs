@@ -16,13 +16,16 @@ using Color = Xamarin.Forms.Color;
 namespace BrinoRix.Tests.TorsaLin
 {
     [Collection(TestApp.Name)]
-    public class TorsaLinCoreTests
+    public class TorsaLinCoreTests : IDisposable
     {
+        // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
+        private readonly TestApp _app = new TestApp();
+
+        public void Dispose() => _app.Dispose();
+
         [Fact]
         public void TerminalConfigurationReadsTypedValuesOfItsSections()
         {
-            // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
-            using var app = new TestApp();
             Settings.TerminalConfiguration = "[System]\r\nRfid.Reader.Type=2\r\nScanner.Enabled=true\r\nWeight=1.5\r\n[Modules]\r\nMenu.Columns=3";
             TerminalConfiguration.Reload();
 
@@ -36,8 +39,6 @@ namespace BrinoRix.Tests.TorsaLin
         [Fact]
         public void BarcodeParserEngineFollowsTerminalConfiguration()
         {
-            // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
-            using var app = new TestApp();
             Settings.TerminalConfiguration = "[System]\r\nBarcodeParser.Syvidex.Barcodes.GS1128BarcodeParser=true\r\nBarcodeParser.Syvidex.Barcodes.GS1128BarcodeParser.RequireAim=false";
             TerminalConfiguration.Reload();
 
@@ -51,8 +52,6 @@ namespace BrinoRix.Tests.TorsaLin
         [Fact]
         public void L10NLoadsTheCustomLanguageSectionOfTheTerminalConfiguration()
         {
-            // Settings.TerminalConfiguration reads Device.RuntimePlatform: the test app sets the platform up.
-            using var app = new TestApp();
             Settings.TerminalConfiguration = "[CustomLanguage:en]\r\n# comment\r\nTorsaLinTest.Greeting=\"Hello\\nthere\"";
 
             L10N.LoadCustomLanguage();
