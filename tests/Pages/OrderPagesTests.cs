@@ -132,12 +132,15 @@ namespace BrinoRix.Tests.Pages
                 var order = new Order(OrderType.Sale) { Reference = "L" };
                 BusinessLayer.AddOrder(order);
                 var page = await host.Show(new Lines(order, new OrderFinishSettings { Signature = true, ShowSummary = true }));
+                // Each load of the lines ends with their sum; a load that ends late would show an older list, so one scan at a time.
+                await Until(() => Find<Label>(page).Any(x => x.Text == "SumQty: 0"));
                 Scan("7038010000010");
+                await Until(() => Find<Label>(page).Any(x => x.Text == "SumQty: 1"));
                 Scan("1001");
+                await Until(() => Find<Label>(page).Any(x => x.Text == "SumQty: 2"));
                 Scan("9999");
                 Assert.Equal("ProductNotFound (9999)", await host.UntilAlert(1));
-                await Until(() => List(page).ItemsSource.Cast<OrderLine>().Count() == 2);
-                Assert.Contains(Find<Label>(page), x => x.Text == "SumQty: 2");
+                Assert.Equal(2, List(page).ItemsSource.Cast<OrderLine>().Count());
                 TapRow(List(page), x => true);
                 Delete(List(page), 0);
                 await Until(() => List(page).ItemsSource.Cast<OrderLine>().Count() == 1);
