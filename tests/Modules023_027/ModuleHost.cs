@@ -19,19 +19,12 @@ namespace BrinoRix.Tests.Modules023_027
     /// The app around a module: local data and terminal settings synced from the replacement server,
     /// a logged-in provider, the [System] settings, alerts and action sheets answered as a user would.
     /// </summary>
-    sealed class ModuleHost : IApplication, IDisposable
+    sealed class ModuleHost : DialogHost, IApplication, IDisposable
     {
         public const string OneLeg = "M1DOE/JOHN            EABC123 OSLCPHSK 0012 032Y012A0025 100\r\n";
 
         public TestApp App { get; } = new TestApp();
         public BusinessProvider Provider { get; private set; }
-        public List<string> Alerts { get; } = new List<string>();
-        /// <summary>Answer to yes/no alerts.</summary>
-        public bool Answer { get; set; }
-        /// <summary>Answer to action sheets.</summary>
-        public string Choice { get; set; }
-        /// <summary>Answers to the next action sheets, in turn, before Choice.</summary>
-        public Queue<string> Choices { get; } = new Queue<string>();
 
         public static async Task<ModuleHost> Start()
         {
@@ -46,30 +39,8 @@ namespace BrinoRix.Tests.Modules023_027
             host.Provider = new BusinessProvider(host.App.Configuration());
             Assert.True(await host.Provider.LoginUser("test", "test"));
             global::TorsaLin.Application.Instance = host;
-            // Once the Android stand-in is initialized (by an earlier test) it answers first; its Dialog hook lets the host answer.
-            host._dialog = Forms.Dialog;
-            if (Forms.IsInitialized)
-                Forms.Dialog = host.Reply;
-            else
-            {
-                MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.Reply(a));
-                MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.Reply(a));
-            }
+            host.AnswerDialogs();
             return host;
-        }
-
-        private Action<object> _dialog;
-
-        private void Reply(object dialog)
-        {
-            if (dialog is AlertArguments alert)
-            {
-                lock (Alerts)
-                    Alerts.Add(alert.Message);
-                alert.SetResult(Answer);
-            }
-            else if (dialog is ActionSheetArguments sheet)
-                sheet.SetResult(Choices.Count > 0 ? Choices.Dequeue() : Choice);
         }
 
         /// <summary>The module's page after the SolviTo login, on a navigation stack, with network printer 1 chosen.</summary>
@@ -145,13 +116,6 @@ namespace BrinoRix.Tests.Modules023_027
             return await State(name);
         }
 
-        public async Task<string> UntilAlert(int count)
-        {
-            await TestApp.Until(() => Task.FromResult(Alerts.Count >= count));
-            lock (Alerts)
-                return Alerts.ElementAtOrDefault(count - 1);
-        }
-
         public void Dispose()
         {
             // A page that appeared again on a pop may still be loading on a worker thread: let it finish
@@ -160,9 +124,7 @@ namespace BrinoRix.Tests.Modules023_027
             System.Threading.Thread.Sleep(300);
             Shown.ForEach(x => x.SendDisappearing());
             Shown.Clear();
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
-            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            Forms.Dialog = _dialog;
+            StopAnswering();
             App.Dispose();
         }
 

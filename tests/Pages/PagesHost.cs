@@ -17,23 +17,19 @@ namespace BrinoRix.Tests.Pages
     /// shows pages as the app's NavigationPage does: Appearing on the page on top, SendPopped on a pop.
     /// Alerts and action sheets are answered with Answer / Choice.
     /// </summary>
-    sealed class PagesHost : IDisposable
+    sealed class PagesHost : DialogHost, IDisposable
     {
         private Page _current;
         private readonly List<Page> _shown = new List<Page>();
-        private Action<object> _dialog;
 
         public TestApp App { get; } = new TestApp();
         public NavigationPage Stack { get; } = new NavigationPage(new ContentPage());
         public INavigation Navigation => Stack.RootPage.Navigation;
-        public List<string> Alerts { get; } = new List<string>();
-        public bool Answer { get; set; } = true;
-        public string Choice { get; set; }
 
         /// <summary>Extra [System] terminal settings, e.g. "ChooseUser.Type=1".</summary>
         public static async Task<PagesHost> Start(params string[] system)
         {
-            var host = new PagesHost();
+            var host = new PagesHost { Answer = true };
             using (var sync = SyncAdapter.Create(host.App.Configuration()))
                 await sync.UpdateLocalData();
             // Product images count as downloaded, so no page starts a download that could outlast its test.
@@ -44,28 +40,8 @@ namespace BrinoRix.Tests.Pages
             host._current = host.Stack.RootPage;
             host.Stack.Pushed += (s, e) => host.Switch();
             host.Stack.Popped += (s, e) => { (e.Page as BaseView)?.SendPopped(); host.Switch(); };
-            // Once the Android stand-in is initialized (by an earlier test) it answers first; its Dialog hook lets a host answer.
-            host._dialog = Forms.Dialog;
-            if (Forms.IsInitialized)
-                Forms.Dialog = host.Reply;
-            else
-            {
-                MessagingCenter.Subscribe<Page, AlertArguments>(host, Page.AlertSignalName, (p, a) => host.Reply(a));
-                MessagingCenter.Subscribe<Page, ActionSheetArguments>(host, Page.ActionSheetSignalName, (p, a) => host.Reply(a));
-            }
+            host.AnswerDialogs();
             return host;
-        }
-
-        private void Reply(object dialog)
-        {
-            if (dialog is AlertArguments alert)
-            {
-                lock (Alerts)
-                    Alerts.Add(alert.Message);
-                alert.SetResult(Answer);
-            }
-            else if (dialog is ActionSheetArguments sheet)
-                sheet.SetResult(Choice);
         }
 
         /// <summary>Adds [System] terminal settings, as a new terminal configuration from the server would.</summary>
@@ -114,21 +90,12 @@ namespace BrinoRix.Tests.Pages
 
         public static Task Until(Func<bool> condition) => TestApp.Until(() => Task.FromResult(condition()));
 
-        public async Task<string> UntilAlert(int count)
-        {
-            await Until(() => Alerts.Count >= count);
-            lock (Alerts)
-                return Alerts.ElementAtOrDefault(count - 1);
-        }
-
         public void Dispose()
         {
             // A page shown may still be loading on a worker thread: let it finish before the data folder goes.
             _shown.ForEach(x => Modules023_027.ModuleHost.UntilIdle(x).GetAwaiter().GetResult());
             _current.SendDisappearing();
-            Forms.Dialog = _dialog;
-            MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
-            MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
+            StopAnswering();
             App.Dispose();
         }
     }
