@@ -26,24 +26,30 @@ namespace SolviTo.Business.Tools
 		{
 			// An empty wrapper equals only null, so an empty ValueWrapper<int> does not equal 0.
 			if (!HasValue) return other == null;
+			if (other is ValueWrapper<T> wrapper)
+			{
+				if (!wrapper.HasValue) return false;
+				if (wrapper.Value == null) return Value == null;
+				other = wrapper.Value;
+			}
 			if (other == null) return false;
-			// Compares the inner value with the other object as is, so comparing with another
-			// ValueWrapper goes through T's Equals.
-			return Value.Equals(other);
+			// Another ValueWrapper is compared by its inner value; any other object is compared
+			// with the inner value through T's Equals.
+			return Value != null && Value.Equals(other);
 		}
 
 		public override int GetHashCode()
 		{
 			// Returns 0 when empty, matching Equals treating an empty wrapper as null.
 			if (!HasValue) return 0;
-			return Value.GetHashCode();
+			return Value?.GetHashCode() ?? 0;
 		}
 
 		public override string ToString()
 		{
 			// An empty wrapper prints as an empty string rather than the default of T.
 			if (!HasValue) return "";
-			return Value.ToString();
+			return Value?.ToString() ?? "";
 		}
 
 		/// <summary>
