@@ -572,8 +572,8 @@ namespace SolviTo.DataService
         /// </summary>
         public async Task<Product> GetProductByID(string id, CancellationToken cancellationToken = default(CancellationToken))
         {
-            // The product ID is a string and is appended to the path as it is, with no escaping.
-            string url = "v1/getproductbyid/" + id;
+            // The product ID is a string and is escaped so that it always stays a single path segment.
+            string url = "v1/getproductbyid/" + System.Uri.EscapeDataString(id);
             var response = await GetAsync(url, cancellationToken);
             return await HandleResponseWithException<Product>(response, cancellationToken);
         }
