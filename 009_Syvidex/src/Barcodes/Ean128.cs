@@ -55,9 +55,12 @@ namespace Syvidex.Barcodes
 				{
 					barcode = barcode.Remove(0, 2);
 					string datestr = Function.ExtractString(ref barcode, 6);
-					// The two-digit year is always placed in 2000–2099. A day of "00" makes the
-					// DateTime constructor throw, and that exception is not caught here.
-					result.Durability = new DateTime(2000 + Convert.ToInt32(datestr.Substring(0, 2)), Convert.ToInt32(datestr.Substring(2, 2)), Convert.ToInt32(datestr.Substring(4, 2)));
+					// The two-digit year is always placed in 2000–2099. A day of "00" stands for
+					// the last day of the month.
+					int year = 2000 + Convert.ToInt32(datestr.Substring(0, 2));
+					int month = Convert.ToInt32(datestr.Substring(2, 2));
+					int day = Convert.ToInt32(datestr.Substring(4, 2));
+					result.Durability = new DateTime(year, month, day == 0 ? DateTime.DaysInMonth(year, month) : day);
 				}
 				else if (barcode.StartsWith("10"))
 				{
