@@ -27,6 +27,8 @@ namespace BrinoRix.Tests.Syvidex
             Assert.Equal(new DateTime(2025, 12, 31), data.GetData(BarcodeDataType.Durability));
             Assert.Equal("LOT42", data.GetData(BarcodeDataType.ManufacturingBatchNumber));
             Assert.Equal(10, data.GetData(BarcodeDataType.Pieces));
+            // A day of 00 is the last day of the month.
+            Assert.Equal(new DateTime(2024, 2, 29), CreateEngine().Parse(aim + "0107312345678909" + "17240200").GetData(BarcodeDataType.Durability));
         }
 
         [Fact]

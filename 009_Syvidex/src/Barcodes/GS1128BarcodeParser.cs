@@ -129,7 +129,11 @@ namespace Syvidex.Barcodes
 					data = data.Remove(0, 2);
 
 					string datestr = Function.ExtractString(ref data, 6);
-					result.Add(BarcodeDataType.Durability, new DateTime(2000 + Convert.ToInt32(datestr.Substring(0, 2)), Convert.ToInt32(datestr.Substring(2, 2)), Convert.ToInt32(datestr.Substring(4, 2))));
+					int year = 2000 + Convert.ToInt32(datestr.Substring(0, 2));
+					int month = Convert.ToInt32(datestr.Substring(2, 2));
+					int day = Convert.ToInt32(datestr.Substring(4, 2));
+					// A day of 00 means the last day of the month.
+					result.Add(BarcodeDataType.Durability, new DateTime(year, month, day == 0 ? DateTime.DaysInMonth(year, month) : day));
 				}
 				else if (data.StartsWith("20"))
 				{
