@@ -132,12 +132,18 @@ namespace Syvidex.Data {
 
 	internal class FieldAttributeInfoCollection : List<FieldAttributeInfo> {
 
-		public FieldAttributeInfoCollection(Type type) {
+		public FieldAttributeInfoCollection(Type type) : this(type, new Dictionary<Type, FieldAttributeInfoCollection>()) { }
+
+		private FieldAttributeInfoCollection(Type type, Dictionary<Type, FieldAttributeInfoCollection> building) {
+			building[type] = this;
 			foreach (PropertyInfo property in type.GetProperties(BindingFlags.Instance | BindingFlags.Public)) {
 				FieldAttribute[] attributes = (FieldAttribute[])property.GetCustomAttributes(typeof(FieldAttribute), true);
 				if (attributes.Length > 0) {
 					FieldAttributeInfo info = new FieldAttributeInfo(property, attributes[0]);
-					if (info.IsForeignKey) info.Fields = new FieldAttributeInfoCollection(info.PropertyType);
+					if (info.IsForeignKey) {
+						FieldAttributeInfoCollection existing;
+						info.Fields = building.TryGetValue(info.PropertyType, out existing) ? existing : new FieldAttributeInfoCollection(info.PropertyType, building);
+					}
 					Add(info);
 				}
 			}
