@@ -143,11 +143,11 @@ namespace Syvidex.Data.Epc
 				// are assembled in Barcodes in a certain order.
 				result.Insert(0, "(414)");
 
-				// The extension element (245) is added only when the extension is non-zero, and
+				// The extension element (254) is added only when the extension is non-zero, and
 				// FNC1 ends that variable-length field.
 				if (ExtensionComponent > 0)
 				{
-					result.Append("(245)");
+					result.Append("(254)");
 					result.Append(ExtensionComponent);
 					result.Append(Barcode.FNC1);
 				}
