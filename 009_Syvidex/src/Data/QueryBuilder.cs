@@ -105,14 +105,22 @@ namespace Syvidex.Data {
     private string GetOrderBy() {
       if (OrderByAscending.Count>0 || OrderByDescending.Count>0) {
 
-        var asc = string.Join(",", OrderByAscending.GetSelectNames().Split(new char[] { ',' }).Select(str => str != "" ? str + " ASC" : ""));
-        var desc = string.Join(",", OrderByDescending.GetSelectNames().Split(new char[] { ',' }).Select(str => str != "" ? str + " DESC" : ""));
+        var asc = GetOrderNames(OrderByAscending, " ASC");
+        var desc = GetOrderNames(OrderByDescending, " DESC");
 
         return " ORDER BY "
           + asc + (OrderByAscending.Count>0 && OrderByDescending.Count>0 ? "," : "")
           + desc;
       }
       return string.Empty;
+    }
+    private static string GetOrderNames(QueryFieldCollection fields, string direction) {
+      var parts = new List<string>();
+      for (int i = 0; i < fields.Count; i++) {
+        var n = fields[i].Name;
+        parts.Add((n.Contains("*") || n.Contains("(") || n.Contains("[") ? n : "[" + n + "]") + direction);
+      }
+      return string.Join(",", parts);
     }
     private string GetNoLock() {
       if (NoLock) {
