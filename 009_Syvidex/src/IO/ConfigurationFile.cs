@@ -211,6 +211,8 @@ namespace Syvidex.IO
 			catch
 			{
 				/* Catch any exception and ignore. Don't crash the system for this */
+				if (File.Exists(path))
+					return;
 			}
 
 			this.isInitialized = true;
@@ -276,7 +278,8 @@ namespace Syvidex.IO
             if (disposing)
             {
                 this.timer.Dispose();
-                this.Save();
+                if (this.isInitialized)
+                    this.Save();
             }
         }
 
