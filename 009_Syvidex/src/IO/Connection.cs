@@ -114,7 +114,8 @@ namespace Syvidex.IO
         public byte[] ReadBuffer(int len)
         {
             byte[] buffer = new byte[len];
-            this.Read(buffer, 0, len);
+            if (this.Read(buffer, 0, len) < len)
+                throw new EndOfStreamException();
             return buffer;
         }
 
@@ -126,12 +127,25 @@ namespace Syvidex.IO
             if (len > 0)
             {
                 if (!encoding.IsSingleByte)
-                    len *= 2;
+                    return ReadChars(len);
 
                 return encoding.GetString(ReadBuffer(len), 0, len);
             }
             else
                 return string.Empty;
+        }
+
+        private string ReadChars(int len)
+        {
+            Decoder decoder = encoding.GetDecoder();
+            StringBuilder sb = new StringBuilder(len);
+            char[] chars = new char[encoding.GetMaxCharCount(1)];
+            while (sb.Length < len)
+            {
+                int n = decoder.GetChars(ReadBuffer(1), 0, 1, chars, 0);
+                sb.Append(chars, 0, n);
+            }
+            return sb.ToString();
         }
 
         public byte ReadByte()
@@ -186,8 +200,27 @@ namespace Syvidex.IO
             if (!stream.CanRead)
                 throw new InvalidOperationException("Can't read from the stream.");
 
-            StreamReader reader = new StreamReader(this.stream, this.encoding);
-            return reader.ReadLine();
+            Decoder decoder = this.encoding.GetDecoder();
+            StringBuilder sb = new StringBuilder();
+            char[] chars = new char[this.encoding.GetMaxCharCount(1)];
+            byte[] one = new byte[1];
+            bool any = false;
+            while (this.Read(one, 0, 1) == 1)
+            {
+                any = true;
+                int n = decoder.GetChars(one, 0, 1, chars, 0);
+                for (int i = 0; i < n; i++)
+                {
+                    if (chars[i] == '\n')
+                    {
+                        if (sb.Length > 0 && sb[sb.Length - 1] == '\r')
+                            sb.Length--;
+                        return sb.ToString();
+                    }
+                    sb.Append(chars[i]);
+                }
+            }
+            return any ? sb.ToString() : null;
         }
 
         #endregion
