@@ -420,6 +420,7 @@ namespace Syvidex.Net
 					if(!String.IsNullOrEmpty(s))
 						files.Add(new FtpFileInfo(s));
 				}
+				dataconn.Close();
 				// Read the final reply.
 				if ((reply = ReadReply()).Code != 226)
 				{
@@ -430,6 +431,7 @@ namespace Syvidex.Net
 			}
 			else
 			{
+				dataconn.Close();
 				throw new Exception(reply.ToString());
 			}
 		}
