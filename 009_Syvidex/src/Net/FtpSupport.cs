@@ -165,9 +165,9 @@ namespace Syvidex.Net
 			get
 			{
 				// The multiplication is done in long before dividing, so large files do not
-				// overflow. A size of 0 throws DivideByZeroException. For example, 100*16384/65536
+				// overflow. A size of 0 reports 100. For example, 100*16384/65536
 				// = 25.
-				return (int)(100 * position / size);
+				return size == 0 ? 100 : (int)(100 * position / size);
 			}
 		}
 
@@ -410,9 +410,8 @@ namespace Syvidex.Net
 			else
 			{
 				type = FtpFileType.File;
-				// Sizes go through Convert.ToInt32, so a Windows entry above 2147483647 bytes
-				// throws.
-				size = System.Convert.ToInt32(info);
+				// Sizes go through Convert.ToInt64, so large Windows entries fit.
+				size = System.Convert.ToInt64(info);
 			}
 
 			name = data.Substring(39);
@@ -451,8 +450,11 @@ namespace Syvidex.Net
 			int i = -1;
 
 			for (int n = 0; n < months.Count; n++)
-				if ((i = data.IndexOf(" " + months[n] + " ")) >= 0) // Find the index of the month
-					break;
+			{
+				int j = data.IndexOf(" " + months[n] + " "); // Find the index of the month
+				if (j >= 0 && (i < 0 || j < i))
+					i = j;
+			}
 
 			return i;
 		}
