@@ -81,8 +81,7 @@ namespace Syvidex.Net
 			}
 			this.listener.Start ();
 			this.requestHandler.Start ();
-			// The workers are created only here; calling Stop before Start makes the foreach in
-			// Stop run on a null array.
+			// The workers are created only here; Stop returns early while the array is null.
 			this.requestProcessors = new Thread [maxConcurrentThreads];
 			for (int i = 0; i < maxConcurrentThreads; i++) {
 				this.requestProcessors [i] = new Thread (this.ProcessRequest);
@@ -100,6 +99,9 @@ namespace Syvidex.Net
 		/// </summary>
 		public void Stop ()
 		{
+			if (this.requestProcessors == null) {
+				return;
+			}
 			// Setting the stop event first lets the handler and every worker leave their waits
 			// before the listener is closed.
 			this.stopEvent.Set ();
@@ -178,6 +180,7 @@ namespace Syvidex.Net
 					this.OnRequestRecieved (new Context (request));
 				} catch (Exception e) {
 					Console.Error.WriteLine (e);
+					request.Response.Abort ();
 				}
 			}
 		}
