@@ -171,7 +171,7 @@ namespace Syvidex.Net
 			do {
 				read = data.Read (buffer, 0, blockSize);
 				this.Write (buffer, 0, read);
-			} while (read == blockSize);
+			} while (read > 0);
 		}
 
 		/// <summary>
