@@ -337,7 +337,7 @@ namespace Syvidex.Scripting
                     if (y < s.Length)
                         return d == 0 ? s.Substring(i, y) : s.Substring(s.Length - i - 1, y);
                     else
-                        return s;
+                        return d == 0 ? s.Substring(i) : s.Substring(s.Length - i - 1);
                 else
                     return s.Substring(i);
             }
