@@ -107,7 +107,7 @@ namespace Syvidex.Scripting
 
         public bool StartsWith(string s)
         {
-            return PeekString(s.Length) == s;
+            return Length >= s.Length && PeekString(s.Length) == s;
         }
 
 		public char Get()
@@ -138,7 +138,7 @@ namespace Syvidex.Scripting
 			StringBuilder builder = new StringBuilder();
 			while (!IsEmpty && !Function.ArrayContains<char>(Peek(), stops)) 
 				builder.Append(Get());
-			Remove();
+			if (!IsEmpty) Remove();
 			Trim();
 			return builder.ToString();
 		}
@@ -167,7 +167,7 @@ namespace Syvidex.Scripting
 		public double GetNumber()
 		{
 			StringBuilder builder = new StringBuilder();
-			while (!IsEmpty && CHAR_IDENT.IndexOf(Peek()) > -1) 
+			while (!IsEmpty && CHAR_NUMBERS.IndexOf(Peek()) > -1) 
 				builder.Append(Get());
 			Trim();
 			return Function.ParseDouble(builder.ToString());
