@@ -69,7 +69,7 @@ namespace Syvidex.Scripting
             public Identifier(string ident)
             {
                 Name = ident;
-                var items = ident.Split(':');
+                var items = ident.Split(new[] { ':' }, 2);
                 if (items.Length > 1)
                 {
                     Name = items[0];
