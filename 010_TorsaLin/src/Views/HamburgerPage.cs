@@ -16,6 +16,7 @@ namespace TorsaLin.Views
     {
         private ListView _listView;
         private LogoutView _logoutView;
+        private bool _showRestrictedMenu;
 
         public HamburgerPage(bool showRestricedMenu)
         {
@@ -76,8 +77,9 @@ namespace TorsaLin.Views
                 }
             };
 
-            // The constructor argument only decides the first build; a later
-            // "ConfigurationChanged" message always rebuilds with restricted entries allowed.
+            // The constructor argument decides the first build and is kept for any later
+            // "ConfigurationChanged" rebuild.
+            _showRestrictedMenu = showRestricedMenu;
             UpdateMenu(showRestricedMenu);
         }
 
@@ -110,7 +112,7 @@ namespace TorsaLin.Views
             // rebuilds its menu nor stays subscribed.
             MessagingCenter.Subscribe<SyncMessage>(this, "ConfigurationChanged", (s) =>
             {
-                UpdateMenu(true);
+                UpdateMenu(_showRestrictedMenu);
             });
         }
 
