@@ -40,9 +40,10 @@ namespace TorsaLin.Android.DependencyServices
 
             // GetResponse is synchronous and throws a WebException on FTP errors, so failures come
             // out of the returned task.
-            var cache = (FtpWebResponse)req.GetResponse();
-
-            return cache.StatusDescription;
+            using (var cache = (FtpWebResponse)req.GetResponse())
+            {
+                return cache.StatusDescription;
+            }
         }
 
         public async Task<string> DownloadAsync(string ftpUrl, IO.Stream output, string userName, string password, string fileName, string downloadDirectory = "")
