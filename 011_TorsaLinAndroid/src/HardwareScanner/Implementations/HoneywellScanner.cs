@@ -21,6 +21,7 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
         private AidcManager _manager;
         private BarcodeReader _barcodeReader;
         private bool _claimed;
+        private bool _enabled;
 
         public HoneywellScanner(Context context)
         {
@@ -34,6 +35,7 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
         void IHardwareScanner.SetEnabled(bool enabled)
         {
             Log.Debug(ProductInformation.Product, $@"HoneywellScanner: SetEnabled enabled={enabled}");
+            _enabled = enabled;
 
             ((IHardwareScanner) this).Pause();
 
@@ -105,6 +107,21 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
 
         void AidcManager.ICreatedCallback.OnCreated(AidcManager manager)
         {
+            if (!_enabled)
+            {
+                manager.Dispose();
+                return;
+            }
+
+            if (_manager != null)
+            {
+                ((IHardwareScanner) this).Pause();
+                _barcodeReader?.RemoveBarcodeListener(this);
+                _barcodeReader?.Dispose();
+                _barcodeReader = null;
+                _manager.Dispose();
+            }
+
             _manager = manager;
             _barcodeReader = manager.CreateBarcodeReader();
             _barcodeReader.AddBarcodeListener(this);
