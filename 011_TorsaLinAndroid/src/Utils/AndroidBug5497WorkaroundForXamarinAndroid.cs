@@ -57,7 +57,7 @@ namespace TorsaLin.Android.Utils
 
             // This reads the root height at construction time. If the view has not been laid out
             // yet, the value is 0.
-            prevHeight = mChildOfContent.RootView.Height - GetSizeOfNavigationBar(activity);
+            prevHeight = mChildOfContent.RootView.Height > 0 ? mChildOfContent.RootView.Height - GetSizeOfNavigationBar(activity) : 0;
         }
 
         private void PossiblyResizeChildOfContent(global::Android.Content.Context context)
