@@ -92,16 +92,19 @@ namespace TorsaLin
       };
       scan.Disappearing += onDisappearing;
 
+      var ended = false;
       Action<string> onEndScanAction = result =>
       {
         // Stops decoding at once so further results do not pile up while the pop is queued.
         scan.IsScanning = false;
         Device.BeginInvokeOnMainThread(async () =>
         {
+          if (ended) return;
+          ended = true;
           // Detached before popping, so the pop's own Disappearing cannot set null first.
           scan.Disappearing -= onDisappearing;
           await navigation.PopModalAsync(false);
-          // SetResult throws if a second result is queued before the first pop finishes.
+          // Only the first queued result reaches this point; later ones return early above.
           tcs.SetResult(result);
         });
       };
