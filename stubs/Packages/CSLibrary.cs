@@ -45,7 +45,7 @@ namespace CSLibrary.Constants
 
     public enum SingulationAlgorithm { FIXEDQ, DYNAMICQ }
 
-    public enum Bank { USER }
+    public enum Bank { EPC, USER }
 }
 
 namespace CSLibrary.Structures

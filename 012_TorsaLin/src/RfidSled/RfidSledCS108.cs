@@ -466,13 +466,13 @@ namespace TorsaLin.RfidSled
 			switch (access)
 			{
 				case Constants.TagAccess.WRITE:
-					// Only completions reported for Bank.USER settle or retry the write.
+					// Only completions reported for Bank.EPC settle or retry the write.
 					// Completions for any other bank are ignored.
-					if (e.bank == CSLibrary.Constants.Bank.USER && e.success)
+					if (e.bank == CSLibrary.Constants.Bank.EPC && e.success)
 					{
 						_writeTcs.TrySetResult(true);
 					}
-					else if (e.bank == CSLibrary.Constants.Bank.USER && !e.success)
+					else if (e.bank == CSLibrary.Constants.Bank.EPC && !e.success)
 					{
 						if (--_writeRetryCount == 0) _writeTcs.TrySetResult(false);
 						else WriteEPC();
