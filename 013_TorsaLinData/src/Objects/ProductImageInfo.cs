@@ -74,12 +74,13 @@ namespace TorsaLin.Data.Objects
                         // Lock is present no download from remote once
                         Task.Run(async () =>
                         {
-                            // On success the lock entry stays, so the same ImageID is never
-                            // downloaded again in this process.
+                            // The lock entry is removed once the download finishes, so other
+                            // instances with the same ImageID can load it later.
                             try
                             {
                                 // Download image
                                 await ImageFilePathProvider.Implementation?.Thumbnail(this);
+                                _thumbImageLock.TryRemove(ImageID, out object doneLock);
                                 // Update flexible image-source on main thread
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
@@ -134,6 +135,7 @@ namespace TorsaLin.Data.Objects
                             {
                                 // Download image
                                 await ImageFilePathProvider.Implementation?.LargeImage(this);
+                                _largeImageLock.TryRemove(ImageID, out object doneLock);
                                 // Update flexible image-source on main thread
                                 Device.BeginInvokeOnMainThread(() =>
                                 {
