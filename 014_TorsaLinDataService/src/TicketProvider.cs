@@ -32,6 +32,11 @@ namespace TorsaLin.DataService
                 await Login(cancellationToken);
                 var response = await _client.GetTicketSummaries(cancellationToken);
 
+                if (response.StatusCode != ResponseStatusCode.Success)
+                {
+                    return;
+                }
+
                 // Nothing is stored if login or the fetch throws.
                 BusinessLayer.Replace(response.Content.Select(x => new TicketSummary
                 {
