@@ -227,9 +227,13 @@ namespace TorsaLin.DataService.Views
 						{
 							stockListFilter.StockID = this._stockId;
 						}
-						// This call is not given the page's token, so OnPopped cannot stop the
+						// This call is given the page's token, so OnPopped can stop the
 						// download.
-						IEnumerable<Stock> stocks = await this._provider.GetStockList(stockListFilter, default(CancellationToken));
+						IEnumerable<Stock> stocks = await this._provider.GetStockList(stockListFilter, this._cancellationTokenSource.Token);
+						if (this._cancellationTokenSource.IsCancellationRequested)
+						{
+							return;
+						}
 						// Exactly one stock skips the choice; zero stocks show an empty list with
 						// status "Finish".
 						if (stocks.Count() == 1)
