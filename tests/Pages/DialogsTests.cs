@@ -35,6 +35,8 @@ namespace BrinoRix.Tests.Pages
 
                 var user = Dialogs.ChooseUser(host.Navigation);
                 var search = Find<SearchBar>(host.Top).Single();
+                search.OnSearchButtonPressed();
+                Assert.NotEmpty(List(host.Top).ItemsSource.Cast<object>());
                 search.Text = "nobody";
                 search.OnSearchButtonPressed();
                 Assert.Empty(List(host.Top).ItemsSource.Cast<object>());

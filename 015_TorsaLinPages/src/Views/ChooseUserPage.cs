@@ -214,7 +214,7 @@ namespace TorsaLin.Pages.Views
             {
                 // Filtering reloads the full list and matches a case-insensitive substring of the
                 // name.
-                _lvwList.ItemsSource = BusinessLayer.GetUsers().Where(x => x.Name.IndexOf(sb.Text, StringComparison.OrdinalIgnoreCase) >= 0);
+                _lvwList.ItemsSource = BusinessLayer.GetUsers().Where(x => x.Name.IndexOf(sb.Text ?? string.Empty, StringComparison.OrdinalIgnoreCase) >= 0);
             }
         }
 
