@@ -27,6 +27,7 @@ namespace TorsaLin.Pages.Views
         private readonly Command _onCreateOrder;
         private readonly Command _synchronizeOrders;
         private readonly Button _btn;
+        private int _updateVersion;
         #endregion
 
         public OrderListPage(OrderType orderType)
@@ -281,10 +282,23 @@ namespace TorsaLin.Pages.Views
 
             // The query runs off the UI thread; the lines after the await update controls with the
             // result.
+            int version = ++_updateVersion;
+            OrderQuery query = new OrderQuery(_orderQuery.OrderType)
+            {
+                OrderStatus = _orderQuery.OrderStatus,
+                SynchronizeStatus = _orderQuery.SynchronizeStatus
+            };
+
             var data = await Task.Run(() =>
             {
-                return BusinessLayer.GetOrders(_orderQuery);
+                return BusinessLayer.GetOrders(query);
             });
+
+            // A newer refresh was started while this one was loading.
+            if (version != _updateVersion)
+            {
+                return;
+            }
 
             // Send-all is disabled only on the closed filter when it has no orders; the other
             // filters leave the button enabled.
