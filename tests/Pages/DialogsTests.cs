@@ -65,9 +65,10 @@ namespace BrinoRix.Tests.Pages
                 var edit = EditPages.ProductEdit(host.Navigation, "1001");
                 var name = Find<Entry>(host.Top).Single(x => x.Text == "Sandwich");
                 name.Text = "Club sandwich";
+                Find<Entry>(host.Top).Single(x => x.Text == "89").Text = "95";
                 Tap(host.Top, "Save");
                 var saved = await edit;
-                Assert.Equal(("1001", "Club sandwich"), (saved.ID, saved.Name));
+                Assert.Equal(("1001", "Club sandwich", (double?)95), (saved.ID, saved.Name, saved.Price1));
                 Assert.Single(host.Navigation.NavigationStack);
 
                 edit = EditPages.ProductEdit(host.Navigation, "1001");

@@ -81,6 +81,7 @@ namespace TorsaLin.Pages.Views
             _enName.SetBinding(Entry.TextProperty, binding: new Binding("Name", BindingMode.TwoWay));
             _enPrice1 = AddProductInfoToGrid(L10N.GetText("Pr1"));
             _enPrice1.BindingContext = _product;
+            _enPrice1.SetBinding(Entry.TextProperty, binding: new Binding("Price1", BindingMode.TwoWay));
 
             _enInfo1 = AddProductInfoToGrid(L10N.GetText("PInf1"));
             _enInfo1.BindingContext = _product;
