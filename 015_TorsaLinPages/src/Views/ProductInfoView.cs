@@ -42,6 +42,8 @@ namespace TorsaLin.Pages.Views
 
         private Product _product;
 
+        private int _stockBalanceRequest;
+
         public ProductInfoView(bool showName = true, bool showStockQuantity = false) :
             this(null, showName, showStockQuantity)
         {
@@ -413,6 +415,7 @@ namespace TorsaLin.Pages.Views
         private async void GetStockBalance(string productId)
         {
             double qty = 0;
+            int request = ++_stockBalanceRequest;
             // Resets the red from an earlier failed lookup before the new query runs.
             _lblStcQty.TextColor = Color.Default;
             try
@@ -429,10 +432,12 @@ namespace TorsaLin.Pages.Views
             {
                 // On failure the quantity stays 0 but is shown in red, so it can be told apart
                 // from a real zero balance.
+                if (request != _stockBalanceRequest) return;
                 _lblStcQty.TextColor = Color.Red;
             }
-            // If Update is called again quickly, an older query that finishes later can overwrite
-            // the newer value.
+            // If Update is called again quickly, an older query that finishes later is dropped so
+            // it cannot overwrite the newer value.
+            if (request != _stockBalanceRequest) return;
             _lblStcQty.Text = qty.ToString();
         }
     }
