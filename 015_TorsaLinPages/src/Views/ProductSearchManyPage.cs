@@ -275,9 +275,9 @@ namespace TorsaLin.Pages.Views
         /// </summary>
         private void entry_TextChanged(object sender, TextChangedEventArgs e)
         {            
-            // Text may be null when a TextChanged event reports a cleared entry, in which case
-            // Length would throw; the other entries are checked with IsNullOrEmpty instead.
-            if (((Entry)sender).Text.Length >= TerminalConfiguration.System.GetInteger("ProductSearchMany.MinLength", 1))
+            // Text may be null when a TextChanged event reports a cleared entry, so it is read as
+            // empty here; the other entries are checked with IsNullOrEmpty instead.
+            if ((((Entry)sender).Text ?? "").Length >= TerminalConfiguration.System.GetInteger("ProductSearchMany.MinLength", 1))
             {
                 // All filled fields are combined with AND, so each extra field narrows the result;
                 // empty fields add no condition.
@@ -566,10 +566,20 @@ namespace TorsaLin.Pages.Views
             model.IsBusy = true;
             // The query runs off the UI thread so the busy indicator can animate; the lines after
             // the await resume on the caller's context and update the controls.
-            IList<Product> items = await Task.Run(() =>
+            IList<Product> items;
+            try
             {
-                return BusinessLayer.GetProducts(query, null, 100, 0,ProductOrderBy.Default);
-            });
+                items = await Task.Run(() =>
+                {
+                    return BusinessLayer.GetProducts(query, null, 100, 0,ProductOrderBy.Default);
+                });
+            }
+            catch (Exception ex)
+            {
+                model.IsBusy = false;
+                lblStatus.Text = ex.Message;
+                return;
+            }
             // Assigned before IsBusy is cleared, so the list becomes visible again already holding
             // the new results.
             lvwList.ItemsSource = items;
