@@ -206,7 +206,7 @@ namespace TorsaLin.Pages.Views
 
         /// <summary>
         /// This method is async void, so callers do not wait for it, and overlapping calls can
-        /// finish out of order. Any exception is swallowed and leaves the previous list in place.
+        /// finish out of order. Any exception is shown in an alert and leaves the previous list in place.
         /// </summary>
         async void GetStockBalance()
         {
@@ -222,7 +222,7 @@ namespace TorsaLin.Pages.Views
                         var result = await sync.GetStockBalance(null,null, lblProdID.Text);
                         // Sums quantities per warehouse and looks up each name. Example: rows (1,
                         // 3) and (1, 4) give StockID 1 with Quantity 7. x.Key.Value throws on a
-                        // null StockID, and the empty catch below absorbs it.
+                        // null StockID, and the catch below reports it.
                         lvwList.ItemsSource = result.GroupBy(x => x.StockID).Select(x => new { StockID = x.Key, Quantity = x.Sum(g => g.Quantity),
                             StockName = Data.BusinessLayer.GetStocks().Where(s => s.ID == x.Key.Value.ToString()).FirstOrDefault()?.Name ?? ""
                         }).ToList();
@@ -238,8 +238,9 @@ namespace TorsaLin.Pages.Views
                     }
                 }
             }
-            catch
+            catch (Exception ex)
             {
+                await DisplayAlert(this.T("StockBalance"), ex.Message, T("Ok"));
             }
             // Placed after the try/catch so the busy state is always cleared, even on failure.
             model.IsBusy = false;
