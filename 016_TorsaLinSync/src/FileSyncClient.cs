@@ -15,6 +15,11 @@ namespace TorsaLin.Sync
     /// </summary>
     class FileSyncClient : BaseSyncClient
     {
+        private static string EscapeCsv(string value)
+        {
+            return (value ?? "").Replace("\"", "\"\"");
+        }
+
         public override async Task<int> CreateInventoryOrderAsync(Order order,
             CancellationToken cancellationToken = default(CancellationToken))
         {
@@ -32,7 +37,7 @@ namespace TorsaLin.Sync
                     // Inventory row layout: two constant fields, transaction time, order ID,
                     // reference, two empty fields, line index, product ID, name, ordered quantity,
                     // counted quantity.
-                    sb.Append($"\"INV\";\"F\";\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.ID}\";\"{order.Reference ?? ""}\";;;{i};\"{line.ProductID}\";\"{line.Product?.Name ?? ""}\";{line.Quantity};{tr.Quantity}\n");
+                    sb.Append($"\"INV\";\"F\";\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.ID}\";\"{EscapeCsv(order.Reference)}\";;;{i};\"{line.ProductID}\";\"{EscapeCsv(line.Product?.Name)}\";{line.Quantity};{tr.Quantity}\n");
                 }
             }
 
@@ -67,7 +72,7 @@ namespace TorsaLin.Sync
                 {
                     // Sale rows start with the time and user, and carry no type marker or line
                     // index, so they differ in layout from inventory rows.
-                    sb.Append($"\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.UserID ?? ""}\";\"{order.ID}\";\"{order.Reference ?? ""}\";\"{line.ProductID}\";\"{line.Product?.Name ?? ""}\";{line.Quantity};{tr.Quantity}\n");
+                    sb.Append($"\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.UserID ?? ""}\";\"{order.ID}\";\"{EscapeCsv(order.Reference)}\";\"{line.ProductID}\";\"{EscapeCsv(line.Product?.Name)}\";{line.Quantity};{tr.Quantity}\n");
                 }
             }
 

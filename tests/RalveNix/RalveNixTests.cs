@@ -49,9 +49,9 @@ namespace BrinoRix.Tests.RalveNix
             Assert.True(Settings.IsLoggedIn);
         }
 
-        private static Order AddOrder(OrderType type, bool counted)
+        private static Order AddOrder(OrderType type, bool counted, string reference = "R1")
         {
-            var order = new Order(type) { Reference = "R1" };
+            var order = new Order(type) { Reference = reference };
             BusinessLayer.AddOrder(order);
             var line = new OrderLine { OrderID = order.ID, ProductID = "1001", Quantity = 5, OrderLineDate = new DateTime(2026, 12, 13, 9, 0, 0) };
             BusinessLayer.AddOrderLine(line);
@@ -84,6 +84,11 @@ namespace BrinoRix.Tests.RalveNix
                 Assert.Equal(inventory.ID, await sync.SyncOrder(inventory.ID));
                 var file = Assert.Single(Directory.GetFiles(Path.Combine(folder, "InventoryOrders"), $"INV-{inventory.ID}-*.csv"));
                 Assert.Equal($"\"INV\";\"F\";\"2026-12-13 10:00\";\"{inventory.ID}\";\"R1\";;;0;\"1001\";\"Coffee\";5;4\n", File.ReadAllText(file));
+                // A quote in a field is doubled, so the row keeps its fields.
+                var quoted = AddOrder(OrderType.Count, counted: true, reference: "12\" R1");
+                await sync.SyncOrder(quoted.ID);
+                file = Assert.Single(Directory.GetFiles(Path.Combine(folder, "InventoryOrders"), $"INV-{quoted.ID}-*.csv"));
+                Assert.Equal($"\"INV\";\"F\";\"2026-12-13 10:00\";\"{quoted.ID}\";\"12\"\" R1\";;;0;\"1001\";\"Coffee\";5;4\n", File.ReadAllText(file));
 
                 // A sale line without transactions is still exported; purchase orders are refused.
                 var sale = AddOrder(OrderType.Sale, counted: false);
