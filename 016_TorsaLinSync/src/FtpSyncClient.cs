@@ -39,7 +39,7 @@ namespace TorsaLin.Sync
                 {
                     // Uses the same row layout as the file-based inventory export, so both
                     // transports give the back office identical files.
-                    sb.Append($"\"INV\";\"F\";\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.ID}\";\"{order.Reference ?? ""}\";;;{i};\"{line.ProductID}\";\"{line.Product?.Name ?? ""}\";{line.Quantity};{tr.Quantity}\n");
+                    sb.Append($"\"INV\";\"F\";\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.ID}\";\"{EscapeCsv(order.Reference)}\";;;{i};\"{line.ProductID}\";\"{EscapeCsv(line.Product?.Name)}\";{line.Quantity};{tr.Quantity}\n");
                 }
             }
 
@@ -68,7 +68,7 @@ namespace TorsaLin.Sync
                 foreach (var tr in transactions)
                 {
                     // Uses the same row layout as the file-based sale export.
-                    sb.Append($"\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.UserID ?? ""}\";\"{order.ID}\";\"{order.Reference ?? ""}\";\"{line.ProductID}\";\"{line.Product?.Name ?? ""}\";{line.Quantity};{tr.Quantity}\n");
+                    sb.Append($"\"{tr.TransactionDate:yyyy-MM-dd HH:mm}\";\"{order.UserID ?? ""}\";\"{order.ID}\";\"{EscapeCsv(order.Reference)}\";\"{line.ProductID}\";\"{EscapeCsv(line.Product?.Name)}\";{line.Quantity};{tr.Quantity}\n");
                 }
             }
 
@@ -77,6 +77,11 @@ namespace TorsaLin.Sync
             await DependencyService.Get<IFtpWebRequest>().UploadAsync(_url, sb.ToString(), this._user, this._password, $"SAL-{order.ID}-{System.DateTime.Now:yyyy-MM-dd HHmmss}.csv", "Export");
 
             return order.ID;
+        }
+
+        private static string EscapeCsv(string value)
+        {
+            return (value ?? "").Replace("\"", "\"\"");
         }
 
         public override async Task SyncProductStreamAsync(
