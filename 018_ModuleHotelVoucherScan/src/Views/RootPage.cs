@@ -109,7 +109,7 @@ namespace Module.HotelVoucherScan.Views
 
 				txtScan.Completed += async (s, e) =>
 				{
-					await OnBarcodeEvent(new Barcode { BarcodeData = txtScan.Text.Trim() });
+					await OnBarcodeEvent(new Barcode { BarcodeData = (txtScan.Text ?? string.Empty).Trim() });
 					txtScan.Text = string.Empty;
 				};
 
