@@ -396,6 +396,9 @@ namespace Module.LanvoRio.Views
                 // it, including the closing bracket, is dropped.
                 barcode = barcode.Substring(16, 17);
                 Module.Current.LocalConfiguration.SetString("printer.address", barcode);
+                _device?.Dispose();
+                _device = null;
+                _lblPrinter.TextColor = _device == null ? Color.Default : Color.Green;
                 _lblPrinter.Text = barcode;
                 return true;
             }
@@ -412,6 +415,9 @@ namespace Module.LanvoRio.Views
                     newBarcode = newBarcode.Insert(i + offset++, ":");
 
                 Module.Current.LocalConfiguration.SetString("printer.address", newBarcode);
+                _device?.Dispose();
+                _device = null;
+                _lblPrinter.TextColor = _device == null ? Color.Default : Color.Green;
                 _lblPrinter.Text = newBarcode;
                 return true;
             }
