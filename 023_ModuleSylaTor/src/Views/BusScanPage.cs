@@ -115,7 +115,7 @@ namespace Module.SylaTor.Views
 						var page = new ManualPage();
 						await this.Navigation.PushAsync(page, false);
 						var r = await page.Result;
-						if (r != null)
+						if (r != null && this._buss.Departure == null)
 						{
 							try
 							{
