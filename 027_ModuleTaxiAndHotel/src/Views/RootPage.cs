@@ -40,7 +40,7 @@ namespace Module.TaxiAndHotel.Views
         {
             Model.Title = BaseModule<Module>.Current.Title;
             // An absent DepartmentID gives an empty ID, so _department may be null; BuildGui
-            // guards this, but Menu's full-flight option does not.
+            // and Menu's full-flight option guard this.
             _department = BusinessLayer.GetDepartmentByID(BaseModule<Module>.Current.Configuration.GetString("DepartmentID", ""));
             _delayReasons = BusinessLayer.GetTransactionOptions("3");
             // The print service gets the department ID as an integer, defaulting to 0, separately
@@ -113,6 +113,11 @@ namespace Module.TaxiAndHotel.Views
                     await _printService.SelectPrinter();
                 else if (result == T("Full flight"))
                 {
+                    if (_department == null)
+                    {
+                        await DisplayAlert(T("Title.Error message"), "No department configured", T("Button.Ok"));
+                        return;
+                    }
                     // Every later scan uses the flight returned here; a null result clears
                     // full-flight mode.
                     var page = new VoucherFlightPage(_department.ID);
