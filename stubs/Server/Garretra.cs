@@ -1,4 +1,4 @@
-// GARRETRA data service part of the stand-in (see Program.cs), written from 028_GARRETRADataServiceClient:
+// GARRETRA data service part of the stand-in (see Program.cs), written from GARRETRA.DataService.Client:
 // bare JSON under /garretra/dataservice/, header X-GarretraDataService-Version on every reply, 400 problem+json.
 using System;
 using System.Collections.Generic;

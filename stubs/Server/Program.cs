@@ -1,5 +1,5 @@
 // Stands in for the SolviTo data service and the GARRETRA data service, the two servers the app talks to.
-// Written from the calls of their clients (005_SolviToDataService, 028_GARRETRADataServiceClient): it loads
+// Written from the calls of their clients (SolviTo.DataService, GARRETRA.DataService.Client): it loads
 // one JSON data file at start, answers from it and keeps what clients send in memory.
 // Start: dotnet run --project stubs/Server -- --urls http://127.0.0.1:5080 [--data FILE]
 // In-process: var app = Server.Program.Start("http://127.0.0.1:0"); var url = app.Urls.First(); ... app.StopAsync();

@@ -23,7 +23,7 @@ namespace BrinoRix.Tests.Android
         public void Dispose() => _app.Dispose();
 
         /// <summary>
-        /// The service 011 registers for T with [assembly: Dependency], made as DependencyService
+        /// The service TorsaLin.Android registers for T with [assembly: Dependency], made as DependencyService
         /// makes it (DependencyService itself may hold another test's stand-in).
         /// </summary>
         static T Service<T>() => (T)Activator.CreateInstance(typeof(global::TorsaLin.Android.CoreActivity).Assembly.CustomAttributes

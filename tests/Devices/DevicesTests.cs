@@ -44,8 +44,8 @@ namespace BrinoRix.Tests.Devices
         }
 
         /// <summary>
-        /// What Forms does at start for 011's [assembly: Dependency] RFR900 services; here
-        /// DependencyService may have started before 011 was loaded.
+        /// What Forms does at start for TorsaLin.Android's [assembly: Dependency] RFR900 services; here
+        /// DependencyService may have started before TorsaLin.Android was loaded.
         /// </summary>
         private static void RegisterRfr900()
         {

@@ -93,7 +93,7 @@ namespace BrinoRix.Tests.Pages
         public void Dispose()
         {
             // A page shown may still be loading on a worker thread: let it finish before the data folder goes.
-            _shown.ForEach(x => Modules023_027.ModuleHost.UntilIdle(x).GetAwaiter().GetResult());
+            _shown.ForEach(x => Modules.ModuleHost.UntilIdle(x).GetAwaiter().GetResult());
             _current.SendDisappearing();
             StopAnswering();
             App.Dispose();

@@ -1,5 +1,5 @@
 // Stand-in for Mono.Android's Android.App and Android.Content (+ .PM, .Res): activities, the
-// application, intents and broadcasts, as 001 and 011 use them. The app's folders lie under $HOME
+// application, intents and broadcasts, as BrinoRix and TorsaLin.Android use them. The app's folders lie under $HOME
 // (Environment.SpecialFolder.UserProfile); broadcasts go to receivers registered in this process.
 using System;
 using System.Collections.Generic;

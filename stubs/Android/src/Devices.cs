@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Android.Bluetooth, Android.Media and Android.Graphics, as 003 and 011
-// use them. Bluetooth: an RFCOMM socket writes what it is sent to a file named after the device
+// Stand-in for Mono.Android's Android.Bluetooth, Android.Media and Android.Graphics, as Cydevik.Sled and
+// TorsaLin.Android use them. Bluetooth: an RFCOMM socket writes what it is sent to a file named after the device
 // address in the app's data folder ($HOME), so a print can be read back; it reads nothing.
 // Graphics: no pixel work; a bitmap knows its size (read from the JPEG/PNG header) and its encoded
 // bytes, and Compress writes those bytes unchanged.

@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Java.Lang, Java.IO, Java.Util and Java.Net: the members 001, 003, 008
-// and 011 call, backed by plain .NET (files, strings, network interfaces).
+// Stand-in for Mono.Android's Java.Lang, Java.IO, Java.Util and Java.Net: the members BrinoRix,
+// Cydevik.Sled, Honeywell.Hedcusbcom and TorsaLin.Android call, backed by plain .NET (files, strings, network interfaces).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -1,6 +1,6 @@
 // Stand-in for Mono.Android's Android.OS, Android.Views (+ .InputMethods), Android.Widget,
-// Android.Util, Android.Provider, Android.Net, Android.Nfc and Android.Resource: the members 001, 003
-// and 011 call. A host without screen, NFC or system settings: toasts go to the console, the log to
+// Android.Util, Android.Provider, Android.Net, Android.Nfc and Android.Resource: the members BrinoRix,
+// Cydevik.Sled and TorsaLin.Android call. A host without screen, NFC or system settings: toasts go to the console, the log to
 // System.Diagnostics.Trace, there is no NFC adapter and no view tree.
 using System;
 using System.Collections.Generic;

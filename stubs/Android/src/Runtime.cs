@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Android.Runtime and Java.Interop (the JNI layer that 003 and 008, the
-// generated Java bindings, call). There is no Java VM here: every class and method lookup finds
+// Stand-in for Mono.Android's Android.Runtime and Java.Interop (the JNI layer that Cydevik.Sled and
+// Honeywell.Hedcusbcom, the generated Java bindings, call). There is no Java VM here: every class and method lookup finds
 // nothing and every call returns the default value, so the bindings behave as "no device".
 using System;
 using System.Collections.Generic;

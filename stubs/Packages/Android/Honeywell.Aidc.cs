@@ -1,4 +1,4 @@
-// Stands in for the Honeywell AIDC scanner SDK binding (namespace Honeywell.Aidc), as 011's
+// Stands in for the Honeywell AIDC scanner SDK binding (namespace Honeywell.Aidc), as TorsaLin.Android's
 // HoneywellScanner calls it. This device has no Honeywell scanner service, so AidcManager.Create
 // never calls back and no barcode event is raised.
 using System.Collections.Generic;
