@@ -4,8 +4,8 @@ using Android.Runtime;
 namespace Cydevik.Sled
 {
     /// <summary>
-    /// The Java base class co.kr.cydevik.sled.AbstractReader of Reader and BTReader; rebuilt from
-    /// AbstractReaderInvoker, which overrides each of its abstract methods.
+    /// The Java base class co.kr.cydevik.sled.AbstractReader of Reader and BTReader;
+    /// AbstractReaderInvoker overrides each of its abstract methods.
     /// </summary>
     [Register ("co/kr/cydevik/sled/AbstractReader", DoNotGenerateAcw=true)]
     public abstract class AbstractReader : Java.Lang.Object

@@ -78,7 +78,7 @@ namespace Cydevik.Sled
 			return __this.RF_WriteKillPassword (p0, p1, p2);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='RF_WriteKillPassword' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='boolean']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='RF_WriteKillPassword' and count(parameter)=3 and parameter[1][@type='java.lang.String'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='boolean']]"
 		[Register ("RF_WriteKillPassword", "(Ljava/lang/String;Ljava/lang/String;Z)I", "GetRF_WriteKillPassword_Ljava_lang_String_Ljava_lang_String_ZHandler")]
 		public override unsafe int RF_WriteKillPassword (string p0, string p1, bool p2)
 		{
@@ -126,7 +126,7 @@ namespace Cydevik.Sled
 			return __this.RF_WriteTagID (p0, p1, p2, p3);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='RF_WriteTagID' and count(parameter)=4 and parameter[1][@type='int'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='java.lang.String'] and parameter[4][@type='boolean']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='RF_WriteTagID' and count(parameter)=4 and parameter[1][@type='int'] and parameter[2][@type='java.lang.String'] and parameter[3][@type='java.lang.String'] and parameter[4][@type='boolean']]"
 		[Register ("RF_WriteTagID", "(ILjava/lang/String;Ljava/lang/String;Z)I", "GetRF_WriteTagID_ILjava_lang_String_Ljava_lang_String_ZHandler")]
 		public override unsafe int RF_WriteTagID (int p0, string p1, string p2, bool p3)
 		{
@@ -171,7 +171,7 @@ namespace Cydevik.Sled
 			return __this.SB_EnableAim (p0);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_EnableAim' and count(parameter)=1 and parameter[1][@type='boolean']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_EnableAim' and count(parameter)=1 and parameter[1][@type='boolean']]"
 		[Register ("SB_EnableAim", "(Z)I", "GetSB_EnableAim_ZHandler")]
 		public override unsafe int SB_EnableAim (bool p0)
 		{
@@ -201,7 +201,7 @@ namespace Cydevik.Sled
 			return __this.SB_EnableBarcodeScanner (p0);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_EnableBarcodeScanner' and count(parameter)=1 and parameter[1][@type='boolean']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_EnableBarcodeScanner' and count(parameter)=1 and parameter[1][@type='boolean']]"
 		[Register ("SB_EnableBarcodeScanner", "(Z)I", "GetSB_EnableBarcodeScanner_ZHandler")]
 		public override unsafe int SB_EnableBarcodeScanner (bool p0)
 		{
@@ -230,7 +230,7 @@ namespace Cydevik.Sled
 			return __this.SB_EnableBarcodeSound (p0);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_EnableBarcodeSound' and count(parameter)=1 and parameter[1][@type='boolean']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_EnableBarcodeSound' and count(parameter)=1 and parameter[1][@type='boolean']]"
 		[Register ("SB_EnableBarcodeSound", "(Z)I", "GetSB_EnableBarcodeSound_ZHandler")]
 		public override unsafe int SB_EnableBarcodeSound (bool p0)
 		{
@@ -259,7 +259,7 @@ namespace Cydevik.Sled
 			return __this.SB_EnableIllumination (p0);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_EnableIllumination' and count(parameter)=1 and parameter[1][@type='boolean']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_EnableIllumination' and count(parameter)=1 and parameter[1][@type='boolean']]"
 		[Register ("SB_EnableIllumination", "(Z)I", "GetSB_EnableIllumination_ZHandler")]
 		public override unsafe int SB_EnableIllumination (bool p0)
 		{
@@ -300,7 +300,7 @@ namespace Cydevik.Sled
 			return __ret;
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_EnableIllumination' and count(parameter)=2 and parameter[1][@type='boolean'] and parameter[2][@type='byte[]']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_EnableIllumination' and count(parameter)=2 and parameter[1][@type='boolean'] and parameter[2][@type='byte[]']]"
 		[Register ("SB_EnableIllumination", "(Z[B)I", "GetSB_EnableIllumination_ZarrayBHandler")]
 		public override unsafe int SB_EnableIllumination (bool p0, byte[] p1)
 		{
@@ -347,7 +347,7 @@ namespace Cydevik.Sled
 			return JNIEnv.NewString (__this.SB_GetBarcodePresetValue (p0));
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_GetBarcodePresetValue' and count(parameter)=1 and parameter[1][@type='int']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_GetBarcodePresetValue' and count(parameter)=1 and parameter[1][@type='int']]"
 		[Register ("SB_GetBarcodePresetValue", "(I)Ljava/lang/String;", "GetSB_GetBarcodePresetValue_IHandler")]
 		public override unsafe string SB_GetBarcodePresetValue (int p0)
 		{
@@ -374,7 +374,7 @@ namespace Cydevik.Sled
 			return __this.SB_GetBarcodeSoundState ();
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_GetBarcodeSoundState' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_GetBarcodeSoundState' and count(parameter)=0]"
 		[Register ("SB_GetBarcodeSoundState", "()I", "GetSB_GetBarcodeSoundStateHandler")]
 		public override int SB_GetBarcodeSoundState ()
 		{
@@ -400,7 +400,7 @@ namespace Cydevik.Sled
 			return __this.SB_GetBarcodeTriggerMode ();
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_GetBarcodeTriggerMode' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_GetBarcodeTriggerMode' and count(parameter)=0]"
 		[Register ("SB_GetBarcodeTriggerMode", "()I", "GetSB_GetBarcodeTriggerModeHandler")]
 		public override int SB_GetBarcodeTriggerMode ()
 		{
@@ -425,7 +425,7 @@ namespace Cydevik.Sled
 			return __this.SB_GetParamValue (p0);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_GetParamValue' and count(parameter)=1 and parameter[1][@type='int']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_GetParamValue' and count(parameter)=1 and parameter[1][@type='int']]"
 		[Register ("SB_GetParamValue", "(I)I", "GetSB_GetParamValue_IHandler")]
 		public override unsafe int SB_GetParamValue (int p0)
 		{
@@ -455,7 +455,7 @@ namespace Cydevik.Sled
 			return JNIEnv.NewString (__this.SB_GetRevision ());
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_GetRevision' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_GetRevision' and count(parameter)=0]"
 		[Register ("SB_GetRevision", "()Ljava/lang/String;", "GetSB_GetRevisionHandler")]
 		public override string SB_GetRevision ()
 		{
@@ -482,7 +482,7 @@ namespace Cydevik.Sled
 			return __this.SB_ResetBarcodeConfiguration ();
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_ResetBarcodeConfiguration' and count(parameter)=0]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_ResetBarcodeConfiguration' and count(parameter)=0]"
 		[Register ("SB_ResetBarcodeConfiguration", "()I", "GetSB_ResetBarcodeConfigurationHandler")]
 		public override int SB_ResetBarcodeConfiguration ()
 		{
@@ -510,7 +510,7 @@ namespace Cydevik.Sled
 			return __this.SB_SetBarcodePresetValue (p0, p1);
 		}
 
-		// Metadata.xml XPath method reference: path="/android-manifest/reader/method[@name='SB_SetBarcodePresetValue' and count(parameter)=2 and parameter[1][@type='int'] and parameter[2][@type='java.lang.String']]"
+		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='Reader']/method[@name='SB_SetBarcodePresetValue' and count(parameter)=2 and parameter[1][@type='int'] and parameter[2][@type='java.lang.String']]"
 		[Register ("SB_SetBarcodePresetValue", "(ILjava/lang/String;)I", "GetSB_SetBarcodePresetValue_ILjava_lang_String_Handler")]
 		public override unsafe int SB_SetBarcodePresetValue (int p0, string p1)
 		{

@@ -4,7 +4,7 @@ using Android.Runtime;
 namespace Cydevik.Sled
 {
 	/// <summary>
-	/// The Reader methods of the lost slice between Reader.cs and Reader.2.cs (their id_ fields stand
+	/// The Reader barcode setters, RFID block operations and first RFID getters (their id_ fields stand
 	/// in Reader.cs): a virtual JNI call for a plain Reader, a non-virtual one for a managed subclass.
 	/// </summary>
 	public partial class Reader
