@@ -145,9 +145,7 @@ namespace Cydevik.Sled
             // same ID.
             if (id_BC_GetBarcodeKeyFormat == IntPtr.Zero)
                 id_BC_GetBarcodeKeyFormat = JNIEnv.GetMethodID (class_ref, "BC_GetBarcodeKeyFormat", "()I");
-            // The cast to Java.Lang.Object picks the base Handle property, which refers to the
-            // Java object this invoker wraps.
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_GetBarcodeKeyFormat);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_GetBarcodeKeyFormat);
         }
 
         [Register ("BC_GetBarcodeMultiScanNumber", "()I", "GetBC_GetBarcodeMultiScanNumberHandler")]
@@ -155,7 +153,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_GetBarcodeMultiScanNumber == IntPtr.Zero)
                 id_BC_GetBarcodeMultiScanNumber = JNIEnv.GetMethodID (class_ref, "BC_GetBarcodeMultiScanNumber", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_GetBarcodeMultiScanNumber);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_GetBarcodeMultiScanNumber);
         }
 
         [Register ("BC_GetBarcodeMultiScanState", "()I", "GetBC_GetBarcodeMultiScanStateHandler")]
@@ -163,7 +161,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_GetBarcodeMultiScanState == IntPtr.Zero)
                 id_BC_GetBarcodeMultiScanState = JNIEnv.GetMethodID (class_ref, "BC_GetBarcodeMultiScanState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_GetBarcodeMultiScanState);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_GetBarcodeMultiScanState);
         }
 
         [Register ("BC_GetBarcodeMultiScanType", "()I", "GetBC_GetBarcodeMultiScanTypeHandler")]
@@ -171,7 +169,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_GetBarcodeMultiScanType == IntPtr.Zero)
                 id_BC_GetBarcodeMultiScanType = JNIEnv.GetMethodID (class_ref, "BC_GetBarcodeMultiScanType", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_GetBarcodeMultiScanType);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_GetBarcodeMultiScanType);
         }
 
         [Register ("BC_GetBarcodeState", "()I", "GetBC_GetBarcodeStateHandler")]
@@ -179,7 +177,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_GetBarcodeState == IntPtr.Zero)
                 id_BC_GetBarcodeState = JNIEnv.GetMethodID (class_ref, "BC_GetBarcodeState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_GetBarcodeState);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_GetBarcodeState);
         }
 
         [Register ("BC_GetBarcodeTriggerMode", "()I", "GetBC_GetBarcodeTriggerModeHandler")]
@@ -187,7 +185,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_GetBarcodeTriggerMode == IntPtr.Zero)
                 id_BC_GetBarcodeTriggerMode = JNIEnv.GetMethodID (class_ref, "BC_GetBarcodeTriggerMode", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_GetBarcodeTriggerMode);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_GetBarcodeTriggerMode);
         }
 
         [Register ("BC_PauseBarcode", "()I", "GetBC_PauseBarcodeHandler")]
@@ -195,7 +193,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_PauseBarcode == IntPtr.Zero)
                 id_BC_PauseBarcode = JNIEnv.GetMethodID (class_ref, "BC_PauseBarcode", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_PauseBarcode);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_PauseBarcode);
         }
 
         [Register ("BC_ResumeBarcode", "()I", "GetBC_ResumeBarcodeHandler")]
@@ -203,7 +201,7 @@ namespace Cydevik.Sled
         {
             if (id_BC_ResumeBarcode == IntPtr.Zero)
                 id_BC_ResumeBarcode = JNIEnv.GetMethodID (class_ref, "BC_ResumeBarcode", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_ResumeBarcode);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_ResumeBarcode);
         }
 
         /// <summary>
@@ -222,7 +220,7 @@ namespace Cydevik.Sled
             // The listener is wrapped as an object reference, so p0 must be an instance Java can
             // see. A null p0 is passed to Java as a null reference.
             __args [0] = new JValue (p0);
-            JNIEnv.CallVoidMethod  (((global::Java.Lang.Object) this).Handle, id_BC_ResumeBarcode_Lco_kr_cydevik_sled_BCResumeListener_, __args);
+            JNIEnv.CallVoidMethod  (Handle, id_BC_ResumeBarcode_Lco_kr_cydevik_sled_BCResumeListener_, __args);
         }
 
         [Register ("BC_SetBarcodeKeyFormat", "(I)I", "GetBC_SetBarcodeKeyFormat_IHandler")]
@@ -234,7 +232,7 @@ namespace Cydevik.Sled
             // release.
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeKeyFormat_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_SetBarcodeKeyFormat_I, __args);
         }
 
         [Register ("BC_SetBarcodeMultiScan", "(I)I", "GetBC_SetBarcodeMultiScan_IHandler")]
@@ -244,7 +242,7 @@ namespace Cydevik.Sled
                 id_BC_SetBarcodeMultiScan_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeMultiScan", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeMultiScan_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_SetBarcodeMultiScan_I, __args);
         }
 
         [Register ("BC_SetBarcodeMultiScanNumber", "(I)I", "GetBC_SetBarcodeMultiScanNumber_IHandler")]
@@ -254,7 +252,7 @@ namespace Cydevik.Sled
                 id_BC_SetBarcodeMultiScanNumber_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeMultiScanNumber", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeMultiScanNumber_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_SetBarcodeMultiScanNumber_I, __args);
         }
 
         [Register ("BC_SetBarcodeMultiScanType", "(I)I", "GetBC_SetBarcodeMultiScanType_IHandler")]
@@ -264,7 +262,7 @@ namespace Cydevik.Sled
                 id_BC_SetBarcodeMultiScanType_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeMultiScanType", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeMultiScanType_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_SetBarcodeMultiScanType_I, __args);
         }
 
         [Register ("BC_SetBarcodeTriggerMode", "(I)I", "GetBC_SetBarcodeTriggerMode_IHandler")]
@@ -274,7 +272,7 @@ namespace Cydevik.Sled
                 id_BC_SetBarcodeTriggerMode_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeTriggerMode", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeTriggerMode_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_SetBarcodeTriggerMode_I, __args);
         }
 
         [Register ("BC_SetTriggerState", "(Z)I", "GetBC_SetTriggerState_ZHandler")]
@@ -285,7 +283,7 @@ namespace Cydevik.Sled
                 id_BC_SetTriggerState_Z = JNIEnv.GetMethodID (class_ref, "BC_SetTriggerState", "(Z)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_BC_SetTriggerState_Z, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_BC_SetTriggerState_Z, __args);
         }
 
         [Register ("RF_BlockErase", "(IIILjava/lang/String;)I", "GetRF_BlockErase_IIILjava_lang_String_Handler")]
@@ -305,7 +303,7 @@ namespace Cydevik.Sled
                 __args [1] = new JValue (p1);
                 __args [2] = new JValue (p2);
                 __args [3] = new JValue (native_p3);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_BlockErase_IIILjava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_BlockErase_IIILjava_lang_String_, __args);
             } finally {
                 // Deleting the local reference here ties the Java string's lifetime to this call
                 // only. Java code must not keep the reference past its return.
@@ -325,7 +323,7 @@ namespace Cydevik.Sled
                 __args [1] = new JValue (p1);
                 __args [2] = new JValue (p2);
                 __args [3] = new JValue (native_p3);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_BlockPermalock_IIILjava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_BlockPermalock_IIILjava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p3);
             }
@@ -349,7 +347,7 @@ namespace Cydevik.Sled
                 __args [1] = new JValue (p1);
                 __args [2] = new JValue (native_p2);
                 __args [3] = new JValue (native_p3);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_BlockWrite_IILjava_lang_String_Ljava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_BlockWrite_IILjava_lang_String_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p2);
                 JNIEnv.DeleteLocalRef (native_p3);
@@ -372,7 +370,7 @@ namespace Cydevik.Sled
                 __args [0] = new JValue (native_p0);
                 __args [1] = new JValue (native_p1);
                 __args [2] = new JValue (p2);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_KILL_Ljava_lang_String_Ljava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_KILL_Ljava_lang_String_Ljava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
                 JNIEnv.DeleteLocalRef (native_p1);
@@ -396,7 +394,7 @@ namespace Cydevik.Sled
                 __args [1] = new JValue (native_p1);
                 __args [2] = new JValue (native_p2);
                 __args [3] = new JValue (p3);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_LOCK_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_LOCK_Ljava_lang_String_Ljava_lang_String_Ljava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
                 JNIEnv.DeleteLocalRef (native_p1);
@@ -423,7 +421,7 @@ namespace Cydevik.Sled
                 __args [2] = new JValue (p2);
                 __args [3] = new JValue (native_p3);
                 __args [4] = new JValue (p4);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_READ_IIILjava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_READ_IIILjava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p3);
             }
@@ -447,7 +445,7 @@ namespace Cydevik.Sled
                 __args [2] = new JValue (native_p2);
                 __args [3] = new JValue (native_p3);
                 __args [4] = new JValue (p4);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_WRITE_IILjava_lang_String_Ljava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_WRITE_IILjava_lang_String_Ljava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p2);
                 JNIEnv.DeleteLocalRef (native_p3);
@@ -470,7 +468,7 @@ namespace Cydevik.Sled
                 __args [0] = new JValue (native_p0);
                 __args [1] = new JValue (native_p1);
                 __args [2] = new JValue (p2);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_WriteAccessPassword_Ljava_lang_String_Ljava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_WriteAccessPassword_Ljava_lang_String_Ljava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
                 JNIEnv.DeleteLocalRef (native_p1);
@@ -492,7 +490,7 @@ namespace Cydevik.Sled
                 __args [0] = new JValue (native_p0);
                 __args [1] = new JValue (native_p1);
                 __args [2] = new JValue (p2);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_WriteKillPassword_Ljava_lang_String_Ljava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_WriteKillPassword_Ljava_lang_String_Ljava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
                 JNIEnv.DeleteLocalRef (native_p1);
@@ -516,7 +514,7 @@ namespace Cydevik.Sled
                 __args [1] = new JValue (native_p1);
                 __args [2] = new JValue (native_p2);
                 __args [3] = new JValue (p3);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_WriteTagID_ILjava_lang_String_Ljava_lang_String_Z, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_WriteTagID_ILjava_lang_String_Ljava_lang_String_Z, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p1);
                 JNIEnv.DeleteLocalRef (native_p2);
@@ -528,7 +526,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetAccessTimeout == IntPtr.Zero)
                 id_RF_GetAccessTimeout = JNIEnv.GetMethodID (class_ref, "RF_GetAccessTimeout", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetAccessTimeout);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetAccessTimeout);
         }
 
         /// <summary>
@@ -543,7 +541,7 @@ namespace Cydevik.Sled
                 id_RF_GetAvailableRegionAtThisDevice = JNIEnv.GetMethodID (class_ref, "RF_GetAvailableRegionAtThisDevice", "()Ljava/lang/String;");
             // Both the call and the conversion happen on one line, so no local reference is left
             // for this method to delete.
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetAvailableRegionAtThisDevice), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_RF_GetAvailableRegionAtThisDevice), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("RF_GetDutyCycle", "()I", "GetRF_GetDutyCycleHandler")]
@@ -551,7 +549,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetDutyCycle == IntPtr.Zero)
                 id_RF_GetDutyCycle = JNIEnv.GetMethodID (class_ref, "RF_GetDutyCycle", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetDutyCycle);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetDutyCycle);
         }
 
         [Register ("RF_GetDwelltime", "()I", "GetRF_GetDwelltimeHandler")]
@@ -559,7 +557,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetDwelltime == IntPtr.Zero)
                 id_RF_GetDwelltime = JNIEnv.GetMethodID (class_ref, "RF_GetDwelltime", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetDwelltime);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetDwelltime);
         }
 
         [Register ("RF_GetInventorySessionTarget", "()I", "GetRF_GetInventorySessionTargetHandler")]
@@ -567,7 +565,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetInventorySessionTarget == IntPtr.Zero)
                 id_RF_GetInventorySessionTarget = JNIEnv.GetMethodID (class_ref, "RF_GetInventorySessionTarget", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetInventorySessionTarget);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetInventorySessionTarget);
         }
 
         [Register ("RF_GetLibVersion", "()Ljava/lang/String;", "GetRF_GetLibVersionHandler")]
@@ -575,7 +573,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetLibVersion == IntPtr.Zero)
                 id_RF_GetLibVersion = JNIEnv.GetMethodID (class_ref, "RF_GetLibVersion", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetLibVersion), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_RF_GetLibVersion), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("RF_GetMaxSingulationControl", "()I", "GetRF_GetMaxSingulationControlHandler")]
@@ -583,7 +581,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetMaxSingulationControl == IntPtr.Zero)
                 id_RF_GetMaxSingulationControl = JNIEnv.GetMethodID (class_ref, "RF_GetMaxSingulationControl", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetMaxSingulationControl);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetMaxSingulationControl);
         }
 
         [Register ("RF_GetMinSingulationControl", "()I", "GetRF_GetMinSingulationControlHandler")]
@@ -591,7 +589,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetMinSingulationControl == IntPtr.Zero)
                 id_RF_GetMinSingulationControl = JNIEnv.GetMethodID (class_ref, "RF_GetMinSingulationControl", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetMinSingulationControl);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetMinSingulationControl);
         }
 
         [Register ("RF_GetRFIDVersion", "()Ljava/lang/String;", "GetRF_GetRFIDVersionHandler")]
@@ -599,7 +597,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetRFIDVersion == IntPtr.Zero)
                 id_RF_GetRFIDVersion = JNIEnv.GetMethodID (class_ref, "RF_GetRFIDVersion", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetRFIDVersion), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_RF_GetRFIDVersion), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("RF_GetRFMode", "()I", "GetRF_GetRFModeHandler")]
@@ -607,7 +605,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetRFMode == IntPtr.Zero)
                 id_RF_GetRFMode = JNIEnv.GetMethodID (class_ref, "RF_GetRFMode", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetRFMode);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetRFMode);
         }
 
         [Register ("RF_GetRadioPowerState", "()I", "GetRF_GetRadioPowerStateHandler")]
@@ -615,7 +613,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetRadioPowerState == IntPtr.Zero)
                 id_RF_GetRadioPowerState = JNIEnv.GetMethodID (class_ref, "RF_GetRadioPowerState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetRadioPowerState);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetRadioPowerState);
         }
 
         [Register ("RF_GetRegion", "()I", "GetRF_GetRegionHandler")]
@@ -623,7 +621,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetRegion == IntPtr.Zero)
                 id_RF_GetRegion = JNIEnv.GetMethodID (class_ref, "RF_GetRegion", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetRegion);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetRegion);
         }
 
         [Register ("RF_GetRssiTrackingState", "()I", "GetRF_GetRssiTrackingStateHandler")]
@@ -631,7 +629,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetRssiTrackingState == IntPtr.Zero)
                 id_RF_GetRssiTrackingState = JNIEnv.GetMethodID (class_ref, "RF_GetRssiTrackingState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetRssiTrackingState);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetRssiTrackingState);
         }
 
         /// <summary>
@@ -643,7 +641,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetSelection == IntPtr.Zero)
                 id_RF_GetSelection = JNIEnv.GetMethodID (class_ref, "RF_GetSelection", "()Lco/kr/cydevik/sled/SelectionCriterias;");
-            return global::Java.Lang.Object.GetObject<global::Cydevik.Sled.SelectionCriterias> (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetSelection), JniHandleOwnership.TransferLocalRef);
+            return global::Java.Lang.Object.GetObject<global::Cydevik.Sled.SelectionCriterias> (JNIEnv.CallObjectMethod  (Handle, id_RF_GetSelection), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("RF_GetSelectionFlag", "()I", "GetRF_GetSelectionFlagHandler")]
@@ -651,7 +649,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetSelectionFlag == IntPtr.Zero)
                 id_RF_GetSelectionFlag = JNIEnv.GetMethodID (class_ref, "RF_GetSelectionFlag", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetSelectionFlag);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetSelectionFlag);
         }
 
         [Register ("RF_GetSession", "()I", "GetRF_GetSessionHandler")]
@@ -659,7 +657,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetSession == IntPtr.Zero)
                 id_RF_GetSession = JNIEnv.GetMethodID (class_ref, "RF_GetSession", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetSession);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetSession);
         }
 
         [Register ("RF_GetSingulationControl", "()I", "GetRF_GetSingulationControlHandler")]
@@ -667,7 +665,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetSingulationControl == IntPtr.Zero)
                 id_RF_GetSingulationControl = JNIEnv.GetMethodID (class_ref, "RF_GetSingulationControl", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetSingulationControl);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetSingulationControl);
         }
 
         [Register ("RF_GetToggle", "()I", "GetRF_GetToggleHandler")]
@@ -675,7 +673,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_GetToggle == IntPtr.Zero)
                 id_RF_GetToggle = JNIEnv.GetMethodID (class_ref, "RF_GetToggle", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_GetToggle);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_GetToggle);
         }
 
         [Register ("RF_ModuleReboot", "()I", "GetRF_ModuleRebootHandler")]
@@ -683,7 +681,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_ModuleReboot == IntPtr.Zero)
                 id_RF_ModuleReboot = JNIEnv.GetMethodID (class_ref, "RF_ModuleReboot", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_ModuleReboot);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_ModuleReboot);
         }
 
         [Register ("RF_RemoveSelection", "()I", "GetRF_RemoveSelectionHandler")]
@@ -691,7 +689,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_RemoveSelection == IntPtr.Zero)
                 id_RF_RemoveSelection = JNIEnv.GetMethodID (class_ref, "RF_RemoveSelection", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_RemoveSelection);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_RemoveSelection);
         }
 
         [Register ("RF_ResetConfigToFactoryDefaults", "()I", "GetRF_ResetConfigToFactoryDefaultsHandler")]
@@ -699,7 +697,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_ResetConfigToFactoryDefaults == IntPtr.Zero)
                 id_RF_ResetConfigToFactoryDefaults = JNIEnv.GetMethodID (class_ref, "RF_ResetConfigToFactoryDefaults", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_ResetConfigToFactoryDefaults);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_ResetConfigToFactoryDefaults);
         }
 
         [Register ("RF_SetAccessTimeout", "(I)I", "GetRF_SetAccessTimeout_IHandler")]
@@ -709,7 +707,7 @@ namespace Cydevik.Sled
                 id_RF_SetAccessTimeout_I = JNIEnv.GetMethodID (class_ref, "RF_SetAccessTimeout", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetAccessTimeout_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetAccessTimeout_I, __args);
         }
 
         [Register ("RF_SetDutyCycle", "(I)I", "GetRF_SetDutyCycle_IHandler")]
@@ -719,7 +717,7 @@ namespace Cydevik.Sled
                 id_RF_SetDutyCycle_I = JNIEnv.GetMethodID (class_ref, "RF_SetDutyCycle", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetDutyCycle_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetDutyCycle_I, __args);
         }
 
         [Register ("RF_SetDwelltime", "(I)I", "GetRF_SetDwelltime_IHandler")]
@@ -729,7 +727,7 @@ namespace Cydevik.Sled
                 id_RF_SetDwelltime_I = JNIEnv.GetMethodID (class_ref, "RF_SetDwelltime", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetDwelltime_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetDwelltime_I, __args);
         }
 
         [Register ("RF_SetInventorySessionTarget", "(I)I", "GetRF_SetInventorySessionTarget_IHandler")]
@@ -739,7 +737,7 @@ namespace Cydevik.Sled
                 id_RF_SetInventorySessionTarget_I = JNIEnv.GetMethodID (class_ref, "RF_SetInventorySessionTarget", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetInventorySessionTarget_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetInventorySessionTarget_I, __args);
         }
 
         [Register ("RF_SetRFMode", "(I)I", "GetRF_SetRFMode_IHandler")]
@@ -749,7 +747,7 @@ namespace Cydevik.Sled
                 id_RF_SetRFMode_I = JNIEnv.GetMethodID (class_ref, "RF_SetRFMode", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetRFMode_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetRFMode_I, __args);
         }
 
         [Register ("RF_SetRadioPowerState", "(I)I", "GetRF_SetRadioPowerState_IHandler")]
@@ -759,7 +757,7 @@ namespace Cydevik.Sled
                 id_RF_SetRadioPowerState_I = JNIEnv.GetMethodID (class_ref, "RF_SetRadioPowerState", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetRadioPowerState_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetRadioPowerState_I, __args);
         }
 
         [Register ("RF_SetRegion", "(I)I", "GetRF_SetRegion_IHandler")]
@@ -769,7 +767,7 @@ namespace Cydevik.Sled
                 id_RF_SetRegion_I = JNIEnv.GetMethodID (class_ref, "RF_SetRegion", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetRegion_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetRegion_I, __args);
         }
 
         [Register ("RF_SetRssiTrackingState", "(I)I", "GetRF_SetRssiTrackingState_IHandler")]
@@ -779,7 +777,7 @@ namespace Cydevik.Sled
                 id_RF_SetRssiTrackingState_I = JNIEnv.GetMethodID (class_ref, "RF_SetRssiTrackingState", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetRssiTrackingState_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetRssiTrackingState_I, __args);
         }
 
         /// <summary>
@@ -793,7 +791,7 @@ namespace Cydevik.Sled
                 id_RF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_ = JNIEnv.GetMethodID (class_ref, "RF_SetSelection", "(Lco/kr/cydevik/sled/SelectionCriterias;)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetSelection_Lco_kr_cydevik_sled_SelectionCriterias_, __args);
         }
 
         [Register ("RF_SetSelectionFlag", "(I)I", "GetRF_SetSelectionFlag_IHandler")]
@@ -803,7 +801,7 @@ namespace Cydevik.Sled
                 id_RF_SetSelectionFlag_I = JNIEnv.GetMethodID (class_ref, "RF_SetSelectionFlag", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetSelectionFlag_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetSelectionFlag_I, __args);
         }
 
         [Register ("RF_SetSession", "(I)I", "GetRF_SetSession_IHandler")]
@@ -813,7 +811,7 @@ namespace Cydevik.Sled
                 id_RF_SetSession_I = JNIEnv.GetMethodID (class_ref, "RF_SetSession", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetSession_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetSession_I, __args);
         }
 
         /// <summary>
@@ -828,7 +826,7 @@ namespace Cydevik.Sled
             __args [0] = new JValue (p0);
             __args [1] = new JValue (p1);
             __args [2] = new JValue (p2);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetSingulationControl_III, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetSingulationControl_III, __args);
         }
 
         [Register ("RF_SetToggle", "(I)I", "GetRF_SetToggle_IHandler")]
@@ -838,7 +836,7 @@ namespace Cydevik.Sled
                 id_RF_SetToggle_I = JNIEnv.GetMethodID (class_ref, "RF_SetToggle", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_SetToggle_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_SetToggle_I, __args);
         }
 
         /// <summary>
@@ -854,7 +852,7 @@ namespace Cydevik.Sled
             try {
                 JValue* __args = stackalloc JValue [1];
                 __args [0] = new JValue (native_p0);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_UpdateRFIDFirmware_Ljava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_UpdateRFIDFirmware_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
             }
@@ -873,7 +871,7 @@ namespace Cydevik.Sled
             __args [0] = new JValue (p0);
             __args [1] = new JValue (p1);
             __args [2] = new JValue (p2);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_PerformInventory_ZZZ, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_PerformInventory_ZZZ, __args);
         }
 
         /// <summary>
@@ -888,7 +886,7 @@ namespace Cydevik.Sled
             try {
                 JValue* __args = stackalloc JValue [1];
                 __args [0] = new JValue (native_p0);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_PerformInventoryForLocating_Ljava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_RF_PerformInventoryForLocating_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
             }
@@ -907,7 +905,7 @@ namespace Cydevik.Sled
             __args [0] = new JValue (p0);
             __args [1] = new JValue (p1);
             __args [2] = new JValue (p2);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_PerformInventoryWithLocating_ZZZ, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_PerformInventoryWithLocating_ZZZ, __args);
         }
 
         [Register ("RF_StopInventory", "()I", "GetRF_StopInventoryHandler")]
@@ -915,7 +913,7 @@ namespace Cydevik.Sled
         {
             if (id_RF_StopInventory == IntPtr.Zero)
                 id_RF_StopInventory = JNIEnv.GetMethodID (class_ref, "RF_StopInventory", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_RF_StopInventory);
+            return JNIEnv.CallIntMethod  (Handle, id_RF_StopInventory);
         }
 
         /// <summary>
@@ -928,7 +926,7 @@ namespace Cydevik.Sled
                 id_SB_EnableAim_Z = JNIEnv.GetMethodID (class_ref, "SB_EnableAim", "(Z)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_EnableAim_Z, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_EnableAim_Z, __args);
         }
 
         [Register ("SB_EnableBarcodeScanner", "(Z)I", "GetSB_EnableBarcodeScanner_ZHandler")]
@@ -938,7 +936,7 @@ namespace Cydevik.Sled
                 id_SB_EnableBarcodeScanner_Z = JNIEnv.GetMethodID (class_ref, "SB_EnableBarcodeScanner", "(Z)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_EnableBarcodeScanner_Z, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_EnableBarcodeScanner_Z, __args);
         }
 
         [Register ("SB_EnableBarcodeSound", "(Z)I", "GetSB_EnableBarcodeSound_ZHandler")]
@@ -948,7 +946,7 @@ namespace Cydevik.Sled
                 id_SB_EnableBarcodeSound_Z = JNIEnv.GetMethodID (class_ref, "SB_EnableBarcodeSound", "(Z)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_EnableBarcodeSound_Z, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_EnableBarcodeSound_Z, __args);
         }
 
         [Register ("SB_EnableIllumination", "(Z)I", "GetSB_EnableIllumination_ZHandler")]
@@ -958,7 +956,7 @@ namespace Cydevik.Sled
                 id_SB_EnableIllumination_Z = JNIEnv.GetMethodID (class_ref, "SB_EnableIllumination", "(Z)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_EnableIllumination_Z, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_EnableIllumination_Z, __args);
         }
 
         /// <summary>
@@ -977,7 +975,7 @@ namespace Cydevik.Sled
                 JValue* __args = stackalloc JValue [2];
                 __args [0] = new JValue (p0);
                 __args [1] = new JValue (native_p1);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_EnableIllumination_ZarrayB, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_SB_EnableIllumination_ZarrayB, __args);
             } finally {
                 // This null check guards both steps: with a null p1 there is nothing to copy back
                 // into. Keep CopyArray before DeleteLocalRef, because the copy reads through
@@ -1000,7 +998,7 @@ namespace Cydevik.Sled
                 id_SB_GetBarcodePresetValue_I = JNIEnv.GetMethodID (class_ref, "SB_GetBarcodePresetValue", "(I)Ljava/lang/String;");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SB_GetBarcodePresetValue_I, __args), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SB_GetBarcodePresetValue_I, __args), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SB_GetBarcodeSoundState", "()I", "GetSB_GetBarcodeSoundStateHandler")]
@@ -1008,7 +1006,7 @@ namespace Cydevik.Sled
         {
             if (id_SB_GetBarcodeSoundState == IntPtr.Zero)
                 id_SB_GetBarcodeSoundState = JNIEnv.GetMethodID (class_ref, "SB_GetBarcodeSoundState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_GetBarcodeSoundState);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_GetBarcodeSoundState);
         }
 
         [Register ("SB_GetBarcodeTriggerMode", "()I", "GetSB_GetBarcodeTriggerModeHandler")]
@@ -1016,7 +1014,7 @@ namespace Cydevik.Sled
         {
             if (id_SB_GetBarcodeTriggerMode == IntPtr.Zero)
                 id_SB_GetBarcodeTriggerMode = JNIEnv.GetMethodID (class_ref, "SB_GetBarcodeTriggerMode", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_GetBarcodeTriggerMode);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_GetBarcodeTriggerMode);
         }
 
         [Register ("SB_GetParamValue", "(I)I", "GetSB_GetParamValue_IHandler")]
@@ -1026,7 +1024,7 @@ namespace Cydevik.Sled
                 id_SB_GetParamValue_I = JNIEnv.GetMethodID (class_ref, "SB_GetParamValue", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_GetParamValue_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_GetParamValue_I, __args);
         }
 
         [Register ("SB_GetRevision", "()Ljava/lang/String;", "GetSB_GetRevisionHandler")]
@@ -1034,7 +1032,7 @@ namespace Cydevik.Sled
         {
             if (id_SB_GetRevision == IntPtr.Zero)
                 id_SB_GetRevision = JNIEnv.GetMethodID (class_ref, "SB_GetRevision", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SB_GetRevision), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SB_GetRevision), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SB_ResetBarcodeConfiguration", "()I", "GetSB_ResetBarcodeConfigurationHandler")]
@@ -1042,7 +1040,7 @@ namespace Cydevik.Sled
         {
             if (id_SB_ResetBarcodeConfiguration == IntPtr.Zero)
                 id_SB_ResetBarcodeConfiguration = JNIEnv.GetMethodID (class_ref, "SB_ResetBarcodeConfiguration", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_ResetBarcodeConfiguration);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_ResetBarcodeConfiguration);
         }
 
         /// <summary>
@@ -1058,7 +1056,7 @@ namespace Cydevik.Sled
                 JValue* __args = stackalloc JValue [2];
                 __args [0] = new JValue (p0);
                 __args [1] = new JValue (native_p1);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_SetBarcodePresetValue_ILjava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_SB_SetBarcodePresetValue_ILjava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p1);
             }
@@ -1071,7 +1069,7 @@ namespace Cydevik.Sled
                 id_SB_SetBarcodeTriggerMode_I = JNIEnv.GetMethodID (class_ref, "SB_SetBarcodeTriggerMode", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_SetBarcodeTriggerMode_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_SetBarcodeTriggerMode_I, __args);
         }
 
         /// <summary>
@@ -1085,7 +1083,7 @@ namespace Cydevik.Sled
             JValue* __args = stackalloc JValue [2];
             __args [0] = new JValue (p0);
             __args [1] = new JValue (p1);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_SetParamValue_II, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_SetParamValue_II, __args);
         }
 
         [Register ("SB_StartScan", "(Z)I", "GetSB_StartScan_ZHandler")]
@@ -1095,7 +1093,7 @@ namespace Cydevik.Sled
                 id_SB_StartScan_Z = JNIEnv.GetMethodID (class_ref, "SB_StartScan", "(Z)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SB_StartScan_Z, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SB_StartScan_Z, __args);
         }
 
         /// <summary>
@@ -1107,7 +1105,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_Close == IntPtr.Zero)
                 id_SD_Close = JNIEnv.GetMethodID (class_ref, "SD_Close", "()Z");
-            return JNIEnv.CallBooleanMethod  (((global::Java.Lang.Object) this).Handle, id_SD_Close);
+            return JNIEnv.CallBooleanMethod  (Handle, id_SD_Close);
         }
 
         [Register ("SD_Open", "()Z", "GetSD_OpenHandler")]
@@ -1115,7 +1113,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_Open == IntPtr.Zero)
                 id_SD_Open = JNIEnv.GetMethodID (class_ref, "SD_Open", "()Z");
-            return JNIEnv.CallBooleanMethod  (((global::Java.Lang.Object) this).Handle, id_SD_Open);
+            return JNIEnv.CallBooleanMethod  (Handle, id_SD_Open);
         }
 
         /// <summary>
@@ -1133,7 +1131,7 @@ namespace Cydevik.Sled
             try {
                 JValue* __args = stackalloc JValue [1];
                 __args [0] = new JValue (native_p0);
-                return JNIEnv.CallBooleanMethod  (((global::Java.Lang.Object) this).Handle, id_SD_Open_Ljava_lang_String_, __args);
+                return JNIEnv.CallBooleanMethod  (Handle, id_SD_Open_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
             }
@@ -1144,7 +1142,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetAutoSleepTimeout == IntPtr.Zero)
                 id_SD_GetAutoSleepTimeout = JNIEnv.GetMethodID (class_ref, "SD_GetAutoSleepTimeout", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetAutoSleepTimeout);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetAutoSleepTimeout);
         }
 
         /// <summary>
@@ -1156,7 +1154,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetBTName == IntPtr.Zero)
                 id_SD_GetBTName = JNIEnv.GetMethodID (class_ref, "SD_GetBTName", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetBTName), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SD_GetBTName), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SD_GetBTVersion", "()Ljava/lang/String;", "GetSD_GetBTVersionHandler")]
@@ -1164,7 +1162,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetBTVersion == IntPtr.Zero)
                 id_SD_GetBTVersion = JNIEnv.GetMethodID (class_ref, "SD_GetBTVersion", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetBTVersion), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SD_GetBTVersion), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SD_GetBatteryStatus", "()I", "GetSD_GetBatteryStatusHandler")]
@@ -1172,7 +1170,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetBatteryStatus == IntPtr.Zero)
                 id_SD_GetBatteryStatus = JNIEnv.GetMethodID (class_ref, "SD_GetBatteryStatus", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetBatteryStatus);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetBatteryStatus);
         }
 
         [Register ("SD_GetBootLoaderVersion", "()Ljava/lang/String;", "GetSD_GetBootLoaderVersionHandler")]
@@ -1180,7 +1178,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetBootLoaderVersion == IntPtr.Zero)
                 id_SD_GetBootLoaderVersion = JNIEnv.GetMethodID (class_ref, "SD_GetBootLoaderVersion", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetBootLoaderVersion), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SD_GetBootLoaderVersion), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SD_GetBuzzerLevel", "()I", "GetSD_GetBuzzerLevelHandler")]
@@ -1188,7 +1186,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetBuzzerLevel == IntPtr.Zero)
                 id_SD_GetBuzzerLevel = JNIEnv.GetMethodID (class_ref, "SD_GetBuzzerLevel", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetBuzzerLevel);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetBuzzerLevel);
         }
 
         [Register ("SD_GetBuzzerState", "()I", "GetSD_GetBuzzerStateHandler")]
@@ -1196,7 +1194,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetBuzzerState == IntPtr.Zero)
                 id_SD_GetBuzzerState = JNIEnv.GetMethodID (class_ref, "SD_GetBuzzerState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetBuzzerState);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetBuzzerState);
         }
 
         [Register ("SD_GetChargeState", "()I", "GetSD_GetChargeStateHandler")]
@@ -1204,7 +1202,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetChargeState == IntPtr.Zero)
                 id_SD_GetChargeState = JNIEnv.GetMethodID (class_ref, "SD_GetChargeState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetChargeState);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetChargeState);
         }
 
         [Register ("SD_GetModeKeyEnableState", "()I", "GetSD_GetModeKeyEnableStateHandler")]
@@ -1212,7 +1210,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetModeKeyEnableState == IntPtr.Zero)
                 id_SD_GetModeKeyEnableState = JNIEnv.GetMethodID (class_ref, "SD_GetModeKeyEnableState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetModeKeyEnableState);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetModeKeyEnableState);
         }
 
         [Register ("SD_GetSerialNumber", "()Ljava/lang/String;", "GetSD_GetSerialNumberHandler")]
@@ -1220,7 +1218,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetSerialNumber == IntPtr.Zero)
                 id_SD_GetSerialNumber = JNIEnv.GetMethodID (class_ref, "SD_GetSerialNumber", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetSerialNumber), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SD_GetSerialNumber), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SD_GetTriggerKeyEnableState", "()I", "GetSD_GetTriggerKeyEnableStateHandler")]
@@ -1228,7 +1226,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetTriggerKeyEnableState == IntPtr.Zero)
                 id_SD_GetTriggerKeyEnableState = JNIEnv.GetMethodID (class_ref, "SD_GetTriggerKeyEnableState", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetTriggerKeyEnableState);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetTriggerKeyEnableState);
         }
 
         [Register ("SD_GetTriggerMode", "()I", "GetSD_GetTriggerModeHandler")]
@@ -1236,7 +1234,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetTriggerMode == IntPtr.Zero)
                 id_SD_GetTriggerMode = JNIEnv.GetMethodID (class_ref, "SD_GetTriggerMode", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetTriggerMode);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_GetTriggerMode);
         }
 
         [Register ("SD_GetVersion", "()Ljava/lang/String;", "GetSD_GetVersionHandler")]
@@ -1244,7 +1242,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_GetVersion == IntPtr.Zero)
                 id_SD_GetVersion = JNIEnv.GetMethodID (class_ref, "SD_GetVersion", "()Ljava/lang/String;");
-            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_SD_GetVersion), JniHandleOwnership.TransferLocalRef);
+            return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_SD_GetVersion), JniHandleOwnership.TransferLocalRef);
         }
 
         [Register ("SD_ResetConfiguration", "()I", "GetSD_ResetConfigurationHandler")]
@@ -1252,7 +1250,7 @@ namespace Cydevik.Sled
         {
             if (id_SD_ResetConfiguration == IntPtr.Zero)
                 id_SD_ResetConfiguration = JNIEnv.GetMethodID (class_ref, "SD_ResetConfiguration", "()I");
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_ResetConfiguration);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_ResetConfiguration);
         }
 
         [Register ("SD_SetAutoSleepTimeout", "(I)I", "GetSD_SetAutoSleepTimeout_IHandler")]
@@ -1262,7 +1260,7 @@ namespace Cydevik.Sled
                 id_SD_SetAutoSleepTimeout_I = JNIEnv.GetMethodID (class_ref, "SD_SetAutoSleepTimeout", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetAutoSleepTimeout_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_SetAutoSleepTimeout_I, __args);
         }
 
         /// <summary>
@@ -1277,7 +1275,7 @@ namespace Cydevik.Sled
             try {
                 JValue* __args = stackalloc JValue [1];
                 __args [0] = new JValue (native_p0);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetBTName_Ljava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_SD_SetBTName_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
             }
@@ -1290,7 +1288,7 @@ namespace Cydevik.Sled
                 id_SD_SetBuzzerEnable_I = JNIEnv.GetMethodID (class_ref, "SD_SetBuzzerEnable", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetBuzzerEnable_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_SetBuzzerEnable_I, __args);
         }
 
         [Register ("SD_SetBuzzerLevel", "(I)I", "GetSD_SetBuzzerLevel_IHandler")]
@@ -1300,7 +1298,7 @@ namespace Cydevik.Sled
                 id_SD_SetBuzzerLevel_I = JNIEnv.GetMethodID (class_ref, "SD_SetBuzzerLevel", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetBuzzerLevel_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_SetBuzzerLevel_I, __args);
         }
 
         [Register ("SD_SetModeKeyEnable", "(I)I", "GetSD_SetModeKeyEnable_IHandler")]
@@ -1310,7 +1308,7 @@ namespace Cydevik.Sled
                 id_SD_SetModeKeyEnable_I = JNIEnv.GetMethodID (class_ref, "SD_SetModeKeyEnable", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetModeKeyEnable_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_SetModeKeyEnable_I, __args);
         }
 
         [Register ("SD_SetTriggerKeyEnable", "(I)I", "GetSD_SetTriggerKeyEnable_IHandler")]
@@ -1320,7 +1318,7 @@ namespace Cydevik.Sled
                 id_SD_SetTriggerKeyEnable_I = JNIEnv.GetMethodID (class_ref, "SD_SetTriggerKeyEnable", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetTriggerKeyEnable_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_SetTriggerKeyEnable_I, __args);
         }
 
         [Register ("SD_SetTriggerMode", "(I)I", "GetSD_SetTriggerMode_IHandler")]
@@ -1330,7 +1328,7 @@ namespace Cydevik.Sled
                 id_SD_SetTriggerMode_I = JNIEnv.GetMethodID (class_ref, "SD_SetTriggerMode", "(I)I");
             JValue* __args = stackalloc JValue [1];
             __args [0] = new JValue (p0);
-            return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SetTriggerMode_I, __args);
+            return JNIEnv.CallIntMethod  (Handle, id_SD_SetTriggerMode_I, __args);
         }
 
         /// <summary>
@@ -1346,7 +1344,7 @@ namespace Cydevik.Sled
             try {
                 JValue* __args = stackalloc JValue [1];
                 __args [0] = new JValue (native_p0);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_SmartUpdateSLEDFirmware_Ljava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_SD_SmartUpdateSLEDFirmware_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
             }
@@ -1365,7 +1363,7 @@ namespace Cydevik.Sled
             try {
                 JValue* __args = stackalloc JValue [1];
                 __args [0] = new JValue (native_p0);
-                return JNIEnv.CallIntMethod  (((global::Java.Lang.Object) this).Handle, id_SD_UpdateSLEDFirmware_Ljava_lang_String_, __args);
+                return JNIEnv.CallIntMethod  (Handle, id_SD_UpdateSLEDFirmware_Ljava_lang_String_, __args);
             } finally {
                 JNIEnv.DeleteLocalRef (native_p0);
             }

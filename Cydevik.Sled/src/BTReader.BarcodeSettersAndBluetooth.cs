@@ -24,10 +24,10 @@ namespace Cydevik.Sled {
 			// BTReader. For a managed subclass, the nonvirtual call runs the Java implementation
 			// of this class. A virtual call there would dispatch back into the managed override,
 			// which calls this method again, so a subclass calling base would recurse without end.
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeKeyFormat_I, __args);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BC_SetBarcodeKeyFormat_I, __args);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeKeyFormat", "(I)I"), __args);
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeKeyFormat", "(I)I"), __args);
 		}
 
 		/// <summary>
@@ -70,10 +70,10 @@ namespace Cydevik.Sled {
 			// The exact-type check decides between virtual and nonvirtual dispatch. A subclass
 			// that overrides BC_SetBarcodeMultiScan must still reach the Java body of BTReader,
 			// not loop back through its own override.
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeMultiScan_I, __args);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BC_SetBarcodeMultiScan_I, __args);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeMultiScan", "(I)I"), __args);
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeMultiScan", "(I)I"), __args);
 		}
 
 		/// <summary>
@@ -100,10 +100,10 @@ namespace Cydevik.Sled {
 				id_BC_SetBarcodeMultiScanNumber_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeMultiScanNumber", "(I)I");
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (p0);
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeMultiScanNumber_I, __args);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BC_SetBarcodeMultiScanNumber_I, __args);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeMultiScanNumber", "(I)I"), __args);
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeMultiScanNumber", "(I)I"), __args);
 		}
 
 		/// <summary>
@@ -130,10 +130,10 @@ namespace Cydevik.Sled {
 				id_BC_SetBarcodeMultiScanType_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeMultiScanType", "(I)I");
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (p0);
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeMultiScanType_I, __args);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BC_SetBarcodeMultiScanType_I, __args);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeMultiScanType", "(I)I"), __args);
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeMultiScanType", "(I)I"), __args);
 		}
 
 		/// <summary>
@@ -160,10 +160,10 @@ namespace Cydevik.Sled {
 				id_BC_SetBarcodeTriggerMode_I = JNIEnv.GetMethodID (class_ref, "BC_SetBarcodeTriggerMode", "(I)I");
 			JValue* __args = stackalloc JValue [1];
 			__args [0] = new JValue (p0);
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BC_SetBarcodeTriggerMode_I, __args);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BC_SetBarcodeTriggerMode_I, __args);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeTriggerMode", "(I)I"), __args);
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetBarcodeTriggerMode", "(I)I"), __args);
 		}
 
 		/// <summary>
@@ -197,10 +197,10 @@ namespace Cydevik.Sled {
 			JValue* __args = stackalloc JValue [1];
 			// The bool is packed as a JNI boolean, which matches the Z in the signature.
 			__args [0] = new JValue (p0);
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BC_SetTriggerState_Z, __args);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BC_SetTriggerState_Z, __args);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetTriggerState", "(Z)I"), __args);
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BC_SetTriggerState", "(Z)I"), __args);
 		}
 
 		/// <summary>
@@ -240,10 +240,10 @@ namespace Cydevik.Sled {
 				// The result is held in a variable so the return happens inside try, and the
 				// finally still releases native_p0 before control leaves.
 				int __ret;
-				if (((object) this).GetType () == ThresholdType)
-					__ret = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BT_Connect_Ljava_lang_String_, __args);
+				if (GetType () == ThresholdType)
+					__ret = JNIEnv.CallIntMethod (Handle, id_BT_Connect_Ljava_lang_String_, __args);
 				else
-					__ret = JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Connect", "(Ljava/lang/String;)I"), __args);
+					__ret = JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Connect", "(Ljava/lang/String;)I"), __args);
 				return __ret;
 			} finally {
 				// The local reference is released even when the Java call throws. Without this,
@@ -280,10 +280,10 @@ namespace Cydevik.Sled {
 				id_BT_Disable = JNIEnv.GetMethodID (class_ref, "BT_Disable", "()Z");
 			// Calls with no arguments skip the argument array. The JNI overload without arguments
 			// is used directly.
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_Disable);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_BT_Disable);
 			else
-				return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Disable", "()Z"));
+				return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Disable", "()Z"));
 		}
 
 		/// <summary>
@@ -308,10 +308,10 @@ namespace Cydevik.Sled {
 		{
 			if (id_BT_Disconnect == IntPtr.Zero)
 				id_BT_Disconnect = JNIEnv.GetMethodID (class_ref, "BT_Disconnect", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BT_Disconnect);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BT_Disconnect);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Disconnect", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Disconnect", "()I"));
 		}
 
 		/// <summary>
@@ -336,10 +336,10 @@ namespace Cydevik.Sled {
 		{
 			if (id_BT_Enable == IntPtr.Zero)
 				id_BT_Enable = JNIEnv.GetMethodID (class_ref, "BT_Enable", "()Z");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_Enable);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_BT_Enable);
 			else
-				return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Enable", "()Z"));
+				return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_Enable", "()Z"));
 		}
 
 		/// <summary>
@@ -366,10 +366,10 @@ namespace Cydevik.Sled {
 			// mapping.
 			if (id_BT_GetConnectState == IntPtr.Zero)
 				id_BT_GetConnectState = JNIEnv.GetMethodID (class_ref, "BT_GetConnectState", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_BT_GetConnectState);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_BT_GetConnectState);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetConnectState", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetConnectState", "()I"));
 		}
 
 		/// <summary>
@@ -399,10 +399,10 @@ namespace Cydevik.Sled {
 				id_BT_GetConnectedDeviceAddr = JNIEnv.GetMethodID (class_ref, "BT_GetConnectedDeviceAddr", "()Ljava/lang/String;");
 			// TransferLocalRef gives GetString ownership of the returned local reference.
 			// GetString frees it after copying the text, so no separate DeleteLocalRef is needed.
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_BT_GetConnectedDeviceAddr), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_BT_GetConnectedDeviceAddr), JniHandleOwnership.TransferLocalRef);
 			else
-				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetConnectedDeviceAddr", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetConnectedDeviceAddr", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		/// <summary>
@@ -432,10 +432,10 @@ namespace Cydevik.Sled {
 				id_BT_GetConnectedDeviceName = JNIEnv.GetMethodID (class_ref, "BT_GetConnectedDeviceName", "()Ljava/lang/String;");
 			// As with the address getter, ownership of the returned local reference passes to
 			// GetString, which releases it after the copy.
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.GetString (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_BT_GetConnectedDeviceName), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return JNIEnv.GetString (JNIEnv.CallObjectMethod  (Handle, id_BT_GetConnectedDeviceName), JniHandleOwnership.TransferLocalRef);
 			else
-				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetConnectedDeviceName", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetConnectedDeviceName", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		/// <summary>
@@ -466,10 +466,10 @@ namespace Cydevik.Sled {
 				id_BT_GetPairedDevices = JNIEnv.GetMethodID (class_ref, "BT_GetPairedDevices", "()Ljava/util/Set;");
 			// The returned Set is wrapped as a JavaSet of BluetoothDevice. TransferLocalRef hands
 			// the local reference to the wrapper, which then owns its lifetime.
-			if (((object) this).GetType () == ThresholdType)
-				return JavaSet<BluetoothDevice>.FromJniHandle (JNIEnv.CallObjectMethod  (((global::Java.Lang.Object) this).Handle, id_BT_GetPairedDevices), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return JavaSet<BluetoothDevice>.FromJniHandle (JNIEnv.CallObjectMethod  (Handle, id_BT_GetPairedDevices), JniHandleOwnership.TransferLocalRef);
 			else
-				return JavaSet<BluetoothDevice>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetPairedDevices", "()Ljava/util/Set;")), JniHandleOwnership.TransferLocalRef);
+				return JavaSet<BluetoothDevice>.FromJniHandle (JNIEnv.CallNonvirtualObjectMethod  (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_GetPairedDevices", "()Ljava/util/Set;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		/// <summary>
@@ -494,10 +494,10 @@ namespace Cydevik.Sled {
 		{
 			if (id_BT_IsEnabled == IntPtr.Zero)
 				id_BT_IsEnabled = JNIEnv.GetMethodID (class_ref, "BT_IsEnabled", "()Z");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_IsEnabled);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_BT_IsEnabled);
 			else
-				return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_IsEnabled", "()Z"));
+				return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_IsEnabled", "()Z"));
 		}
 
 		/// <summary>
@@ -523,10 +523,10 @@ namespace Cydevik.Sled {
 		{
 			if (id_BT_StartScan == IntPtr.Zero)
 				id_BT_StartScan = JNIEnv.GetMethodID (class_ref, "BT_StartScan", "()Z");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_StartScan);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_BT_StartScan);
 			else
-				return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_StartScan", "()Z"));
+				return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_StartScan", "()Z"));
 		}
 
 		/// <summary>
@@ -551,10 +551,10 @@ namespace Cydevik.Sled {
 		{
 			if (id_BT_StopScan == IntPtr.Zero)
 				id_BT_StopScan = JNIEnv.GetMethodID (class_ref, "BT_StopScan", "()Z");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_StopScan);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_BT_StopScan);
 			else
-				return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_StopScan", "()Z"));
+				return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_StopScan", "()Z"));
 		}
 
 		/// <summary>
@@ -579,10 +579,10 @@ namespace Cydevik.Sled {
 		{
 			if (id_BT_UnpairAllDevices == IntPtr.Zero)
 				id_BT_UnpairAllDevices = JNIEnv.GetMethodID (class_ref, "BT_UnpairAllDevices", "()Z");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_UnpairAllDevices);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallBooleanMethod (Handle, id_BT_UnpairAllDevices);
 			else
-				return JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_UnpairAllDevices", "()Z"));
+				return JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_UnpairAllDevices", "()Z"));
 		}
 
 		/// <summary>
@@ -621,10 +621,10 @@ namespace Cydevik.Sled {
 				// The result is kept in a variable so the finally block runs before the method
 				// returns.
 				bool __ret;
-				if (((object) this).GetType () == ThresholdType)
-					__ret = JNIEnv.CallBooleanMethod (((global::Java.Lang.Object) this).Handle, id_BT_UnpairDevice_Ljava_lang_String_, __args);
+				if (GetType () == ThresholdType)
+					__ret = JNIEnv.CallBooleanMethod (Handle, id_BT_UnpairDevice_Ljava_lang_String_, __args);
 				else
-					__ret = JNIEnv.CallNonvirtualBooleanMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_UnpairDevice", "(Ljava/lang/String;)Z"), __args);
+					__ret = JNIEnv.CallNonvirtualBooleanMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "BT_UnpairDevice", "(Ljava/lang/String;)Z"), __args);
 				return __ret;
 			} finally {
 				// The release sits in finally so an exception from the unpair call cannot leak the

@@ -22,10 +22,10 @@ namespace Cydevik.Sled
 				__args [2] = new JValue (p2);
 				__args [3] = new JValue (native_p3);
 				global::System.Int32 __ret;
-					if (((object) this).GetType () == ThresholdType)
-						__ret = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_BlockErase_IIILjava_lang_String_, __args);
+					if (GetType () == ThresholdType)
+						__ret = JNIEnv.CallIntMethod (Handle, id_RF_BlockErase_IIILjava_lang_String_, __args);
 					else
-						__ret = JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_BlockErase", "(IIILjava/lang/String;)I"), __args);
+						__ret = JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_BlockErase", "(IIILjava/lang/String;)I"), __args);
 				return __ret;
 			} finally {
 				JNIEnv.DeleteLocalRef (native_p3);
@@ -46,10 +46,10 @@ namespace Cydevik.Sled
 				__args [2] = new JValue (p2);
 				__args [3] = new JValue (native_p3);
 				global::System.Int32 __ret;
-					if (((object) this).GetType () == ThresholdType)
-						__ret = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_BlockPermalock_IIILjava_lang_String_, __args);
+					if (GetType () == ThresholdType)
+						__ret = JNIEnv.CallIntMethod (Handle, id_RF_BlockPermalock_IIILjava_lang_String_, __args);
 					else
-						__ret = JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_BlockPermalock", "(IIILjava/lang/String;)I"), __args);
+						__ret = JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_BlockPermalock", "(IIILjava/lang/String;)I"), __args);
 				return __ret;
 			} finally {
 				JNIEnv.DeleteLocalRef (native_p3);
@@ -71,10 +71,10 @@ namespace Cydevik.Sled
 				__args [2] = new JValue (native_p2);
 				__args [3] = new JValue (native_p3);
 				global::System.Int32 __ret;
-					if (((object) this).GetType () == ThresholdType)
-						__ret = JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_BlockWrite_IILjava_lang_String_Ljava_lang_String_, __args);
+					if (GetType () == ThresholdType)
+						__ret = JNIEnv.CallIntMethod (Handle, id_RF_BlockWrite_IILjava_lang_String_Ljava_lang_String_, __args);
 					else
-						__ret = JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_BlockWrite", "(IILjava/lang/String;Ljava/lang/String;)I"), __args);
+						__ret = JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_BlockWrite", "(IILjava/lang/String;Ljava/lang/String;)I"), __args);
 				return __ret;
 			} finally {
 				JNIEnv.DeleteLocalRef (native_p2);
@@ -88,10 +88,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetAccessTimeout == IntPtr.Zero)
 				id_RF_GetAccessTimeout = JNIEnv.GetMethodID (class_ref, "RF_GetAccessTimeout", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetAccessTimeout);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetAccessTimeout);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetAccessTimeout", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetAccessTimeout", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetAvailableRegionAtThisDevice' and count(parameter)=0]"
@@ -100,10 +100,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetAvailableRegionAtThisDevice == IntPtr.Zero)
 				id_RF_GetAvailableRegionAtThisDevice = JNIEnv.GetMethodID (class_ref, "RF_GetAvailableRegionAtThisDevice", "()Ljava/lang/String;");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetAvailableRegionAtThisDevice), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_RF_GetAvailableRegionAtThisDevice), JniHandleOwnership.TransferLocalRef);
 			else
-				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetAvailableRegionAtThisDevice", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetAvailableRegionAtThisDevice", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetDutyCycle' and count(parameter)=0]"
@@ -112,10 +112,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetDutyCycle == IntPtr.Zero)
 				id_RF_GetDutyCycle = JNIEnv.GetMethodID (class_ref, "RF_GetDutyCycle", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetDutyCycle);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetDutyCycle);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetDutyCycle", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetDutyCycle", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetDwelltime' and count(parameter)=0]"
@@ -124,10 +124,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetDwelltime == IntPtr.Zero)
 				id_RF_GetDwelltime = JNIEnv.GetMethodID (class_ref, "RF_GetDwelltime", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetDwelltime);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetDwelltime);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetDwelltime", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetDwelltime", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetInventorySessionTarget' and count(parameter)=0]"
@@ -136,10 +136,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetInventorySessionTarget == IntPtr.Zero)
 				id_RF_GetInventorySessionTarget = JNIEnv.GetMethodID (class_ref, "RF_GetInventorySessionTarget", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetInventorySessionTarget);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetInventorySessionTarget);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetInventorySessionTarget", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetInventorySessionTarget", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetLibVersion' and count(parameter)=0]"
@@ -148,10 +148,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetLibVersion == IntPtr.Zero)
 				id_RF_GetLibVersion = JNIEnv.GetMethodID (class_ref, "RF_GetLibVersion", "()Ljava/lang/String;");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetLibVersion), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_RF_GetLibVersion), JniHandleOwnership.TransferLocalRef);
 			else
-				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetLibVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetLibVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetMaxSingulationControl' and count(parameter)=0]"
@@ -160,10 +160,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetMaxSingulationControl == IntPtr.Zero)
 				id_RF_GetMaxSingulationControl = JNIEnv.GetMethodID (class_ref, "RF_GetMaxSingulationControl", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetMaxSingulationControl);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetMaxSingulationControl);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetMaxSingulationControl", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetMaxSingulationControl", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetMinSingulationControl' and count(parameter)=0]"
@@ -172,10 +172,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetMinSingulationControl == IntPtr.Zero)
 				id_RF_GetMinSingulationControl = JNIEnv.GetMethodID (class_ref, "RF_GetMinSingulationControl", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetMinSingulationControl);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetMinSingulationControl);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetMinSingulationControl", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetMinSingulationControl", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetRFIDVersion' and count(parameter)=0]"
@@ -184,10 +184,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetRFIDVersion == IntPtr.Zero)
 				id_RF_GetRFIDVersion = JNIEnv.GetMethodID (class_ref, "RF_GetRFIDVersion", "()Ljava/lang/String;");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.GetString (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetRFIDVersion), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return JNIEnv.GetString (JNIEnv.CallObjectMethod (Handle, id_RF_GetRFIDVersion), JniHandleOwnership.TransferLocalRef);
 			else
-				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRFIDVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
+				return JNIEnv.GetString (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRFIDVersion", "()Ljava/lang/String;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetRFMode' and count(parameter)=0]"
@@ -196,10 +196,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetRFMode == IntPtr.Zero)
 				id_RF_GetRFMode = JNIEnv.GetMethodID (class_ref, "RF_GetRFMode", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetRFMode);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetRFMode);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRFMode", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRFMode", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetRadioPowerState' and count(parameter)=0]"
@@ -208,10 +208,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetRadioPowerState == IntPtr.Zero)
 				id_RF_GetRadioPowerState = JNIEnv.GetMethodID (class_ref, "RF_GetRadioPowerState", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetRadioPowerState);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetRadioPowerState);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRadioPowerState", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRadioPowerState", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetRegion' and count(parameter)=0]"
@@ -220,10 +220,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetRegion == IntPtr.Zero)
 				id_RF_GetRegion = JNIEnv.GetMethodID (class_ref, "RF_GetRegion", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetRegion);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetRegion);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRegion", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRegion", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetRssiTrackingState' and count(parameter)=0]"
@@ -232,10 +232,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetRssiTrackingState == IntPtr.Zero)
 				id_RF_GetRssiTrackingState = JNIEnv.GetMethodID (class_ref, "RF_GetRssiTrackingState", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetRssiTrackingState);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetRssiTrackingState);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRssiTrackingState", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetRssiTrackingState", "()I"));
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetSelection' and count(parameter)=0]"
@@ -244,10 +244,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetSelection == IntPtr.Zero)
 				id_RF_GetSelection = JNIEnv.GetMethodID (class_ref, "RF_GetSelection", "()Lco/kr/cydevik/sled/SelectionCriterias;");
-			if (((object) this).GetType () == ThresholdType)
-				return global::Java.Lang.Object.GetObject<global::Cydevik.Sled.SelectionCriterias> (JNIEnv.CallObjectMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetSelection), JniHandleOwnership.TransferLocalRef);
+			if (GetType () == ThresholdType)
+				return global::Java.Lang.Object.GetObject<global::Cydevik.Sled.SelectionCriterias> (JNIEnv.CallObjectMethod (Handle, id_RF_GetSelection), JniHandleOwnership.TransferLocalRef);
 			else
-				return global::Java.Lang.Object.GetObject<global::Cydevik.Sled.SelectionCriterias> (JNIEnv.CallNonvirtualObjectMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelection", "()Lco/kr/cydevik/sled/SelectionCriterias;")), JniHandleOwnership.TransferLocalRef);
+				return global::Java.Lang.Object.GetObject<global::Cydevik.Sled.SelectionCriterias> (JNIEnv.CallNonvirtualObjectMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelection", "()Lco/kr/cydevik/sled/SelectionCriterias;")), JniHandleOwnership.TransferLocalRef);
 		}
 
 		// Metadata.xml XPath method reference: path="/api/package[@name='co.kr.cydevik.sled']/class[@name='BTReader']/method[@name='RF_GetSelectionFlag' and count(parameter)=0]"
@@ -256,10 +256,10 @@ namespace Cydevik.Sled
 		{
 			if (id_RF_GetSelectionFlag == IntPtr.Zero)
 				id_RF_GetSelectionFlag = JNIEnv.GetMethodID (class_ref, "RF_GetSelectionFlag", "()I");
-			if (((object) this).GetType () == ThresholdType)
-				return JNIEnv.CallIntMethod (((global::Java.Lang.Object) this).Handle, id_RF_GetSelectionFlag);
+			if (GetType () == ThresholdType)
+				return JNIEnv.CallIntMethod (Handle, id_RF_GetSelectionFlag);
 			else
-				return JNIEnv.CallNonvirtualIntMethod (((global::Java.Lang.Object) this).Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelectionFlag", "()I"));
+				return JNIEnv.CallNonvirtualIntMethod (Handle, ThresholdClass, JNIEnv.GetMethodID (ThresholdClass, "RF_GetSelectionFlag", "()I"));
 		}
 
 #pragma warning disable 0169
@@ -267,8 +267,7 @@ namespace Cydevik.Sled
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			string? p3 = global::Android.Runtime.JNIEnv.GetString (native_p3, JniHandleOwnership.DoNotTransfer);
-			int __ret = __this.RF_BlockErase (p0, p1, p2, p3);
-			return __ret;
+			return __this.RF_BlockErase (p0, p1, p2, p3);
 		}
 
 #pragma warning disable 0169
@@ -283,8 +282,7 @@ namespace Cydevik.Sled
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			string? p3 = global::Android.Runtime.JNIEnv.GetString (native_p3, JniHandleOwnership.DoNotTransfer);
-			int __ret = __this.RF_BlockPermalock (p0, p1, p2, p3);
-			return __ret;
+			return __this.RF_BlockPermalock (p0, p1, p2, p3);
 		}
 
 #pragma warning disable 0169
@@ -300,8 +298,7 @@ namespace Cydevik.Sled
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
 			string? p2 = global::Android.Runtime.JNIEnv.GetString (native_p2, JniHandleOwnership.DoNotTransfer);
 			string? p3 = global::Android.Runtime.JNIEnv.GetString (native_p3, JniHandleOwnership.DoNotTransfer);
-			int __ret = __this.RF_BlockWrite (p0, p1, p2, p3);
-			return __ret;
+			return __this.RF_BlockWrite (p0, p1, p2, p3);
 		}
 
 #pragma warning disable 0169
@@ -315,8 +312,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetAccessTimeout (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetAccessTimeout ();
-			return __ret;
+			return __this.RF_GetAccessTimeout ();
 		}
 
 #pragma warning disable 0169
@@ -344,8 +340,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetDutyCycle (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetDutyCycle ();
-			return __ret;
+			return __this.RF_GetDutyCycle ();
 		}
 
 #pragma warning disable 0169
@@ -359,8 +354,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetDwelltime (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetDwelltime ();
-			return __ret;
+			return __this.RF_GetDwelltime ();
 		}
 
 #pragma warning disable 0169
@@ -374,8 +368,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetInventorySessionTarget (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetInventorySessionTarget ();
-			return __ret;
+			return __this.RF_GetInventorySessionTarget ();
 		}
 
 #pragma warning disable 0169
@@ -403,8 +396,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetMaxSingulationControl (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetMaxSingulationControl ();
-			return __ret;
+			return __this.RF_GetMaxSingulationControl ();
 		}
 
 #pragma warning disable 0169
@@ -418,8 +410,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetMinSingulationControl (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetMinSingulationControl ();
-			return __ret;
+			return __this.RF_GetMinSingulationControl ();
 		}
 
 #pragma warning disable 0169
@@ -447,8 +438,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetRFMode (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetRFMode ();
-			return __ret;
+			return __this.RF_GetRFMode ();
 		}
 
 #pragma warning disable 0169
@@ -462,8 +452,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetRadioPowerState (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetRadioPowerState ();
-			return __ret;
+			return __this.RF_GetRadioPowerState ();
 		}
 
 #pragma warning disable 0169
@@ -477,8 +466,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetRegion (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetRegion ();
-			return __ret;
+			return __this.RF_GetRegion ();
 		}
 
 #pragma warning disable 0169
@@ -492,8 +480,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetRssiTrackingState (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetRssiTrackingState ();
-			return __ret;
+			return __this.RF_GetRssiTrackingState ();
 		}
 
 #pragma warning disable 0169
@@ -521,8 +508,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetSelectionFlag (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetSelectionFlag ();
-			return __ret;
+			return __this.RF_GetSelectionFlag ();
 		}
 
 #pragma warning disable 0169
@@ -536,8 +522,7 @@ namespace Cydevik.Sled
 		static int n_RF_GetSession (IntPtr jnienv, IntPtr native__this)
 		{
 			var __this = global::Java.Lang.Object.GetObject<global::Cydevik.Sled.BTReader> (jnienv, native__this, JniHandleOwnership.DoNotTransfer)!;
-			int __ret = __this.RF_GetSession ();
-			return __ret;
+			return __this.RF_GetSession ();
 		}
 #pragma warning restore 0169
 	}

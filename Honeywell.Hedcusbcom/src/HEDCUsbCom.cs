@@ -86,7 +86,7 @@ namespace Honeywell.Hedc_usb_com
 				__args [3] = new JniArgumentValue ((OnImageListener == null) ? IntPtr.Zero : ((global::Java.Lang.Object) OnImageListener).Handle);
 				// Passing the runtime type instead of HEDCUsbCom lets a managed subclass get its
 				// own generated Java subclass.
-				var __r = _members.InstanceMethods.StartCreateInstance (__id, ((object) this).GetType (), __args);
+				var __r = _members.InstanceMethods.StartCreateInstance (__id, GetType (), __args);
 				// The peer handle is set between the two creation steps so that callbacks the Java
 				// constructor makes into overridden methods can find this object.
 				SetHandle (__r.Handle, JniHandleOwnership.TransferLocalRef);
@@ -156,8 +156,7 @@ namespace Honeywell.Hedc_usb_com
 		{
 			const string __id = "BeepSuccess.()S";
 			
-			var __rm = _members.InstanceMethods.InvokeVirtualInt16Method (__id, this, null);
-			return __rm;
+			return _members.InstanceMethods.InvokeVirtualInt16Method (__id, this, null);
 		}
 		
 		static Delegate cb_DisplayTERMID130;
@@ -506,8 +505,7 @@ namespace Honeywell.Hedc_usb_com
 				// TimeOutMsec is passed unchanged in milliseconds, for example 3000 for three
 				// seconds.
 				__args [5] = new JniArgumentValue (TimeOutMsec);
-				var __rm = _members.InstanceMethods.InvokeVirtualInt16Method (__id, this, __args);
-				return __rm;
+				return _members.InstanceMethods.InvokeVirtualInt16Method (__id, this, __args);
 			} finally {
 				if (pInputBuffer != null) {
 					if (native_pInputBuffer != IntPtr.Zero)
@@ -556,8 +554,7 @@ namespace Honeywell.Hedc_usb_com
 			// The mode argument must be an sbyte because that maps one-to-one onto the JNI byte
 			// type of the (B)S signature.
 			__args [0] = new JniArgumentValue (mode);
-			var __rm = _members.InstanceMethods.InvokeVirtualInt16Method (__id, this, __args);
-			return __rm;
+			return _members.InstanceMethods.InvokeVirtualInt16Method (__id, this, __args);
 		}
 		
 		static Delegate cb_StartReadingSession;
