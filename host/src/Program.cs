@@ -1,4 +1,4 @@
-// host/: the short console program that does Android's part for BrinoRix (shared/DESIGN.md, 'The start').
+// host/: the short console program that does Android's part for BrinoRix.
 // It creates MainApplication and MainActivity and calls their lifecycle as Android does (through the
 // Android stand-in's Instrumentation), shows the current page as text (Screen) and takes a user's
 // actions as lines of input, so a file of lines replays a session. Its thread is the app's main

@@ -213,7 +213,7 @@ namespace BrinoRix.Tests.Common
             var provider = new BusinessProvider(_app.Configuration());
             Assert.True(await provider.LoginUser("test", "test"));
             var config = _app.GetLocalModuleConfiguration(typeof(TestModule).Namespace);
-            config.SetInteger("Print.PrinterType", 1);
+            config.SetInteger("Print.PrinterType", (int)global::TorsaLin.Pages.PrinterType.Network);
             config.SetInteger("Print.PrinterID", 1);
             var service = new PrintService<TestModule>(new ContentPage(), provider);
 

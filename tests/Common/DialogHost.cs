@@ -12,7 +12,7 @@ namespace BrinoRix.Tests.Common
     /// </summary>
     abstract class DialogHost
     {
-        private Action<object> _dialog;
+        private Action<object> _previousDialog;
 
         public List<string> Alerts { get; } = new List<string>();
         /// <summary>Answer to yes/no alerts.</summary>
@@ -25,7 +25,7 @@ namespace BrinoRix.Tests.Common
         protected void AnswerDialogs()
         {
             // Once the Android stand-in is initialized (by an earlier test) it answers first; its Dialog hook lets the host answer.
-            _dialog = Forms.Dialog;
+            _previousDialog = Forms.Dialog;
             if (Forms.IsInitialized)
                 Forms.Dialog = Reply;
             else
@@ -39,7 +39,7 @@ namespace BrinoRix.Tests.Common
         {
             MessagingCenter.Unsubscribe<Page, AlertArguments>(this, Page.AlertSignalName);
             MessagingCenter.Unsubscribe<Page, ActionSheetArguments>(this, Page.ActionSheetSignalName);
-            Forms.Dialog = _dialog;
+            Forms.Dialog = _previousDialog;
         }
 
         private void Reply(object dialog)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -148,7 +147,7 @@ namespace BrinoRix.Tests.Devices
         {
             var sled = DispatchProxy.Create<IRfidSled, FakeSled>();
             var view = new RfidSledView(sled);
-            var battery = (EventHandler<BatteryStatusEventArgs>)((FakeSled)(object)sled).Handlers["BatteryStatus"];
+            var battery = (EventHandler<BatteryStatusEventArgs>)((FakeSled)sled).Handlers["BatteryStatus"];
             var label = Find<Label>(view).ElementAt(1);
 
             battery(sled, new BatteryStatusEventArgs(-1, 0.8734));
@@ -179,7 +178,7 @@ namespace BrinoRix.Tests.Devices
             var select = navigation.CurrentPage;
             Assert.NotSame(setup, select);
             Show(select);
-            Assert.Empty((IEnumerable)Find<ListView>(select).Single().ItemsSource);
+            Assert.Empty(Find<ListView>(select).Single().ItemsSource);
             var status = Find<Label>(select).Single();
             Assert.Equal(("Bluetooth: On", Color.Green), (status.Text, status.TextColor));
             Assert.True(Find<Button>(select).Single(x => x.Text == "Scan").IsEnabled);

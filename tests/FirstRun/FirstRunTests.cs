@@ -86,9 +86,9 @@ namespace BrinoRix.Tests.FirstRun
             // run here, against the stopped server, so it ends at once.
             MessagingCenter.Unsubscribe<SyncMessage>(this, "AppStart");
             _server?.StopAsync().GetAwaiter().GetResult();
-            var start = _started.AddSeconds(6) - DateTime.UtcNow;
-            if (start > TimeSpan.Zero)
-                System.Threading.Thread.Sleep(start);
+            var remaining = _started.AddSeconds(6) - DateTime.UtcNow;
+            if (remaining > TimeSpan.Zero)
+                System.Threading.Thread.Sleep(remaining);
             EndForms();
             Device.PlatformServices = _platform;
             Xamarin.Forms.Application.Current = null;

@@ -25,7 +25,7 @@ namespace BrinoRix.Tests.Modules
                 var airports = ModuleHost.Find<ListView>(choose).Single();
                 await TestApp.Until(() => Task.FromResult(airports.ItemsSource?.Cast<object>().Count() == 12));
                 search.Text = "heathrow";
-                ((ISearchBarController)search).OnSearchButtonPressed();
+                search.OnSearchButtonPressed();
                 await TestApp.Until(() => Task.FromResult(airports.ItemsSource?.Cast<object>().Count() == 1));
                 airports.NotifyRowTapped(0, null);
                 var add = await root.Top(2);

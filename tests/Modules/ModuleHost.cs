@@ -47,7 +47,7 @@ namespace BrinoRix.Tests.Modules
         public Page Login(BaseModule module, string moduleNamespace)
         {
             var config = GetLocalModuleConfiguration(moduleNamespace);
-            config.SetInteger("Print.PrinterType", 1);
+            config.SetInteger("Print.PrinterType", (int)global::TorsaLin.Pages.PrinterType.Network);
             config.SetInteger("Print.PrinterID", 1);
             var page = ((BusinessProviderLoginPage)module.RootPage).Connected(Provider, null);
             Show(page);

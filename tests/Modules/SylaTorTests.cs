@@ -52,7 +52,7 @@ namespace BrinoRix.Tests.Modules
 
                 host.Answer = true;
                 ModuleHost.Tap(scan, "Departure");
-                ModuleHost.Tap((Page)root.Navigation.NavigationStack.Last(), "Departure");
+                ModuleHost.Tap(root.Navigation.NavigationStack.Last(), "Departure");
                 var departure = (await host.Until("Transactions", 5)).Last();
                 Assert.Equal(("Ground Transport Departure", 21), ((string)departure["Operation"]["ID"], (int)departure["Type"]));
                 var scans = (await host.State("Transactions")).Where(x => (string)x["Operation"]["ID"] == "Ground Transport Scan");

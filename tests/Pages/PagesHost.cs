@@ -75,7 +75,7 @@ namespace BrinoRix.Tests.Pages
 
         public static IEnumerable<T> Find<T>(Element root) where T : Element => TestApp.Find<T>(root);
 
-        public static void Tap(Page page, string text) => ((IButtonController)Find<Button>(page).Single(x => x.Text == text && x.IsVisible)).SendClicked();
+        public static void Tap(Page page, string text) => Find<Button>(page).Single(x => x.Text == text && x.IsVisible).SendClicked();
 
         public static void Menu(Page page, string text) => ((IMenuItemController)page.ToolbarItems.Single(x => x.Text == text)).Activate();
 
