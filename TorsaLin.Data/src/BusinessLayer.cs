@@ -240,7 +240,7 @@ namespace TorsaLin.Data
                         }
                         // ImageInfo is never left null. Products without a stored image row get
                         // the shared ProductImageInfo.Empty.
-                        product.ImageInfo = (IProductImageInfo)db.Find<ProductImageInfo>(product.ID) ?? ProductImageInfo.Empty;
+                        product.ImageInfo = db.Find<ProductImageInfo>(product.ID) ?? ProductImageInfo.Empty;
                     }
                     return products;
 
@@ -556,9 +556,7 @@ namespace TorsaLin.Data
                             throw new NotImplementedException("Order by " + orderby.ToString() + " not implemented");
                     }
 
-                    var result = qb.Query(db);
-
-                    return result;
+                    return qb.Query(db);
                 }
             }
         }
@@ -640,7 +638,7 @@ namespace TorsaLin.Data
                         // In external user mode, ExternalUserID is used. Otherwise UserID is used.
                         // When no ID is set, no user limit is added even though LimitToCurrentUser
                         // is true.
-                        var userId = userMode == UserMode.ExternalUser ? cfg.ExternalUserID : (int?)cfg.UserID;
+                        var userId = userMode == UserMode.ExternalUser ? cfg.ExternalUserID : cfg.UserID;
                         if (userId != null)
                         {
                             var obuilder = new WhereBuilder<Customer>(QueryOperator.Or);
@@ -728,11 +726,7 @@ namespace TorsaLin.Data
                     qs = qs.Where(x => x.CustomerNo, query.CustomerNo, QueryStringCondition.Equals);
                     qs = qs.Where(x => x.ProjectID, query.ProjectID, QueryStringCondition.Equals);
 
-                    var temp = qs.OrderBy(x => x.GroupName);
-
-                    var result = temp.ToList();
-
-                    return result;
+                    return qs.OrderBy(x => x.GroupName).ToList();
                 }
 
             }
@@ -1003,9 +997,7 @@ namespace TorsaLin.Data
                             throw new NotImplementedException("Order by " + orderby.ToString() + " not implemented");
                     }
 
-                    var result = qs.ToList();
-
-                    return result;
+                    return qs.ToList();
                 }
 
             }
@@ -1309,14 +1301,14 @@ namespace TorsaLin.Data
         public static ObservableCollection<Order> GetOrdersOC(OrderQuery query, int take = 0, int skip = 0)
         {
 
-            var x = new ObservableCollection<Order>();
+            var collection = new ObservableCollection<Order>();
 
-            foreach (var orders in GetOrders(query, take, skip))
+            foreach (var order in GetOrders(query, take, skip))
             {
-                x.Add(orders);
+                collection.Add(order);
             }
 
-            return x;
+            return collection;
 
         }
 
@@ -1670,14 +1662,14 @@ namespace TorsaLin.Data
 
         public static ObservableCollection<OrderLine> GetOrderLinesOC(int orderid)
         {
-            var x = new ObservableCollection<OrderLine>();
+            var collection = new ObservableCollection<OrderLine>();
 
-            foreach (var orderlines in GetOrderLines(orderid, OrderLineOrderBy.ID, OrderByDirection.Descending))
+            foreach (var orderLine in GetOrderLines(orderid, OrderLineOrderBy.ID, OrderByDirection.Descending))
             {
-                x.Add(orderlines);
+                collection.Add(orderLine);
             }
 
-            return x;
+            return collection;
 
         }
 
@@ -1998,9 +1990,7 @@ namespace TorsaLin.Data
                             throw new NotImplementedException("Order by " + orderby.ToString() + " not implemented");
                     }
 
-                    var result = qb.Query(db);
-
-                    return result;
+                    return qb.Query(db);
 
                 }
             }
@@ -2122,9 +2112,7 @@ namespace TorsaLin.Data
                             throw new NotImplementedException("Order by " + orderby.ToString() + " not implemented");
                     }
 
-                    var result = qb.Query(db);
-
-                    return result;
+                    return qb.Query(db);
 
                 }
             }
@@ -2719,24 +2707,24 @@ namespace TorsaLin.Data
             {
                 using (var db = DependencyService.Get<ISQLite>().GetConnection())
                 {
-                    var param = db.Table<LocalConfigurationValue>()
+                    var entry = db.Table<LocalConfigurationValue>()
                         .Where(x => x.Context == context)
                         .Where(x => x.Key == key)
                         .FirstOrDefault();
                     // Values are keyed by context and key. A missing pair gets a new row. An ID
                     // above zero marks a row that already exists and is updated.
-                    if (param == null)
+                    if (entry == null)
                     {
-                        param = new LocalConfigurationValue() { Context = context, Key = key };
+                        entry = new LocalConfigurationValue() { Context = context, Key = key };
                     }
-                    param.Value = value;
-                    if (param.ID > 0)
+                    entry.Value = value;
+                    if (entry.ID > 0)
                     {
-                        db.Update(param);
+                        db.Update(entry);
                     }
                     else
                     {
-                        db.Insert(param);
+                        db.Insert(entry);
                     }
                 }
             }
@@ -2750,12 +2738,12 @@ namespace TorsaLin.Data
             {
                 using (var db = DependencyService.Get<ISQLite>().GetConnection())
                 {
-                    var param = db.Table<LocalConfigurationValue>()
+                    var entry = db.Table<LocalConfigurationValue>()
                         .Where(x => x.Context == context)
                         .Where(x => x.Key == key)
                         .FirstOrDefault();
                     // Both a missing row and a stored null value return defaultValue.
-                    return param?.Value ?? defaultValue;
+                    return entry?.Value ?? defaultValue;
                 }
             }
         }

@@ -38,24 +38,24 @@ namespace TorsaLin.Data
                 return source;
 
             Expression right = null;
-            var thisParameter = Expression.Constant(filterValue);
+            var valueConstant = Expression.Constant(filterValue);
 
             switch (filterCondition)
             {
                 case QueryStringCondition.Contains:
-                    right = Expression.Call(keySelector.Body, "Contains", null, thisParameter);
+                    right = Expression.Call(keySelector.Body, "Contains", null, valueConstant);
                     break;
                 case QueryStringCondition.StartsWith:
-                    right = Expression.Call(keySelector.Body, "StartsWith", null, thisParameter);
+                    right = Expression.Call(keySelector.Body, "StartsWith", null, valueConstant);
                     break;
                 case QueryStringCondition.EndsWith:
-                    right = Expression.Call(keySelector.Body, "EndsWith", null, thisParameter);
+                    right = Expression.Call(keySelector.Body, "EndsWith", null, valueConstant);
                     break;
                 case QueryStringCondition.Equals:
                 default:
                     // Equals(object) is picked explicitly since the name alone is ambiguous
                     // between overloads.
-                    right = Expression.Call(keySelector.Body, typeof(string).GetRuntimeMethod("Equals", new[] { typeof(object) }), thisParameter);
+                    right = Expression.Call(keySelector.Body, typeof(string).GetRuntimeMethod("Equals", new[] { typeof(object) }), valueConstant);
                     break;
             }
 
@@ -68,7 +68,7 @@ namespace TorsaLin.Data
         /// Parses wildcards in the value itself: "%ab%" or "*ab*" is Contains, "*ab" EndsWith,
         /// "ab*" StartsWith, and "!ab" means does not contain.
         /// </summary>
-        internal static TableQuery<TSource> Where2<TSource>(this TableQuery<TSource> source, Expression<Func<TSource, string>> keySelector, string filterValue)
+        internal static TableQuery<TSource> WhereWildcard<TSource>(this TableQuery<TSource> source, Expression<Func<TSource, string>> keySelector, string filterValue)
         {
             Expression body;
             
@@ -90,31 +90,31 @@ namespace TorsaLin.Data
             if (filterValue.StartsWith("*") && filterValue.EndsWith("*") && filterValue.Length >2)
             {
                 //perform search of the contain
-                Expression thisParameter = Expression.Constant(filterValue.Substring(1, filterValue.Length - 2));
-                body = Expression.Call(keySelector.Body, "Contains", null, thisParameter);
+                Expression valueConstant = Expression.Constant(filterValue.Substring(1, filterValue.Length - 2));
+                body = Expression.Call(keySelector.Body, "Contains", null, valueConstant);
             }
             else if (filterValue.StartsWith("*"))
             {
-                Expression thisParameter = Expression.Constant(filterValue.Substring(1));
-                body = Expression.Call(keySelector.Body, "EndsWith", null, thisParameter);
+                Expression valueConstant = Expression.Constant(filterValue.Substring(1));
+                body = Expression.Call(keySelector.Body, "EndsWith", null, valueConstant);
             }
             else if (filterValue.EndsWith("*"))
             {
 
-                Expression thisParameter = Expression.Constant(filterValue.Substring(0, filterValue.Length - 1));
-                body = Expression.Call(keySelector.Body, "StartsWith", null, thisParameter);
+                Expression valueConstant = Expression.Constant(filterValue.Substring(0, filterValue.Length - 1));
+                body = Expression.Call(keySelector.Body, "StartsWith", null, valueConstant);
             }
             else if (filterValue.StartsWith("!"))
             {
-                Expression thisParameter = Expression.Constant(filterValue.Substring(1));
-                body = Expression.Call(keySelector.Body, "Contains", null, thisParameter);
+                Expression valueConstant = Expression.Constant(filterValue.Substring(1));
+                body = Expression.Call(keySelector.Body, "Contains", null, valueConstant);
                 // Comparing to true negates the Contains result in the translated query.
                 body = Expression.NotEqual(body, Expression.Constant(true));
             }
             else
             {
-                Expression thisParameter = Expression.Constant(filterValue);
-                body = Expression.Call(keySelector.Body, typeof(string).GetRuntimeMethod("Equals", new[] { typeof(object) }), thisParameter);
+                Expression valueConstant = Expression.Constant(filterValue);
+                body = Expression.Call(keySelector.Body, typeof(string).GetRuntimeMethod("Equals", new[] { typeof(object) }), valueConstant);
             }
 
             var lambda = Expression.Lambda<Func<TSource, bool>>(body, keySelector.Parameters);

@@ -40,9 +40,9 @@ namespace TorsaLin.Android.DependencyServices
 
             // GetResponse is synchronous and throws a WebException on FTP errors, so failures come
             // out of the returned task.
-            using (var cache = (FtpWebResponse)req.GetResponse())
+            using (var response = (FtpWebResponse)req.GetResponse())
             {
-                return cache.StatusDescription;
+                return response.StatusDescription;
             }
         }
 

@@ -85,15 +85,15 @@ namespace TorsaLin.Android.Rfid
                         case RFMessage.Inventory:
                             // Tags are reported only between a trigger press and its release.
                             if (msg.Arg2 == 0 && _scanning) {
-                                Java.Lang.String str = (msg.Obj as Java.Lang.String);
-                                if (str != null && str.Contains(";")) {
-                                    int pos = str.IndexOf(";");
-                                    string str3 = str.Substring(pos, str.Length());
-                                    int pos2 = str3.IndexOf(":") + 1;
-                                    str3 = str3.Substring(pos2, str3.Length - pos2);
-                                    string epc = str.Substring(0, pos);
+                                Java.Lang.String payload = (msg.Obj as Java.Lang.String);
+                                if (payload != null && payload.Contains(";")) {
+                                    int pos = payload.IndexOf(";");
+                                    string rssiText = payload.Substring(pos, payload.Length());
+                                    int pos2 = rssiText.IndexOf(":") + 1;
+                                    rssiText = rssiText.Substring(pos2, rssiText.Length - pos2);
+                                    string epc = payload.Substring(0, pos);
                                     float rssi;
-                                    float.TryParse(str3, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rssi);
+                                    float.TryParse(rssiText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rssi);
                                     SendTagReported(this, new TagReportedEventArgs(epc, rssi));
                                 }
                             }
@@ -115,9 +115,9 @@ namespace TorsaLin.Android.Rfid
                         case SDMessage.SledWakeup:
                             if (msg.Arg2 == 0) {
                                 // always connect after wake since connect is returning no.  Who knows what state the reader is in?
-                                var point = _reader.SD_Connect();
+                                var connectResult = _reader.SD_Connect();
 
-                                if (point == 0 || point == -10) {
+                                if (connectResult == 0 || connectResult == -10) {
                                     if (_reader.RF_GetRegion() != 1) {
                                         tcs = new TaskCompletionSource<bool>();
                                         _reader.RF_SetRegion(1);

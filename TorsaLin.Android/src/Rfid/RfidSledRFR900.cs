@@ -286,18 +286,18 @@ namespace TorsaLin.Android.Rfid
                                 if (msg.Arg2 == 0 && _scanning) {
                                     float rssi;
 
-                                    Java.Lang.String str2 = (msg.Obj as Java.Lang.String);
+                                    Java.Lang.String payload = (msg.Obj as Java.Lang.String);
 
                                     // The payload is split at the first ";". The EPC comes before
                                     // it, and the RSSI is whatever follows the first ":" after it.
                                     // If parsing fails, TryParse leaves rssi at 0.
-                                    if (str2 != null && str2.Contains(";")) {
-                                        int pos = str2.IndexOf(";");
-                                        string str3 = str2.Substring(pos, str2.Length());
-                                        int pos2 = str3.IndexOf(":") + 1;
-                                        str3 = str3.Substring(pos2, str3.Length - pos2);
-                                        string epc = str2.Substring(0, pos);
-                                        float.TryParse(str3, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rssi);
+                                    if (payload != null && payload.Contains(";")) {
+                                        int pos = payload.IndexOf(";");
+                                        string rssiText = payload.Substring(pos, payload.Length());
+                                        int pos2 = rssiText.IndexOf(":") + 1;
+                                        rssiText = rssiText.Substring(pos2, rssiText.Length - pos2);
+                                        string epc = payload.Substring(0, pos);
+                                        float.TryParse(rssiText, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out rssi);
 
                                         OnTagRanging(epc, rssi);
                                     }
@@ -346,11 +346,11 @@ namespace TorsaLin.Android.Rfid
                                     }
                                     else if (msg.Arg2 == 0) {
                                         // always connect after wake since connect is returning no.  Who knows what state the reader is in?
-                                        int point = _reader.SD_Connect();
+                                        int connectResult = _reader.SD_Connect();
 
                                         // A connect return of -10 is accepted as success, the same
                                         // as 0.
-                                        if (point == 0 || point == -10) {
+                                        if (connectResult == 0 || connectResult == -10) {
                                             // When the region is not 1, it is set and the wakeup
                                             // is held until RF_REGION_LIST arrives. If no reply
                                             // comes, the 20 s timeout ends the wait.

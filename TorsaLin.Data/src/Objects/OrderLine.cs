@@ -82,8 +82,8 @@ namespace TorsaLin.Data.Objects
         {
             double price = 0;
             double discount = 0;
-            if (Price.HasValue) price = (double)Price.Value;
-            if (DiscountPercentage.HasValue) discount = (double)DiscountPercentage.Value;
+            if (Price.HasValue) price = Price.Value;
+            if (DiscountPercentage.HasValue) discount = DiscountPercentage.Value;
            
             // Missing price counts as 0 and missing discount as 0%; e.g. price 10, quantity 3,
             // discount 20 gives 10*3*0.8 = 24.
@@ -101,8 +101,8 @@ namespace TorsaLin.Data.Objects
             {
                 double price = 0;
                 double discount = 0;
-                if (Price.HasValue) price = (double)Price.Value;
-                if (DiscountPercentage.HasValue) discount = (double)DiscountPercentage.Value;
+                if (Price.HasValue) price = Price.Value;
+                if (DiscountPercentage.HasValue) discount = DiscountPercentage.Value;
 
                 // A discount over 100 yields a negative sum; no clamping is done.
                 return price * Quantity * ((100 - discount) / 100);

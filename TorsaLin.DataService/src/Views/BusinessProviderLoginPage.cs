@@ -76,69 +76,69 @@ namespace TorsaLin.DataService.Views
             
 			this._provider = new BusinessProvider(Settings.AppConfiguration as SolviToConfiguration);
 
-			StackLayout response = new StackLayout
+			StackLayout statusLayout = new StackLayout
 			{
-				Padding = (Thickness)10.0,
-				Margin = (Thickness)0.0
+				Padding = 10.0,
+				Margin = 0.0
 			};
 			ActivityIndicator busyIndicator = new ActivityIndicator();
-			busyIndicator.SetBinding(ActivityIndicator.IsRunningProperty, "IsBusy", BindingMode.Default, (IValueConverter)null, (string)null);
-			busyIndicator.SetBinding(VisualElement.IsVisibleProperty, "IsBusy", BindingMode.Default, (IValueConverter)null, (string)null);
-			response.Children.Add(busyIndicator);
+			busyIndicator.SetBinding(ActivityIndicator.IsRunningProperty, "IsBusy");
+			busyIndicator.SetBinding(VisualElement.IsVisibleProperty, "IsBusy");
+			statusLayout.Children.Add(busyIndicator);
             Label statusLabel = new Label
             {
                 HorizontalTextAlignment = TextAlignment.Center,
                 FontSize = FontSize.Medium
             };
-            statusLabel.SetBinding(Label.TextProperty, "Status", BindingMode.Default, (IValueConverter)null, (string)null);
-            statusLabel.SetBinding(VisualElement.IsVisibleProperty, "IsBusy", BindingMode.Default, (IValueConverter)null, (string)null);
-            response.Children.Add(statusLabel);
+            statusLabel.SetBinding(Label.TextProperty, "Status");
+            statusLabel.SetBinding(VisualElement.IsVisibleProperty, "IsBusy");
+            statusLayout.Children.Add(statusLabel);
             Label errorLabel = new Label();
-            errorLabel.SetBinding(Label.TextProperty, "Error", BindingMode.Default, (IValueConverter)null, (string)null);
-            errorLabel.SetBinding(VisualElement.IsVisibleProperty, "IsError", BindingMode.Default, (IValueConverter)null, (string)null);
-            response.Children.Add(errorLabel);
+            errorLabel.SetBinding(Label.TextProperty, "Error");
+            errorLabel.SetBinding(VisualElement.IsVisibleProperty, "IsError");
+            statusLayout.Children.Add(errorLabel);
             // The list and its label are visible only when IsDataReady, meaning not busy and no
             // error.
             if (chooseStock)
 			{
 				Label chooseLabel = new Label
                 {
-                    Text = this.T("ChooseStock", new object[0]),
+                    Text = this.T("ChooseStock"),
                     FontSize = FontSize.Medium
                 };
-                chooseLabel.SetBinding(VisualElement.IsVisibleProperty, "IsDataReady", BindingMode.Default, (IValueConverter)null, (string)null);
-                response.Children.Add(chooseLabel);
+                chooseLabel.SetBinding(VisualElement.IsVisibleProperty, "IsDataReady");
+                statusLayout.Children.Add(chooseLabel);
                 this._stocks = new ListView
 				{
 					ItemTemplate = new DataTemplate(typeof(BusinessProviderLoginPage.StockCell)),
 					HasUnevenRows = true
 				};
-				this._stocks.SetBinding(VisualElement.IsVisibleProperty, "IsDataReady", BindingMode.Default, (IValueConverter)null, (string)null);
+				this._stocks.SetBinding(VisualElement.IsVisibleProperty, "IsDataReady");
 				// The new page is pushed before this one is removed, so the navigation stack is
 				// never left empty; on back the user does not return to the login page.
 				this._stocks.ItemSelected += async (object s, SelectedItemChangedEventArgs e) => {
 					if (e?.SelectedItem != null)
 					{
-						Stock arg = e.SelectedItem as Stock;
+						Stock stock = e.SelectedItem as Stock;
 						// If Connected is unset, page is null and PushAsync receives null.
-						Page page = Connected?.Invoke(this._provider, arg);
+						Page page = Connected?.Invoke(this._provider, stock);
 						await this.Navigation.PushAsync(page, false);
-                        this.Navigation.RemovePage((Page)((object)this));
+                        this.Navigation.RemovePage(this);
                     }
                 };
 			}
             Button retryButton = new Button
             {
-                Text = this.T("Retry", new object[0]),
-                Command = new Command(new Action(this.Login))
+                Text = this.T("Retry"),
+                Command = new Command(this.Login)
             };
-            retryButton.SetBinding(VisualElement.IsVisibleProperty, "IsError", BindingMode.Default, (IValueConverter)null, (string)null);
-            response.Children.Add(retryButton);
+            retryButton.SetBinding(VisualElement.IsVisibleProperty, "IsError");
+            statusLayout.Children.Add(retryButton);
 			base.Content = new StackLayout
 			{
 				Children = 
 				{
-					response
+					statusLayout
 				}
 			};
 			// The list goes in the outer layout after the status block so it can take the
@@ -177,9 +177,8 @@ namespace TorsaLin.DataService.Views
 					// Fixed 2000 ms delay before contacting the server; cancelling during it ends
 					// the attempt quietly.
 					await Task.Delay(2000, this._cancellationTokenSource.Token);
-					SolviToConfiguration configuration;
-					SolviToConfiguration solviToConfiguration = configuration = (Settings.AppConfiguration as SolviToConfiguration);
-					if (solviToConfiguration == null)
+					SolviToConfiguration configuration = Settings.AppConfiguration as SolviToConfiguration;
+					if (configuration == null)
 					{
 						throw new NotImplementedException("BusinessProvider supports only SolviTo configuration");
 					}
@@ -189,22 +188,22 @@ namespace TorsaLin.DataService.Views
 					{
 						throw new Exception(L10N.GetText("Error.Cannot limit stock list to user in current user mode (ExternalUser)"));
 					}
-					bool flag = false;
+					bool loggedIn = false;
 					// User mode decides the credentials: UserName and UserPassword for Credentials and
 					// ExternalUser, otherwise UserID alone.
 					if (configuration.UserMode == UserMode.Credentials)
 					{
-						flag = await this._provider.LoginUser(configuration.UserName, configuration.UserPassword, this._cancellationTokenSource.Token);
+						loggedIn = await this._provider.LoginUser(configuration.UserName, configuration.UserPassword, this._cancellationTokenSource.Token);
 					}
                     else if (configuration.UserMode == UserMode.ExternalUser)
                     {
-                        flag = await this._provider.LoginExternalUser(configuration.UserName, configuration.UserPassword, this._cancellationTokenSource.Token);
+                        loggedIn = await this._provider.LoginExternalUser(configuration.UserName, configuration.UserPassword, this._cancellationTokenSource.Token);
                     } 
 					else
 					{
-						flag = await this._provider.Login(configuration.UserID, this._cancellationTokenSource.Token);
+						loggedIn = await this._provider.Login(configuration.UserID, this._cancellationTokenSource.Token);
 					}
-					if (!flag)
+					if (!loggedIn)
 					{
 						throw new Exception(L10N.GetText("Error.Unable to login to server"));
 					}
@@ -214,7 +213,7 @@ namespace TorsaLin.DataService.Views
 						     // marshalled to the main thread.
 						     Device.BeginInvokeOnMainThread(delegate
 							{
-                                this._model.Status = this.T("Text.Downloading stocks", new object[0]);
+                                this._model.Status = this.T("Text.Downloading stocks");
                              });
 						// With an empty filter the provider is asked for every stock it returns.
 						StockListFilter stockListFilter = new StockListFilter();
@@ -242,7 +241,7 @@ namespace TorsaLin.DataService.Views
 							{
 								Page page = Connected?.Invoke(this._provider, stocks.First<Stock>());
 								await this.Navigation.PushAsync(page, false);
-                                this.Navigation.RemovePage((Page)((object)this));
+                                this.Navigation.RemovePage(this);
                             });
 							// The finally block still runs after this return and clears IsBusy.
 							return;
@@ -250,7 +249,7 @@ namespace TorsaLin.DataService.Views
 						Device.BeginInvokeOnMainThread(delegate
 						{
 							this._stocks.ItemsSource = stocks.OrderBy(fn => fn.Name);
-							this._model.Status = this.T("Finish", new object[0]);
+							this._model.Status = this.T("Finish");
                          });
 						return;
 					}
@@ -260,7 +259,7 @@ namespace TorsaLin.DataService.Views
 						{
 							Page page = Connected?.Invoke(this._provider, null);
 							await this.Navigation.PushAsync(page, false);
-                            this.Navigation.RemovePage((Page)((object)this));
+                            this.Navigation.RemovePage(this);
                         });
 					}
 				}
@@ -268,22 +267,22 @@ namespace TorsaLin.DataService.Views
 				{
 					// The message is looked up by exception code, e.g. a code X reads
 					// "Error.DataServiceExceptionCode.X".
-					string extStatus = L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode.ToString());
+					string errorText = L10N.GetText("Error.DataServiceExceptionCode." + ex.ExceptionCode.ToString());
 					Device.BeginInvokeOnMainThread(delegate
 					{
                         this._model.IsError = true;
-                        this._model.Error = extStatus;
+                        this._model.Error = errorText;
                      });
 				}
 				catch (TaskCanceledException) when (this._cancellationTokenSource.IsCancellationRequested)
 				{
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
 					Device.BeginInvokeOnMainThread(delegate
 					{
                         this._model.IsError = true;
-                        this._model.Error = ex2.Message;
+                        this._model.Error = ex.Message;
                      });
 				}
 				finally
@@ -308,10 +307,10 @@ namespace TorsaLin.DataService.Views
 		{
 			if (e?.SelectedItem != null)
 			{
-				Stock arg = e.SelectedItem as Stock;
-				Page page = Connected?.Invoke(this._provider, arg);
+				Stock stock = e.SelectedItem as Stock;
+				Page page = Connected?.Invoke(this._provider, stock);
 				await this.Navigation.PushAsync(page, false);
-                this.Navigation.RemovePage((Page)((object)this));
+                this.Navigation.RemovePage(this);
             }
         }
 		/// <summary>
@@ -321,7 +320,7 @@ namespace TorsaLin.DataService.Views
 		{
 			public StockCell()
 			{
-				StackLayout acell = new StackLayout
+				StackLayout cellLayout = new StackLayout
 				{
 					HorizontalOptions = LayoutOptions.FillAndExpand,
 					Spacing = 2.0,
@@ -335,8 +334,8 @@ namespace TorsaLin.DataService.Views
 					LineBreakMode = LineBreakMode.TailTruncation,
 					HorizontalOptions = LayoutOptions.FillAndExpand
 				};
-				nameLabel.SetBinding(Label.TextProperty, "Name", BindingMode.Default, (IValueConverter)null, (string)null);
-				acell.Children.Add(nameLabel);
+				nameLabel.SetBinding(Label.TextProperty, "Name");
+				cellLayout.Children.Add(nameLabel);
 				Label idLabel = new Label
 				{
 					HorizontalTextAlignment = TextAlignment.Start,
@@ -344,9 +343,9 @@ namespace TorsaLin.DataService.Views
 					LineBreakMode = LineBreakMode.TailTruncation,
 					HorizontalOptions = LayoutOptions.FillAndExpand
 				};
-				idLabel.SetBinding(Label.TextProperty, "ID", BindingMode.Default, (IValueConverter)null, (string)null);
-				acell.Children.Add(idLabel);
-				base.View = acell;
+				idLabel.SetBinding(Label.TextProperty, "ID");
+				cellLayout.Children.Add(idLabel);
+				base.View = cellLayout;
 			}
 		}
 
@@ -394,7 +393,7 @@ namespace TorsaLin.DataService.Views
             set
             {
                 SetProperty(ref this._isError, value, IsErrorPropertyName);
-                OnPropertyChanged("IsDataReady");
+                OnPropertyChanged(IsDataReadyPropertyName);
             }
         }
 

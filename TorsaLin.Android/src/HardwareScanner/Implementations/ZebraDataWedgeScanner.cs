@@ -121,8 +121,8 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
             profileConfig.PutString("PROFILE_ENABLED", "true");
             profileConfig.PutString("CONFIG_MODE", "CREATE_IF_NOT_EXIST");
 
-            var barcodeConfig = new Bundle();
-            barcodeConfig.PutString("PLUGIN_NAME", "INTENT");
+            var intentConfig = new Bundle();
+            intentConfig.PutString("PLUGIN_NAME", "INTENT");
 
             var prop = new Bundle();
             prop.PutString("intent_category", "");
@@ -132,9 +132,9 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
             prop.PutString("intent_action", Constants.ACTIVITY_INTENT_FILTER_ACTION);
             prop.PutString("intent_output_enabled", "true");
             prop.PutString("intent_flag_receiver_foreground", "false");
-            barcodeConfig.PutBundle("PARAM_LIST", prop);
+            intentConfig.PutBundle("PARAM_LIST", prop);
 
-            profileConfig.PutBundle("PLUGIN_CONFIG", barcodeConfig);
+            profileConfig.PutBundle("PLUGIN_CONFIG", intentConfig);
 
             var i = new Intent();
             i.SetAction("com.symbol.datawedge.api.ACTION");
