@@ -340,12 +340,12 @@ namespace GARRETRA.DataService.Client
 		/// </summary>
 		public static async Task<T> ReadAsAsync<T>(this HttpContent content, CancellationToken cancellationToken = default(CancellationToken) )
 		{
-			var converter = new JsonSerializer();
+			var serializer = new JsonSerializer();
 
 			using (var sr = new System.IO.StreamReader(await content.ReadAsStreamAsync()))
 			using (var reader = new JsonTextReader(sr))
 			{
-				return converter.Deserialize<T>(reader);
+				return serializer.Deserialize<T>(reader);
 			}
 		}
 	}

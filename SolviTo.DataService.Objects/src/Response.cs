@@ -12,7 +12,7 @@ namespace SolviTo.DataService
         public Response() : this(ResponseStatusCode.Success)
         { }
 
-        public Response(ResponseStatusCode statusCode) : this(statusCode, (string)null)
+        public Response(ResponseStatusCode statusCode) : this(statusCode, null)
         { }
 
         public Response(ResponseStatusCode statusCode, string message)

@@ -94,8 +94,8 @@ namespace SolviTo.DataService
         }
 
         private string _uri;
-        private string _client;
-        private string _password;
+        private string _clientName;
+        private string _clientPassword;
 
         private string _appCode;
         private string _deviceID;
@@ -111,8 +111,8 @@ namespace SolviTo.DataService
         /// </summary>
         public void Initialize(string uri, string clientName, string clientPassword, string applicationCode, string deviceId, string version, int? terminalId)
         {
-            _client = clientName;
-            _password = clientPassword;
+            _clientName = clientName;
+            _clientPassword = clientPassword;
 
             _appCode = applicationCode;
             _deviceID = deviceId;
@@ -218,8 +218,8 @@ namespace SolviTo.DataService
             var values = new Dictionary<string, string>
             {
                 { "grant_type", "client_credentials" },
-                { "client_id", _client },
-                { "client_secret", _password }
+                { "client_id", _clientName },
+                { "client_secret", _clientPassword }
             };
 
             var query = new Dictionary<string, string>();
@@ -240,8 +240,8 @@ namespace SolviTo.DataService
             var values = new Dictionary<string, string>
             {
                 { "grant_type", "password" },
-                { "client_id", _client },
-                { "client_secret", _password },
+                { "client_id", _clientName },
+                { "client_secret", _clientPassword },
                 { "username", user },
                 { "password", password }
             };
@@ -256,8 +256,8 @@ namespace SolviTo.DataService
             var values = new Dictionary<string, string>
             {
                 { "grant_type", "externaluser" },
-                { "client_id", _client },
-                { "client_secret", _password },
+                { "client_id", _clientName },
+                { "client_secret", _clientPassword },
                 { "email", email },
                 { "password", password }
             };
@@ -410,7 +410,7 @@ namespace SolviTo.DataService
 
                 // A status code of 0 means success. Non-zero codes throw only on the WithException
                 // path; otherwise the caller receives the result and must check StatusCode itself.
-                if ((int)result.StatusCode != 0 && throwException)
+                if (result.StatusCode != ResponseStatusCode.Success && throwException)
                 {
                     switch (result.StatusCode)
                     {

@@ -35,8 +35,7 @@ namespace SolviTo.DataService
             uri += $"&overwrite={overwrite}";
 
             var response = await PostAsync(uri, content, cancellationToken);
-            var result = await HandleResponse(response, cancellationToken);
-            return result;
+            return await HandleResponse(response, cancellationToken);
         }
     }
 }

@@ -26,8 +26,7 @@ namespace SolviTo.DataService
             uri += $"&path={Uri.EscapeDataString(path)}";
             uri += $"&mask={Uri.EscapeDataString(mask)}";
             var response = await GetAsync(uri, cancellationToken);
-            var result = await HandleResponse<IEnumerable<FileItem>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<FileItem>>(response, cancellationToken);
         }
 
         /// <summary>

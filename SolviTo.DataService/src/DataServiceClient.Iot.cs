@@ -40,8 +40,7 @@ namespace SolviTo.DataService
             var query = await new FormUrlEncodedContent(parameters).ReadAsStringAsync();
             var requestUri = "iotlog?" + query;
             var response = await GetAsync(requestUri, cancellationToken);
-            var result = await HandleResponse<IEnumerable<IotLog>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<IotLog>>(response, cancellationToken);
 
         }
 

@@ -17,8 +17,7 @@ namespace SolviTo.DataService
             // Lists the reports on the server; it does not render them.
             var requestUri = "ssrs";
             var response = await GetAsync(requestUri, cancellationToken);
-            var result = await HandleResponse<IEnumerable<ReportItem>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<ReportItem>>(response, cancellationToken);
 
         }
 
@@ -30,8 +29,7 @@ namespace SolviTo.DataService
         {
             var requestUri = "ssrs/pdf";
             var response = await PostAsJsonAsync(requestUri, request, cancellationToken);
-            var result = await HandleResponse<PdfResponse>(response, cancellationToken);
-            return result;
+            return await HandleResponse<PdfResponse>(response, cancellationToken);
 
         }
 
@@ -43,8 +41,7 @@ namespace SolviTo.DataService
         {
             var requestUri = "ssrs/emf";
             var response = await PostAsJsonAsync(requestUri, request, cancellationToken);
-            var result = await HandleResponse<EmfResponse>(response, cancellationToken);
-            return result;
+            return await HandleResponse<EmfResponse>(response, cancellationToken);
 
         }
     }

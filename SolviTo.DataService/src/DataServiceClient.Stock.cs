@@ -37,8 +37,7 @@ namespace SolviTo.DataService
             // With no filters the query is empty and every balance is returned.
             var requestUri = "stock/balance?" + await new FormUrlEncodedContent(parameters).ReadAsStringAsync();
             var response = await GetAsync(requestUri, cancellationToken);
-            var result = await HandleResponse<IEnumerable<StockBalance>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<StockBalance>>(response, cancellationToken);
         }
 
         /// <summary>
@@ -63,8 +62,7 @@ namespace SolviTo.DataService
             var query = await new FormUrlEncodedContent(parameters).ReadAsStringAsync();
             var requestUri = "stock/transactions?" + query;
             var response = await GetAsync(requestUri, cancellationToken);
-            var result = await HandleResponse<IEnumerable<StockTransaction>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<StockTransaction>>(response, cancellationToken);
 
         }
     }

@@ -31,8 +31,7 @@ namespace SolviTo.DataService
                 requestUri += string.Format("?applicationId={0}", applicationId);
             }
             var response = await GetAsync(requestUri, cancellationToken);
-            var result = await HandleResponse<TerminalConfig>(response, cancellationToken);
-            return result;
+            return await HandleResponse<TerminalConfig>(response, cancellationToken);
         }
 
         public async Task<Response> TerminalConfigUpdate(TerminalConfigUpdateRequest request, CancellationToken cancellationToken = default)
@@ -40,8 +39,7 @@ namespace SolviTo.DataService
             var requestUri = "terminal/config";
             // PATCH sends a partial update built from the request object.
             var response = await PatchAsJsonAsync(requestUri, request, cancellationToken);
-            var result = await HandleResponse(response, cancellationToken);
-            return result;
+            return await HandleResponse(response, cancellationToken);
         }
     }
 }

@@ -31,8 +31,7 @@ namespace SolviTo.DataService
             // "limitToUser=True".
             var requestUri = "alerts?" + await new FormUrlEncodedContent(parameters).ReadAsStringAsync();
             var response = await GetAsync(requestUri, cancellationToken);
-            var result = await HandleResponse<IEnumerable<Alert>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<Alert>>(response, cancellationToken);
         }
 
         /// <summary>
@@ -49,8 +48,7 @@ namespace SolviTo.DataService
             var response = await GetAsync(requestUri, cancellationToken);
             // The body is read as an alert list, but only the untyped Response is returned to the
             // caller.
-            var result = await HandleResponse<IEnumerable<Alert>>(response, cancellationToken);
-            return result;
+            return await HandleResponse<IEnumerable<Alert>>(response, cancellationToken);
         }
     }
 }

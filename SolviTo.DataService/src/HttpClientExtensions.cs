@@ -30,7 +30,7 @@ namespace SolviTo.DataService
         public static async Task<T> ReadAsAsync<T>(this HttpContent content, CancellationToken cancellationToken = default)
         {
             // A default JsonSerializer is used, with no custom converters or settings.
-            var converter = new JsonSerializer();
+            var serializer = new JsonSerializer();
             // The response stream is read without buffering it into a string first.
             using (var streamReader = new StreamReader(await content.ReadAsStreamAsync()))
             {
@@ -38,7 +38,7 @@ namespace SolviTo.DataService
                 {
                     // Disposing the readers also closes the content stream, so the content can be
                     // read only once.
-                    return converter.Deserialize<T>(reader);
+                    return serializer.Deserialize<T>(reader);
                 }
             }
         }

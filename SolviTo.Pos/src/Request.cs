@@ -15,12 +15,12 @@ namespace SolviTo.Pos
         public override string ToString()
         {
             var members = new List<string>();
-            foreach (PropertyInfo field in GetType().GetRuntimeProperties())
+            foreach (PropertyInfo property in GetType().GetRuntimeProperties())
             {
-                var value = field.GetValue(this);
+                var value = property.GetValue(this);
                 if (value != null)
                 {
-                    members.Add(field.Name + "=" + value);
+                    members.Add(property.Name + "=" + value);
                 }
             }
 
