@@ -570,14 +570,14 @@ namespace Syvidex
                 if (reader.NodeType == XmlNodeType.Element && reader.Name == "Item")
                 {
                     Variable v = new Variable(reader.GetAttribute("name"));
-                    var tt = reader.GetAttribute("type");
+                    var typeName = reader.GetAttribute("type");
 
-                    if (!string.IsNullOrEmpty(tt))
+                    if (!string.IsNullOrEmpty(typeName))
                     {
                         // WriteXml stores FullName without an assembly name. Type.GetType then
                         // resolves it only from the calling assembly or the core library.
                         v.Value = reader.ReadElementContentAs(
-                            Type.GetType(tt), null
+                            Type.GetType(typeName), null
                         );
                     }
                     else

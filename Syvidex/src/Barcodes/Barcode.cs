@@ -16,7 +16,7 @@ namespace Syvidex.Barcodes
         {
             if (code.Length > 0)
             {
-                string ActionMask = "0123456789";
+                string digits = "0123456789";
                 // The weights count from the right: the rightmost digit gets weight 3 and the
                 // digits then alternate 1 and 3.
                 int tempOddEven = code.Length & 1; // tempOddEven = code.Length % 2
@@ -25,7 +25,7 @@ namespace Syvidex.Barcodes
                 // Check for the correctness of the code and number addition
                 for (int i = code.Length - 1; i > -1; i--)
                 {
-                    if (ActionMask.IndexOf(code[i]) < 0) throw new Exception("Invalid characters in code.");
+                    if (digits.IndexOf(code[i]) < 0) throw new Exception("Invalid characters in code.");
                     // Throws on any non-digit character before anything is summed.
                     addTempTab[((i & 1) == tempOddEven) ? 0 : 1] += byte.Parse(code[i].ToString());
                 }
@@ -64,9 +64,7 @@ namespace Syvidex.Barcodes
                 // modifier digit, for example "]C1".
                 if (code.StartsWith("]") || code.StartsWith("¨"))
                 {
-                    char s = code[1];
-                    s = System.Char.ToUpper(s);
-                    switch (s)
+                    switch (System.Char.ToUpper(code[1]))
                     {
                         case 'A':
                             symbology = BarcodeSymbology.Code39;

@@ -33,8 +33,7 @@ namespace Syvidex.Barcodes
 				// unchanged.
 				if (options.GetString("FunctionCharacter1").Length > 1)
 				{
-					char temp = Convert.ToChar(Function.ParseInteger(options.GetString("FunctionCharacter1")));
-					options["FunctionCharacter1"] = temp;
+					options["FunctionCharacter1"] = Convert.ToChar(Function.ParseInteger(options.GetString("FunctionCharacter1")));
 				}
 			}
 			catch

@@ -55,16 +55,16 @@ namespace Syvidex.IO
 
             result.Type = (DataPacketType)reader.ReadByte();
 
-            byte flags = reader.ReadByte();
+            DataPacketFlags flags = (DataPacketFlags)reader.ReadByte();
 
-            if ((flags & 0x01) > 0)
+            if ((flags & DataPacketFlags.HasParameters) != 0)
             {
                 UInt32 length = reader.ReadUInt32();
                 byte[] buffer = reader.ReadBytes((int)length);
                 result.Parameters = VariableCollection.Parse(Encoding.Unicode.GetString(buffer, 0, buffer.Length).Replace('|', '\r'));
             }
 
-            if ((flags & 0x02) > 0)
+            if ((flags & DataPacketFlags.HasData) != 0)
             {
                 UInt32 length = reader.ReadUInt32();
                 result.Data = reader.ReadBytes((int)length);
@@ -80,14 +80,14 @@ namespace Syvidex.IO
             writer.Write((byte)this.Type);
             writer.Write((byte)this.Flags);
 
-            if (((byte)this.Flags & 0x01) > 0)
+            if ((this.Flags & DataPacketFlags.HasParameters) != 0)
             {
                 byte[] temp = Encoding.Unicode.GetBytes(this.Parameters.ToString(ITEMSEP));
                 writer.Write((UInt32)temp.Length);
                 writer.Write(temp);
             }
 
-            if (((byte)this.Flags & 0x02) > 0)
+            if ((this.Flags & DataPacketFlags.HasData) != 0)
             {
                 writer.Write((UInt32)this.Data.Length);
                 writer.Write(this.Data);

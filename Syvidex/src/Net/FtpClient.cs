@@ -569,19 +569,19 @@ namespace Syvidex.Net
 		{
 			// Collect all the lines. 
 			List<string> lines = new List<string>();
-			string buffer;
+			string line;
 			do
 			{
-				buffer = conn.ReadLine();
+				line = conn.ReadLine();
 
-				lines.Add(buffer);
+				lines.Add(line);
 
 				if (Command != null)
 				{
-					Command(this, new FtpCommandEventArgs(FtpCommandEventType.Reply, buffer));
+					Command(this, new FtpCommandEventArgs(FtpCommandEventType.Reply, line));
 				}
 			}
-			while (!IsValidReply(buffer));
+			while (!IsValidReply(line));
 
 			// return the last line since it should contain the return code.
 			if (lines.Count > 0)
@@ -636,10 +636,10 @@ namespace Syvidex.Net
 					IPAddress ip = new IPAddress(BitConverter.ToUInt32(data, 0)); 
 					// The port is high byte times 256 plus low byte. For example, 19,137 gives
 					// 19*256+137 = 4999.
-					int port = (data[4] << 8) + data[5];
+					int dataPort = (data[4] << 8) + data[5];
 
 					// Return the connection to the server on the specified IP address and port.
-					return new TcpConnection(new TcpClient(ip.ToString(), port));
+					return new TcpConnection(new TcpClient(ip.ToString(), dataPort));
 				}
 				else
 				{

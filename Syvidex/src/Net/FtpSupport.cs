@@ -291,23 +291,23 @@ namespace Syvidex.Net
 			int ordinalmonth = (months.IndexOf(month) + 1);
 
 			int day = int.Parse(parser.GetNext());
-			string tmp = parser.GetNext();
+			string yearOrTime = parser.GetNext();
 			int hours = 0;
 			int minutes = 0;
 			// Entries that show a time instead of a year are assumed to be from the current year,
 			// so recent files near new year get the wrong year.
 			int year = DateTime.Now.Year;
 
-			if (tmp.IndexOf(':') >= 0)
+			if (yearOrTime.IndexOf(':') >= 0)
 			{
-				string[] times = tmp.Split(new char[] { ':' });
+				string[] times = yearOrTime.Split(new char[] { ':' });
 
 				hours = int.Parse(times[0]);
 				minutes = int.Parse(times[1]);
 			}
 			else
 			{
-				year = int.Parse(tmp);
+				year = int.Parse(yearOrTime);
 			}
 
 			date = new DateTime(year, ordinalmonth, day, hours, minutes, 0);
@@ -342,8 +342,7 @@ namespace Syvidex.Net
 
 			if (start >= 0)
 			{
-				string tmpsize = data.Substring(start + 1, offset - start - 1);
-				size = long.Parse(tmpsize);
+				size = long.Parse(data.Substring(start + 1, offset - start - 1));
 			}
 
 			switch (data[0])

@@ -128,9 +128,9 @@ namespace Syvidex.Net
 			while (this.listener.IsListening) {
 				// A new BeginGetContext is posted only after the previous one completes or stop is
 				// signalled, so at most one accept is pending at a time.
-				IAsyncResult context = listener.BeginGetContext (new AsyncCallback (this.GetRequest), null);
+				IAsyncResult asyncResult = listener.BeginGetContext (new AsyncCallback (this.GetRequest), null);
 				
-				if (0 == WaitHandle.WaitAny (new WaitHandle [] { this.stopEvent, context.AsyncWaitHandle })) {
+				if (0 == WaitHandle.WaitAny (new WaitHandle [] { this.stopEvent, asyncResult.AsyncWaitHandle })) {
 					return;
 				}
 			}
@@ -190,24 +190,24 @@ namespace Syvidex.Net
 		/// </summary>
 		public class Context
 		{
-			private HttpListenerContext x;
+			private HttpListenerContext context;
 			internal Context (HttpListenerContext listenerContext)
 			{
-				x = listenerContext;
+				context = listenerContext;
 			}
 			public HttpListenerRequest Request {
 				get {
-					return x.Request;
+					return context.Request;
 				}
 			}
 			public HttpListenerResponse Response {
 				get {
-					return x.Response;
+					return context.Response;
 				}
 			}
 			public IPrincipal User {
 				get {
-					return x.User;
+					return context.User;
 				}
 			}
 		}

@@ -91,7 +91,7 @@ namespace Syvidex.Net
 				this.stream = newStream;
 				// Writes give up after 5 s, while reads block with no time limit.
 				this.stream.WriteTimeout = 5000;
-				this.stream.ReadTimeout = -1; // Socket.Infinite
+				this.stream.ReadTimeout = System.Threading.Timeout.Infinite;
 			}
 		}
 

@@ -61,29 +61,29 @@ namespace Syvidex.Scripting
 
         private int FindClosingParanthesis(string s, int startindex)
         {
-            int t = 1;
+            int depth = 1;
             for (int i = startindex; i < s.Length; i++)
             {
                 switch (s[i])
                 {
-                    case '(': t++; break;
-                    case ')': t--; break;
+                    case '(': depth++; break;
+                    case ')': depth--; break;
                 }
-                if (t == 0) return i;
+                if (depth == 0) return i;
             }
             return -1;
         }
 
         private int FindParameterSeparator(string s)
         {
-            int t = 0;
+            int depth = 0;
             for (int i = 0; i < s.Length; i++)
             {
                 switch (s[i])
                 {
-                    case '(': t++; break;
-                    case ')': t--; break;
-                    case ';': if (t == 0) return i; else break;
+                    case '(': depth++; break;
+                    case ')': depth--; break;
+                    case ';': if (depth == 0) return i; else break;
                 }
             }
             return -1;
@@ -168,35 +168,35 @@ namespace Syvidex.Scripting
                                 builder.Append(GetVariableValue(id));
                                 break;
                             case macroToken:
-                                var m = macros.GetMacro(id);
-                                var p = ExtractParameterString(parser);
-                                if (m != null)
+                                var macro = macros.GetMacro(id);
+                                var parameterText = ExtractParameterString(parser);
+                                if (macro != null)
                                 {
                                     var vars = new VariableCollection();
-                                    var c = 0;
-                                    while (p.Length > 0)
+                                    var parameterIndex = 0;
+                                    while (parameterText.Length > 0)
                                     {
-                                        string s;
-                                        int x = FindParameterSeparator(p);
-                                        if (x > -1)
+                                        string parameter;
+                                        int separatorIndex = FindParameterSeparator(parameterText);
+                                        if (separatorIndex > -1)
                                         {
-                                            s = p.Substring(0, x);
-                                            p = p.Remove(0, x + 1);
+                                            parameter = parameterText.Substring(0, separatorIndex);
+                                            parameterText = parameterText.Remove(0, separatorIndex + 1);
                                         }
                                         else
                                         {
-                                            s = p;
-                                            p = "";
+                                            parameter = parameterText;
+                                            parameterText = "";
                                         }
-                                        if (!m.SkipParsing)        
-                                            s = Parse(s);
-                                        if (c < m.Parameters.Length)
-                                            vars.Add(m.Parameters[c], s);
-                                        c++;
+                                        if (!macro.SkipParsing)        
+                                            parameter = Parse(parameter);
+                                        if (parameterIndex < macro.Parameters.Length)
+                                            vars.Add(macro.Parameters[parameterIndex], parameter);
+                                        parameterIndex++;
                                     }
                                     if (IdentifierFound != null)
                                         IdentifierFound(this, new LineScriptEventArgs(LineScriptIdentifierType.Macro, id, vars.ToString(";")));
-                                    builder.Append(m.Method(this, vars));
+                                    builder.Append(macro.Method(this, vars));
                                 }
                                 break;
                             default:
@@ -294,18 +294,18 @@ namespace Syvidex.Scripting
 
         private string StrPadLeft(object sender, IVariables p)
         {
-            char z = ' ';
+            char padChar = ' ';
             if (p.GetString("char").Length > 0) 
-                z = p.GetString("char")[0];
-            return p.GetString("value").PadLeft(p.GetInteger("length"), z);
+                padChar = p.GetString("char")[0];
+            return p.GetString("value").PadLeft(p.GetInteger("length"), padChar);
         }
 
         private string StrPadRight(object sender, IVariables p)
         {
-            char z = ' ';
+            char padChar = ' ';
             if (p.GetString("char").Length > 0) 
-                z = p.GetString("char")[0];
-            return p.GetString("value").PadRight(p.GetInteger("length"), z);
+                padChar = p.GetString("char")[0];
+            return p.GetString("value").PadRight(p.GetInteger("length"), padChar);
         }
 
         private string StrDate(object sender, IVariables p)
@@ -329,15 +329,15 @@ namespace Syvidex.Scripting
         {
             string s = p.GetString("value");
             int i = p.GetInteger("startpos") - 1;
-            int y = p.GetInteger("length");
-            int d = p.GetInteger("direction");
+            int length = p.GetInteger("length");
+            int direction = p.GetInteger("direction");
             try
             {
-                if (y > 0)
-                    if (y < s.Length)
-                        return d == 0 ? s.Substring(i, y) : s.Substring(s.Length - i - 1, y);
+                if (length > 0)
+                    if (length < s.Length)
+                        return direction == 0 ? s.Substring(i, length) : s.Substring(s.Length - i - 1, length);
                     else
-                        return d == 0 ? s.Substring(i) : s.Substring(s.Length - i - 1);
+                        return direction == 0 ? s.Substring(i) : s.Substring(s.Length - i - 1);
                 else
                     return s.Substring(i);
             }
@@ -388,10 +388,10 @@ namespace Syvidex.Scripting
         {
             try
             {
-                string z = p.GetDouble("value").ToString("0." + "".PadLeft(p.GetInteger("decimals"), '0'));
-                if (p.GetBoolean("hidedecimalseparator")) z = z.Replace(",", "").Replace(".", "");
-                if (p.GetInteger("padding") > 0) z = z.PadLeft(p.GetInteger("padding"), '0');
-                return z;
+                string result = p.GetDouble("value").ToString("0." + "".PadLeft(p.GetInteger("decimals"), '0'));
+                if (p.GetBoolean("hidedecimalseparator")) result = result.Replace(",", "").Replace(".", "");
+                if (p.GetInteger("padding") > 0) result = result.PadLeft(p.GetInteger("padding"), '0');
+                return result;
             }
             catch
             {
@@ -437,8 +437,7 @@ namespace Syvidex.Scripting
         {
             try
             {
-                var g = Guid.NewGuid();
-                return g.ToString(p.GetString("format").ToUpper());
+                return Guid.NewGuid().ToString(p.GetString("format").ToUpper());
             }
             catch 
             {

@@ -30,15 +30,15 @@ namespace Syvidex.Scripting
                         }
                         else
                         {
-                            var v = script.IndexOf(endtoken, i);
-                            if (v > -1)
+                            var end = script.IndexOf(endtoken, i);
+                            if (end > -1)
                             {
-                                var id = new Identifier(script.Substring(i + 1, v - (i + 1)).Trim());
-                                var c = Variables.Contains(id.Name) ? Variables[id.Name] : GetValueForUnknownIdentifier(id.Name);
-                                var z = id.ProcessValue(c);
+                                var id = new Identifier(script.Substring(i + 1, end - (i + 1)).Trim());
+                                var value = Variables.Contains(id.Name) ? Variables[id.Name] : GetValueForUnknownIdentifier(id.Name);
+                                var formatted = id.ProcessValue(value);
                                 builder.Append(script.Substring(0, i));
-                                builder.Append(z);
-                                script = script.Remove(0, v + 1);
+                                builder.Append(formatted);
+                                script = script.Remove(0, end + 1);
                             }
                             else
                             {

@@ -25,22 +25,22 @@ namespace Syvidex.Services
             public bool IsStarted { get; set; }
         }
 
-        AssemblyManager asm;
+        AssemblyManager assemblyManager;
 
         /// <summary>
         /// Creates a service hosting object.
         /// </summary>
         public ServiceHost(string assemblyName, string className, object[] args)
         {
-            asm = new AssemblyManager();
-            asm.LoadAssembly(assemblyName);
+            assemblyManager = new AssemblyManager();
+            assemblyManager.LoadAssembly(assemblyName);
 
             services = new List<ServiceItem>();
 
             // The interface is matched by its full name. An empty className takes every
             // implementation; otherwise the first whose short Name matches is taken, and the
             // search stops.
-            foreach (Type t in asm.GetClassesWithInterface("Syvidex.Services.IService"))
+            foreach (Type t in assemblyManager.GetClassesWithInterface("Syvidex.Services.IService"))
             {
                 if (string.IsNullOrEmpty(className))
                 {

@@ -24,15 +24,15 @@ namespace Syvidex.Tools
         public Crontab(string value)
         {
             // Uppercasing lets names like "jan" match. Missing trailing fields default to "*".
-            var item = value.Trim().ToUpper().Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
+            var fields = value.Trim().ToUpper().Split(new char[]{' '}, StringSplitOptions.RemoveEmptyEntries);
 
-            minutes = ParseItem(item.Length > 0 ? item[0] : "*",0,59);
-            hours = ParseItem(item.Length > 1 ? item[1] : "*",0,23);
-            days = ParseItem(item.Length > 2 ? item[2] : "*",1,31);
+            minutes = ParseItem(fields.Length > 0 ? fields[0] : "*",0,59);
+            hours = ParseItem(fields.Length > 1 ? fields[1] : "*",0,23);
+            days = ParseItem(fields.Length > 2 ? fields[2] : "*",1,31);
             // The leading "" makes each index equal its month number, so JAN is 1.
-            months = ParseItem(item.Length > 3 ? item[3] : "*",1,12,new string[]{"","JAN","FEB","MAR","APR","MAY","JUN","JUL","AUG","SEP","OCT","NOV","DEC"});
+            months = ParseItem(fields.Length > 3 ? fields[3] : "*",1,12,new string[]{"","JAN","FEB","MAR","APR","MAY","JUN","JUL","AUG","SEP","OCT","NOV","DEC"});
             // SUN is 0, matching DayOfWeek.
-            weekdays = ParseItem(item.Length > 4 ? item[4] : "*",0,6,new string[]{"SUN","MON","TUE","WED","THU","FRI","SAT"});
+            weekdays = ParseItem(fields.Length > 4 ? fields[4] : "*",0,6,new string[]{"SUN","MON","TUE","WED","THU","FRI","SAT"});
             
         }
 

@@ -57,8 +57,7 @@ namespace Syvidex.Data.Directory
                 ms.WriteByte(DDB_VERSION);
                 // The system data holds a 3-byte signature, a 1-byte version and 8 bytes of ticks:
                 // 12 bytes, padded with 988 zero bytes to 1000.
-                DateTime now = DateTime.Now;
-                byte[] ticks = BitConverter.GetBytes(now.Ticks);
+                byte[] ticks = BitConverter.GetBytes(DateTime.Now.Ticks);
                 ms.Write(ticks, 0, ticks.Length);
 
                 // Pad the system item data to the maximum item data size.
@@ -75,7 +74,7 @@ namespace Syvidex.Data.Directory
                 if (items.Length != 0)
                 {
                     MemoryStream ms = new MemoryStream(items[0].Data);
-                    byte[] buffer = new byte[3];
+                    byte[] buffer = new byte[DDB_SIGNATURE.Length];
                     ms.Read(buffer, 0, buffer.Length);
                     if (buffer[0] != DDB_SIGNATURE[0] || buffer[1] != DDB_SIGNATURE[1] || buffer[2] != DDB_SIGNATURE[2])
                     {

@@ -20,7 +20,7 @@ namespace Syvidex.Data.Directory
         public DirectoryTable(string path)
         {
             // Each item occupies one 1024-byte page. Length, Seek and New below count in pages.
-            this.pages = new PageStream(path, 1024, true, false);
+            this.pages = new PageStream(path, Item.Size, true, false);
             this.RebuildIndex();
         }
 
@@ -161,7 +161,7 @@ namespace Syvidex.Data.Directory
                 byte[] buffer = this.pages.Read();
                 // Pages whose type byte has the deleted bit are left out, so deleted items stop
                 // existing after a reopen.
-                if ((buffer[16] & 0x80) == 0)
+                if ((buffer[16] & deletedFlag) == 0)
                 {
                     this.index.Add(i, BitConverter.ToUInt64(buffer, 0), BitConverter.ToUInt64(buffer, 8));
                 }

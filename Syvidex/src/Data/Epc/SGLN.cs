@@ -124,7 +124,7 @@ namespace Syvidex.Data.Epc
 
 			// Partition 0 has no reference digits, so Substring is skipped and the reference is
 			// zero.
-			Members["LocationReference"].Value = (uint)(referenceLength > 0 ? Convert.ToUInt32(value.Substring(prefixLength, referenceLength)) : 0);
+			Members["LocationReference"].Value = referenceLength > 0 ? Convert.ToUInt32(value.Substring(prefixLength, referenceLength)) : 0;
 		}
 		// ---------------------------------------------------------------------
 		public override string ToCodeString(bool includeApplicationIdentifier)

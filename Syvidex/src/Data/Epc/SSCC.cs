@@ -99,20 +99,20 @@ namespace Syvidex.Data.Epc
         {
             // The two members start at bit 14. The serial reference follows directly after the
             // prefix, whose width depends on the partition.
-            int BitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).BitLength;
+            int companyPrefixBitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).BitLength;
             int SerialReferenceBitLength = this.Members["SerialReference"].PartitionTable.GetPartition(this.Partition).BitLength;
-            this.Members["CompanyPrefix"].Value = bits.GetUInt64(14, BitLength);
-            this.Members["SerialReference"].Value = bits.GetUInt64(14 + BitLength, SerialReferenceBitLength);
+            this.Members["CompanyPrefix"].Value = bits.GetUInt64(14, companyPrefixBitLength);
+            this.Members["SerialReference"].Value = bits.GetUInt64(14 + companyPrefixBitLength, SerialReferenceBitLength);
         }
 
         protected override void GetBits(Bits bits)
         {
             // Must use the same offsets and widths as ParseBits so that writing and reading bits
             // give the same values back.
-            int BitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).BitLength;
+            int companyPrefixBitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).BitLength;
             int SerialReferenceBitLength = this.Members["SerialReference"].PartitionTable.GetPartition(this.Partition).BitLength;
-            bits.SetValue((UInt64)this.Members["CompanyPrefix"].Value, 14, BitLength);
-            bits.SetValue((UInt64)this.Members["SerialReference"].Value, 14 + BitLength, SerialReferenceBitLength);
+            bits.SetValue((UInt64)this.Members["CompanyPrefix"].Value, 14, companyPrefixBitLength);
+            bits.SetValue((UInt64)this.Members["SerialReference"].Value, 14 + companyPrefixBitLength, SerialReferenceBitLength);
         }
 
         public override void ParseCodeString(string value)
@@ -126,22 +126,22 @@ namespace Syvidex.Data.Epc
             // The split uses the current Partition and does not work it out from the string. With
             // the default partition 5, "123456712345678901" gives prefix 1234567 and serial
             // 1234567890, and the last digit is the check digit.
-            int DigitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).DigitLength;
+            int companyPrefixDigitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).DigitLength;
             int SerialReferenceDigitLength = this.Members["SerialReference"].PartitionTable.GetPartition(this.Partition).DigitLength;
-            this.Members["CompanyPrefix"].Value = Convert.ToUInt64(value.Substring(0, DigitLength));
-            this.Members["SerialReference"].Value = Convert.ToUInt64(value.Substring(DigitLength, SerialReferenceDigitLength));            
+            this.Members["CompanyPrefix"].Value = Convert.ToUInt64(value.Substring(0, companyPrefixDigitLength));
+            this.Members["SerialReference"].Value = Convert.ToUInt64(value.Substring(companyPrefixDigitLength, SerialReferenceDigitLength));            
         }
 
         public override string ToCodeString(bool includeApplicationIdentifier)
         {
-            int DigitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).DigitLength;
+            int companyPrefixDigitLength = this.Members["CompanyPrefix"].PartitionTable.GetPartition(this.Partition).DigitLength;
             int SerialReferenceDigitLength = this.Members["SerialReference"].PartitionTable.GetPartition(this.Partition).DigitLength;
 
             StringBuilder sb = new StringBuilder();                        
             
             // Each member is padded with zeros to its digit length, so 17 digits plus the check
             // digit always make 18 characters before any "(00)" prefix.
-            sb.Append(this.Members["CompanyPrefix"].Value.ToString().Truncate(DigitLength).PadLeft(DigitLength, '0'));
+            sb.Append(this.Members["CompanyPrefix"].Value.ToString().Truncate(companyPrefixDigitLength).PadLeft(companyPrefixDigitLength, '0'));
             sb.Append(this.Members["SerialReference"].Value.ToString().Truncate(SerialReferenceDigitLength).PadLeft(SerialReferenceDigitLength, '0'));
             // The check digit is worked out over the 17 digits already in the builder, so it must
             // be added before the application identifier is inserted.

@@ -61,34 +61,34 @@ namespace Syvidex.Data.Model
         /// stored as the name. A null name throws here, unlike AddProcedure.
         /// </summary>
         public XmlTable AddTable(string name) {
-            var @value = new XmlTable();
+            var table = new XmlTable();
             if (name.Contains(".")) {
-                @value.Schema = Function.ExtractToken(ref name, ".");
+                table.Schema = Function.ExtractToken(ref name, ".");
             }
-            @value.Name = name;
-            this.Tables.Add(@value);
-            return @value;
+            table.Name = name;
+            this.Tables.Add(table);
+            return table;
         }
 
         public XmlView AddView(string name) {
-            var @value = new XmlView();
+            var view = new XmlView();
             if (name.Contains(".")) {
-                @value.Schema = Function.ExtractToken(ref name, ".");
+                view.Schema = Function.ExtractToken(ref name, ".");
             }
 
-            @value.Name = name;
-            this.Views.Add(@value);
-            return @value;
+            view.Name = name;
+            this.Views.Add(view);
+            return view;
         }
 
         public XmlProcedure AddProcedure(string name) {
-            var @value = new XmlProcedure();
+            var procedure = new XmlProcedure();
             if (name != null && name.Contains(".")) {
-                @value.Schema = Function.ExtractToken(ref name, ".");
+                procedure.Schema = Function.ExtractToken(ref name, ".");
             }
-            @value.Name = name;
-            this.Procedures.Add(@value);
-            return @value;
+            procedure.Name = name;
+            this.Procedures.Add(procedure);
+            return procedure;
         }
 
         /// <summary>

@@ -166,29 +166,29 @@ namespace Syvidex.Data.TerminalConfiguration.Parser {
                 this.m_Warnings.Add($"Unknown variable type '{typeAttrValue}'");
             }
 
-            var c = new Variable(type);
-            c.ID = id;
-            c.ParentID = parentid;
-            c.Label = node.Attribute("label").Value;
-            c.Help = node.Attribute("help")?.Value;
-            c.Default = node.Attribute("default")?.Value ?? "";
+            var variable = new Variable(type);
+            variable.ID = id;
+            variable.ParentID = parentid;
+            variable.Label = node.Attribute("label").Value;
+            variable.Help = node.Attribute("help")?.Value;
+            variable.Default = node.Attribute("default")?.Value ?? "";
             // Keyed by local name, so attributes sharing a local name in different namespaces make
             // ToDictionary throw.
-            c.Attributes = node.Attributes().ToDictionary(x => x.Name.LocalName, x => x.Value);
+            variable.Attributes = node.Attributes().ToDictionary(x => x.Name.LocalName, x => x.Value);
 
-            group.Variables.Add(c);
+            group.Variables.Add(variable);
 
 
             var childvariables = node.Elements().Where(x => x.Name.LocalName == "Variable");
             foreach (var childvariable in childvariables) {
                 // Children are added before this variable's enum values are read; each child is
                 // checked against the section for duplicates.
-                this.ReadVariable(childvariable, group, section, c.ID);
+                this.ReadVariable(childvariable, group, section, variable.ID);
             }
 
             var values = node.Elements().Where(x => x.Name.LocalName == "Value");
             foreach (var value in values) {
-                this.ReadEnumValue(value, c);
+                this.ReadEnumValue(value, variable);
             }
         }
 
