@@ -50,13 +50,13 @@ namespace Module.HotelVoucherScan
     {
         internal static void Initialize(this DataServiceClient client)
         {
-            // The as-cast yields null when the configuration is another type, and reading c.Uri
-            // then throws.
-            var c = Settings.AppConfiguration as SolviToConfiguration;
-            var url = new Uri(c.Uri);
-            var uri = $"{url.Scheme}://{url.Host}:{url.Port}/garretra/dataservice";
+            // The as-cast yields null when the configuration is another type, and reading
+            // configuration.Uri then throws.
+            var configuration = Settings.AppConfiguration as SolviToConfiguration;
+            var solviToUri = new Uri(configuration.Uri);
+            var dataServiceUri = $"{solviToUri.Scheme}://{solviToUri.Host}:{solviToUri.Port}/garretra/dataservice";
             // A missing user or terminal ID is passed as 0.
-            client.Initialize(uri, c.ClientName, c.ClientPassword, c.UserID ?? 0, c.TerminalID ?? 0);
+            client.Initialize(dataServiceUri, configuration.ClientName, configuration.ClientPassword, configuration.UserID ?? 0, configuration.TerminalID ?? 0);
         }
     }
 }

@@ -103,8 +103,7 @@ namespace Module.SylaTor
 		{
 			// The database file is named after the namespace, which gives each module its own
 			// file.
-			var d = Xamarin.Forms.DependencyService.Get<TorsaLin.DependencyServices.ISQLite>().GetConnection($"{typeof(Database).Namespace}.db");
-            return d;
+			return Xamarin.Forms.DependencyService.Get<TorsaLin.DependencyServices.ISQLite>().GetConnection($"{typeof(Database).Namespace}.db");
 		}
 	}
 }

@@ -37,7 +37,7 @@ namespace Module.DradaRex.Views
 
         public RootPage()
         {
-            this.Title = ((BaseModule)Module.Current).Title;
+            this.Title = Module.Current.Title;
 
             var content = new StackLayout();
 
@@ -280,13 +280,13 @@ namespace Module.DradaRex.Views
                 var data = barcode.BarcodeData.Trim();
 
                 // Everything after the "EBB" marker is treated as the card number.
-                var eutoEBB = data.IndexOf("EBB");
+                var ebbIndex = data.IndexOf("EBB");
 
                 // Needs EBB plus nine characters after it: with EBB at index 5, length must be at
                 // least 17 to read characters 8 to 16. A marker at index 0 is skipped.
-                if (eutoEBB > 0 && data.Length >= eutoEBB + 9 + 3)
+                if (ebbIndex > 0 && data.Length >= ebbIndex + 9 + 3)
                 {
-                    _txtCardNo.Text = data.Substring(eutoEBB + 3, 9);
+                    _txtCardNo.Text = data.Substring(ebbIndex + 3, 9);
                 }
             }
         }

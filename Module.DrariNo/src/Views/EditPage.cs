@@ -53,11 +53,11 @@ namespace Module.DrariNo.Views
 
 			Content = stackLayout;
 
-			var btnClear = new Button { Text = T("Cancel"), Command = new Command(Delete) };
-			ButtonBar.Add(btnClear, TorsaLin.ButtonColor.Color.Grey);
+			var btnCancel = new Button { Text = T("Cancel"), Command = new Command(Cancel) };
+			ButtonBar.Add(btnCancel, TorsaLin.ButtonColor.Color.Grey);
 
-			var btnDeparture = new Button { Text = T("Save"), Command = new Command(Save) };
-			ButtonBar.Add(btnDeparture);
+			var btnSave = new Button { Text = T("Save"), Command = new Command(Save) };
+			ButtonBar.Add(btnSave);
 		}
 
 		protected override void OnAppearing()
@@ -81,7 +81,7 @@ namespace Module.DrariNo.Views
 		/// <summary>
 		/// Closes the page without touching the quantity.
 		/// </summary>
-		private async void Delete(object obj)
+		private async void Cancel(object obj)
 		{
 			await Navigation.PopAsync(false);
 		}

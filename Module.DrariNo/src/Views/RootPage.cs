@@ -121,7 +121,7 @@ namespace Module.DrariNo.Views
 
 			Content = stackLayout;
 
-			if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type") == 1)
+			if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type") == (int)ScannerType.CameraScanning)
 			{
 				var btnScan = new Button { Text = "Scan", Command = new Command(async () =>
 				{

@@ -148,10 +148,10 @@ namespace Module.EvdeVio.Views
 					});
 					// A fresh counter value for each voucher. It is fetched without the cancel
 					// token, so Cancel never interrupts a counter fetch.
-					var fn = await BaseModule<Module>.Current.BusinessProvider.GetCounter("SASMV", System.Threading.CancellationToken.None);
+					var counter = await BaseModule<Module>.Current.BusinessProvider.GetCounter("SASMV", System.Threading.CancellationToken.None);
 					// The counter is zero-padded to 12 digits before the checksum, so 42 becomes
 					// "000000000042".
-					var serial = "SASMV" + Barcode.GetCheckSum(fn.ToString().PadLeft(12, '0'));
+					var serial = "SASMV" + Barcode.GetCheckSum(counter.ToString().PadLeft(12, '0'));
 					// Overwrites the previous copy's serial, because the same parameter set is
 					// reused for every voucher.
 					label.CustomParameters["SASMV"] = serial;

@@ -435,7 +435,7 @@ namespace Module.EvdeVio.Views
     /// Any change of product clears the price and the extra text. This includes resets caused by
     /// the pickers above it in the cascade.
     /// </summary>
-    private void _cmbProducts_SelectedIndexChanged(object sende, EventArgs e)
+    private void _cmbProducts_SelectedIndexChanged(object sender, EventArgs e)
     {
       _txtPrice.Text = string.Empty;
       _extraText = string.Empty;

@@ -386,13 +386,11 @@ namespace Module.GarraVia.Views
 							TaskCompletionSource<bool> tcs = new TaskCompletionSource<bool>();
 							Device.BeginInvokeOnMainThread(async () =>
 							{
-								bool abort = await DisplayAlert("Error", String.Join(", ", errors), "Retry", "Abort");
-								tcs.SetResult(abort);
+								bool retry = await DisplayAlert("Error", String.Join(", ", errors), "Retry", "Abort");
+								tcs.SetResult(retry);
 							});
 
-							// DisplayAlert returns true for the accept button, which here is
-							// "Retry", so the value stored as "abort" means retry; false throws
-							// and stops all remaining copies.
+							// true means Retry; false throws and stops all remaining copies.
 							if (!await tcs.Task) throw new TaskCanceledException();
 						}
 					}
@@ -400,9 +398,7 @@ namespace Module.GarraVia.Views
 
 					// The transaction is queued only after the print succeeded, so aborted copies
 					// are never recorded as sales.
-					var transactionManager = TorsaLin.BaseModule<Module>.Current.TransactionManager;
-
-					transactionManager.Queue(new SolviTo.Business.Models.Transaction
+					TorsaLin.BaseModule<Module>.Current.TransactionManager.Queue(new SolviTo.Business.Models.Transaction
 					{
 						Type = SolviTo.Business.TransactionType.AIRPORT_EXPRESS_TICKET_PRINT,
 						Time = date,
@@ -428,9 +424,9 @@ namespace Module.GarraVia.Views
 				Device.BeginInvokeOnMainThread(() => { Model.Status = "Cancelled"; });
 				await Task.Delay(1250);
 			}
-			catch (Exception x)
+			catch (Exception ex)
 			{
-				Device.BeginInvokeOnMainThread(async () => await DisplayAlert(T("Title.Error message"), x.Message, T("Button.Ok")));
+				Device.BeginInvokeOnMainThread(async () => await DisplayAlert(T("Title.Error message"), ex.Message, T("Button.Ok")));
 			}
 		}
 		#endregion

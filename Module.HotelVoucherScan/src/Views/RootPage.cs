@@ -144,7 +144,7 @@ namespace Module.HotelVoucherScan.Views
 
 			Content = grid;
 
-			if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type") == 1)
+			if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type") == (int)ScannerType.CameraScanning)
 			{
 				var scanButton = new Button
 				{

@@ -57,7 +57,7 @@ namespace Module.LanvoRio.Views
             };
             BindingContext = _model;
 
-            MessagingCenter.Subscribe<TorsaLin.SyncMessage>(this, "AppSleep", AppSleep);
+            MessagingCenter.Subscribe<TorsaLin.SyncMessage>(this, TorsaLin.SyncMessage.AppSleep, AppSleep);
             // Idle timeout in minutes from configuration, default 1. When it fires the printer
             // connection is closed and the label loses its green colour.
             _delayedExecution = new DelayedExecution(this, TimeSpan.FromMinutes(Module.Current.Configuration.GetInteger("Printer.Timeout", 1)));
@@ -113,7 +113,7 @@ namespace Module.LanvoRio.Views
             _listView.ItemTemplate.SetBinding(LegCell.FoundFromProperty, "FoundFrom");
             content.Children.Add(_listView);
             Content = content;
-            if (Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == 1)
+            if (Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == (int)ScannerType.CameraScanning)
             {
                 var button = new Button
                 {
@@ -199,9 +199,8 @@ namespace Module.LanvoRio.Views
             {
                 var legTcs = new TaskCompletionSource<BoardingPass.Leg>();
                 var fromAirport = _model.Flights.Last().Leg.ToAirport;
-                var targetAirportID = toAirport.ID;
 
-                await Navigation.PushAsync(new AddFlightPage(legTcs, fromAirport, targetAirportID), false);
+                await Navigation.PushAsync(new AddFlightPage(legTcs, fromAirport, toAirport.ID), false);
 
                 // Only a non-null leg is added; a cancelled page adds nothing.
                 if (await legTcs.Task is BoardingPass.Leg leg)
@@ -253,11 +252,11 @@ namespace Module.LanvoRio.Views
                     // added comes first. The template has four leg slots; legs beyond the fourth
                     // are not printed, which is why adding flights stops at four.
                     var legs = _model.Flights.Where(x => x.FoundFrom).Select(x => x.Leg).Reverse().ToList();
-                    var checkinSequence = await Module.Current.BusinessProvider.GetCounter("SASBT");
+                    var counter = await Module.Current.BusinessProvider.GetCounter("SASBT");
 
                     // Only the low six digits of the counter are printed, zero-padded, so 1234567
                     // prints as "234567" and 42 as "000042".
-                    zpl = zpl.Replace("000000", (checkinSequence % 1000000).ToString("D6"));
+                    zpl = zpl.Replace("000000", (counter % 1000000).ToString("D6"));
                     // The terminal ID is left-padded to six digits, so terminal 37 at an airport
                     // with Info1 "OSL" gives "OSL/000037".
                     zpl = zpl.Replace("XXX/XXXXXX", $"{_department?.Info1}/{(Settings.AppConfiguration as TorsaLin.SolviToConfiguration).TerminalID.ToString().PadLeft(6, '0')}");

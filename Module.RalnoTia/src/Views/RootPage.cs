@@ -86,14 +86,14 @@ namespace Module.RalnoTia.Views
             }
             else
             {
-                string s = null;
+                string message = null;
                 if (configuration.UserMode == UserMode.Credentials)
                 {
-                    s = string.Format("Customer information is missing for the current user {0}", configuration.UserName);
+                    message = string.Format("Customer information is missing for the current user {0}", configuration.UserName);
                 }
                 else
                 {
-                    s = string.Format("Data is missing for customer #{0}", Module.Current.Configuration.GetString("CustomerID", ""));
+                    message = string.Format("Data is missing for customer #{0}", Module.Current.Configuration.GetString("CustomerID", ""));
                 }
 
                 Content = new StackLayout
@@ -101,7 +101,7 @@ namespace Module.RalnoTia.Views
                     Padding = 10,
                     Margin = 0,
                     Children = {
-                        new Label { FontSize = FontSize.Large, FontAttributes = FontAttributes.Bold, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Start, TextColor = Color.Red, Text = s }
+                        new Label { FontSize = FontSize.Large, FontAttributes = FontAttributes.Bold, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Start, TextColor = Color.Red, Text = message }
                     }
                 };
             }

@@ -94,9 +94,9 @@ namespace Module.SylaTor.Views
 				Text = "Departure",
 				Command = new Command(async () =>
 				{
-					var q = "Do you want to register departure for this bus?";
+					var question = "Do you want to register departure for this bus?";
 					// Nothing is sent unless the user confirms.
-					if (!await DisplayAlert(Module.Current.Title, q, T("Button.Yes"), T("Button.No")))
+					if (!await DisplayAlert(Module.Current.Title, question, T("Button.Yes"), T("Button.No")))
 						return;
 
 					model.IsBusy = true;
@@ -108,7 +108,7 @@ namespace Module.SylaTor.Views
 						var departure = _departureDate.Date + _departureTime.Time;
 						var arrival = _arrivalDate.Date + _arrivalTime.Time;
 
-						var t = new SolviTo.Business.Models.Transaction
+						var transaction = new SolviTo.Business.Models.Transaction
 						{
 							Type = SolviTo.Business.TransactionType.Event,
 							Operation = new SolviTo.Business.Models.Operation()
@@ -135,7 +135,7 @@ namespace Module.SylaTor.Views
 
 						// The local bus is updated only after the server accepts the transaction,
 						// so a failed send leaves it unregistered.
-						await Module.Current.BusinessProvider.CreateTransaction(t);
+						await Module.Current.BusinessProvider.CreateTransaction(transaction);
 
 						buss.Departure = departure;
 						buss.Arrival = arrival;

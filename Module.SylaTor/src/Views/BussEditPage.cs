@@ -334,14 +334,13 @@ namespace Module.SylaTor.Views
                 // local database and do not create a second transaction.
                 if (_buss.ID == 0) // if _buss not uploated to db
                 {
-                    var buss = _buss;
-                    // The returned ID is written into the same object (buss and _buss are one
-                    // instance), so it is stored by the Insert or Update below. If this call
-                    // throws, nothing is saved locally and the error message is shown to the user.
-                    buss.ID = await ((SolviTo.DataService.BusinessClient)Module.Current.BusinessProvider).CreateTransaction(new SolviTo.Business.Models.Transaction
+                    // The returned ID is written into _buss, so it is stored by the Insert or
+                    // Update below. If this call throws, nothing is saved locally and the error
+                    // message is shown to the user.
+                    _buss.ID = await Module.Current.BusinessProvider.CreateTransaction(new SolviTo.Business.Models.Transaction
                     {
                         Type = SolviTo.Business.TransactionType.CountBus,
-                        Operation = new SolviTo.Business.Models.Operation { ID = "Ground Transport" },
+                        Operation = new SolviTo.Business.Models.Operation { ID = Module.OPERATION_ID_GROUND_TRANSPORT },
                         Option = new SolviTo.Business.Models.TransactionOption { ID = Convert.ToInt32(_buss.DelayReasonID) },
                         Department = new SolviTo.Business.Models.Department { ID = int.Parse(Module.Current.Configuration.GetString("DepartmentID", "")) },
                         TrackingNumber1 = _buss.BussNr,

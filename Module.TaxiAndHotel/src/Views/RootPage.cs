@@ -52,9 +52,9 @@ namespace Module.TaxiAndHotel.Views
 
             Content = BuildGui();
             ToolbarItems.Add(new ToolbarItem(T("Menu"), Icons.Toolbar.MoreVertical, Menu));
-            // Scanner type 1 gets an on-screen scan button that feeds the camera result into the
+            // Camera scanning gets an on-screen scan button that feeds the camera result into the
             // same handler as hardware scans.
-            if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == 1)
+            if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == (int)ScannerType.CameraScanning)
             {
                 var button = new Button() { Text = "Scan", Command = new Xamarin.Forms.Command(async () =>
                 {
@@ -181,11 +181,11 @@ namespace Module.TaxiAndHotel.Views
                     await DisplayAlert(T("Title.Error message"), "No printer selected", T("Button.Ok"));
                     return;
                 }
-                BoardingPass bp;
+                BoardingPass boardingPass;
                 try
                 {
                     // An unparseable barcode is ignored silently, with no message shown.
-                    bp = BoardingPass.Parse(barcode.BarcodeData);
+                    boardingPass = BoardingPass.Parse(barcode.BarcodeData);
                 }
                 catch
                 {
@@ -193,28 +193,27 @@ namespace Module.TaxiAndHotel.Views
                 }
                 // Defaults to the first leg; this covers a single-leg pass when no full flight is
                 // set.
-                Leg leg = bp.Legs.First();
+                Leg leg = boardingPass.Legs.First();
                 if (_flight != null)
                 {
                     // In full-flight mode only the leg matching the chosen flight is accepted;
                     // with no match, leg is null and nothing more happens.
-                    leg = bp.Legs.FirstOrDefault(x => x.FlightCodeWithSpace == _flight.Flight);
+                    leg = boardingPass.Legs.FirstOrDefault(x => x.FlightCodeWithSpace == _flight.Flight);
                     if (leg == null)
                         await DisplayAlert(T("Title.Error message"), $"Boarding pass did not contain {_flight.Flight}", T("Button.Ok"));
                 }
                 else
                 {
-                    if(bp.Legs.Count() > 1)
+                    if(boardingPass.Legs.Count() > 1)
                     {
                         // With several legs, staff must pick one; Cancel leaves leg null and ends
                         // processing.
                         leg = null;
-                        var action = await DisplayActionSheet(T("Select flight"), T("Cancel"), null, bp.Legs.Select(x => x.FlightCodeWithSpace).ToArray());
-                        var selectedFlightCode = action;
+                        var selectedFlightCode = await DisplayActionSheet(T("Select flight"), T("Cancel"), null, boardingPass.Legs.Select(x => x.FlightCodeWithSpace).ToArray());
                         if (selectedFlightCode == T("Cancel"))
                             selectedFlightCode = null;
                         if (selectedFlightCode != null)
-                            leg = bp.Legs.First(x => x.FlightCodeWithSpace == selectedFlightCode);
+                            leg = boardingPass.Legs.First(x => x.FlightCodeWithSpace == selectedFlightCode);
                     }
                 }
 

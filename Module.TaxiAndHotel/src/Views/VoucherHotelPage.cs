@@ -57,7 +57,7 @@ namespace Module.TaxiAndHotel.Views
             _lvRooms.ItemTemplate.SetBinding(HotelRoomCell.RoomTypeCategoryProperty, nameof(AvailableRoom.RoomTypeCategory));
             _lvRooms.ItemTemplate.SetBinding(HotelRoomCell.AvailableProperty, nameof(AvailableRoom.Available));
             _lvRooms.IsPullToRefreshEnabled = true;
-            _lvRooms.Refreshing += async (e, s) =>
+            _lvRooms.Refreshing += async (s, e) =>
             {
                 Model.IsBusy = true;
                 _lvRooms.IsRefreshing = true;

@@ -75,9 +75,9 @@ namespace Module.TaxiAndHotel.Views
 
             ButtonBar.Add(btn, ButtonColor.Color.Grey);
 
-            // The scan button exists only for scanner type 1, so _btnScan stays null otherwise and
+            // The scan button exists only for camera scanning, so _btnScan stays null otherwise and
             // must be checked before use.
-            if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type") == 1)
+            if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type") == (int)ScannerType.CameraScanning)
             {
                 _btnScan = new ImageButton
                 {
@@ -173,7 +173,7 @@ namespace Module.TaxiAndHotel.Views
                 // without a network round trip.
                 if (await CheckForExistingVoucherForLeg(leg))
                 {
-                    await DisplayAlert(((BaseModule)BaseModule<Module>.Current).Title, "This boarding pass/flight is alredy registered on a voucher", T("Button.Ok"));
+                    await DisplayAlert(Module.Current.Title, "This boarding pass/flight is alredy registered on a voucher", T("Button.Ok"));
                     return;
                 }
 

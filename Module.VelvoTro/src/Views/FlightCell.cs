@@ -6,7 +6,7 @@ namespace Module.VelvoTro.Views
 {
     class FlightCell : ViewCell
     {
-        private readonly Label _lbl3;
+        private readonly Label _lblReportName;
 
         public FlightCell()
         {
@@ -29,9 +29,9 @@ namespace Module.VelvoTro.Views
             lblDetails.SetBinding(Label.TextProperty, nameof(Flight.Details));
             stack.Children.Add(lblDetails);
 
-            _lbl3 = new Label() { FontSize = FontSize.Medium };
-            _lbl3.SetBinding(Label.TextProperty, nameof(Flight.ReportName));
-            stack.Children.Add(_lbl3);
+            _lblReportName = new Label() { FontSize = FontSize.Medium };
+            _lblReportName.SetBinding(Label.TextProperty, nameof(Flight.ReportName));
+            stack.Children.Add(_lblReportName);
 
             this.View = stack;
         }
@@ -47,7 +47,7 @@ namespace Module.VelvoTro.Views
             var flight = this.BindingContext as Flight;
             // The report line is hidden when there is no flight or no report name, so it leaves no
             // blank row.
-            _lbl3.IsVisible = flight != null && !string.IsNullOrEmpty(flight.ReportName);
+            _lblReportName.IsVisible = flight != null && !string.IsNullOrEmpty(flight.ReportName);
         }
     }
 }

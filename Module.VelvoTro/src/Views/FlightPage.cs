@@ -173,7 +173,7 @@ namespace Module.VelvoTro.Views
             }
             Content = new ScrollView {Content = vertical};
 
-            if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == 1)
+            if (TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == (int)ScannerType.CameraScanning)
             {
                 var scanButton = new Button
                 {
@@ -420,7 +420,7 @@ namespace Module.VelvoTro.Views
             barcode.BarcodeData.Trim();
             try
             {
-                var bp = BoardingPass.Parse(barcode.BarcodeData);
+                var boardingPass = BoardingPass.Parse(barcode.BarcodeData);
                 // _cmbAirline is null when no products were found. In that case a scan does
                 // nothing.
                 if (_cmbAirline != null)
@@ -428,7 +428,7 @@ namespace Module.VelvoTro.Views
                     // Each leg of the boarding pass becomes "CARRIER-NNNN", padded the same way
                     // Save pads the number. This lets the ID be matched against the airline picker
                     // and the stored IDs.
-                    var flights = bp.Legs.Select(x => x.Carrier + "-" + x.FlightNumber.PadLeft(4, '0')).ToArray();
+                    var flights = boardingPass.Legs.Select(x => x.Carrier + "-" + x.FlightNumber.PadLeft(4, '0')).ToArray();
                     var flight = flights.First();
                     if (flights.Length > 1)
                     {

@@ -87,7 +87,7 @@ namespace Module.VelvoTro.Views
             ///////////////////////////////////////////////////////////
             // Info
 
-            var stackLayout = new Grid
+            var infoGrid = new Grid
             {
                 HorizontalOptions = LayoutOptions.Fill,
                 ColumnSpacing = 10,
@@ -106,23 +106,23 @@ namespace Module.VelvoTro.Views
                 }
             };
 
-            mainStackLayout.Children.Add(stackLayout);
+            mainStackLayout.Children.Add(infoGrid);
 
             // DepartmentID is read here as a string, and as an integer for the print service.
             _department = BusinessLayer.GetDepartmentByID(Module.Current.Configuration.GetString("DepartmentID", ""));
             _currency = _department?.Country?.Currency;
 
-            stackLayout.AddInfo("Airport", _department?.Name);
-            stackLayout.AddInfo("Country", _department?.Country?.Name);
-            stackLayout.AddInfo("Currency", _currency);
+            infoGrid.AddInfo("Airport", _department?.Name);
+            infoGrid.AddInfo("Country", _department?.Country?.Name);
+            infoGrid.AddInfo("Currency", _currency);
 
-            stackLayout.AddSpacer(1, Xamarin.Forms.Color.FromHex("CCCCCC"));
+            infoGrid.AddSpacer(1, Xamarin.Forms.Color.FromHex("CCCCCC"));
 
             _printService = new PrintService<Module>(this, Module.Current.BusinessProvider)
             {
                 DepartmentID = Module.Current.Configuration.GetInteger("DepartmentID", 0)
             };
-            stackLayout.AddView(new PrintServiceInfo(_printService));
+            infoGrid.AddView(new PrintServiceInfo(_printService));
 
             ///////////////////////////////////////////////////////////
 
@@ -153,8 +153,8 @@ namespace Module.VelvoTro.Views
 
         async void Menu()
         {
-            var ok = await DisplayActionSheet(T("Menu"), T("Cancel"), null, T("Select printer"));
-            if (ok == T("Select printer"))
+            var action = await DisplayActionSheet(T("Menu"), T("Cancel"), null, T("Select printer"));
+            if (action == T("Select printer"))
             {
                 await _printService.SelectPrinter();
                 return;
@@ -174,8 +174,8 @@ namespace Module.VelvoTro.Views
         {
             Model.IsBusy = true;
             // Manual print has no flight, so Print falls back to the configured report IDs.
-            var flightPage = await Task.Run(() => new GeneralCompensationPrintPage(info => Print(info, null)));
-            await Navigation.PushAsync(flightPage, false);
+            var printPage = await Task.Run(() => new GeneralCompensationPrintPage(info => Print(info, null)));
+            await Navigation.PushAsync(printPage, false);
             Model.IsBusy = false;
             return;
         }
@@ -218,7 +218,7 @@ namespace Module.VelvoTro.Views
                 });
 
                 // Flights with no product matching their airline, currency and delays are flagged,
-                // which presumably marks them in the list.
+                // which shows them with a red background in the list.
                 flight.Error = products.Count == 0;
             }
 
@@ -260,10 +260,9 @@ namespace Module.VelvoTro.Views
             {
                 Model.IsBusy = true;
 
-                var boardingPass = new BoardingPass();
                 // Scans that fail to parse as a boarding pass are ignored silently, without an
                 // alert.
-                if (BoardingPass.TryParse(barcode.BarcodeData.Trim(), out boardingPass))
+                if (BoardingPass.TryParse(barcode.BarcodeData.Trim(), out var boardingPass))
                 {
                     var activeFlightCodes = Database.GetFlights().Select(x => x.ID).ToList();
                     // A leg counts only if its hyphenated flight code matches the ID of an active
@@ -308,17 +307,17 @@ namespace Module.VelvoTro.Views
             }
         }
 
-        async Task Print(BoardingPass bp, BoardingPass.Leg leg)
+        async Task Print(BoardingPass boardingPass, BoardingPass.Leg leg)
         {
             // Reprints are detected by matching the PNR, flight code and an MD5 hash of the
             // passenger name against earlier voucher transactions. The same values are stored in
             // the queued transaction below, so both places must hash the name the same way.
-            var transactions = await ((BusinessClient)Module.Current.BusinessProvider).GetTransactionList(new TransactionListFilter
+            var transactions = await Module.Current.BusinessProvider.GetTransactionList(new TransactionListFilter
             {
                 Type = TransactionType.Discount,
                 OperationID = OPERATION_ID_MEAL_VOUCHER_PRINT,
                 Batch = leg.PNR,
-                Info1 = new Cryptography().ComputeHashMD5(Encoding.UTF8.GetBytes(bp.PassengerName)),
+                Info1 = new Cryptography().ComputeHashMD5(Encoding.UTF8.GetBytes(boardingPass.PassengerName)),
                 Info3 = leg.FlightCode
             });
 
@@ -350,7 +349,7 @@ namespace Module.VelvoTro.Views
             }
             else
             {
-                var counter = await ((BusinessClient)Module.Current.BusinessProvider).GetCounter("SASMV");
+                var counter = await Module.Current.BusinessProvider.GetCounter("SASMV");
                 // The serial is the "SASMV" prefix plus the counter padded to 12 digits, passed
                 // through GetCheckSum. For example, counter 42 is passed in as "000000000042".
                 serial = "SASMV" + Syvidex.Barcodes.Barcode.GetCheckSum(counter.ToString().PadLeft(12, '0'));
@@ -416,9 +415,9 @@ namespace Module.VelvoTro.Views
                         Time = now,
                         DurabilityDate = valid,
                         Batch = leg.PNR,
-                        TrackingText1 = bp.TicketNumber,
+                        TrackingText1 = boardingPass.TicketNumber,
                         TrackingNumber1 = leg.DateOfFlight.ToInt32(),
-                        Info1 = new Cryptography().ComputeHashMD5(Encoding.UTF8.GetBytes(bp.PassengerName)),
+                        Info1 = new Cryptography().ComputeHashMD5(Encoding.UTF8.GetBytes(boardingPass.PassengerName)),
                         Info2 = leg.FlightCodeWithHyphen,
                         Info3 = leg.FlightCode,
                         Product = new SolviTo.Business.Models.Product { ID = activeProduct.ID, Name = activeProduct.Name },

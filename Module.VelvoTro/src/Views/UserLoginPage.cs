@@ -11,7 +11,7 @@ namespace Module.VelvoTro.Views
 {
     /// <summary>
     /// Login page that stores the entered ID as the module user ID and then replaces itself with
-    /// the root page on the navigation stack. 025 EvdeVio shows it too, with its own settings and
+    /// the root page on the navigation stack. Module.EvdeVio shows it too, with its own settings and
     /// user ID.
     /// </summary>
     internal class UserLoginPage : BaseView<UserLoginViewModel>

@@ -38,7 +38,7 @@ namespace Module.SylaTor.Views
 			this.BindingContext = this._model;
 
 			var view = new StackLayout();
-			var g = new Grid
+			var grid = new Grid
 			{
 				HorizontalOptions = LayoutOptions.Fill,
 				VerticalOptions = LayoutOptions.Fill,
@@ -51,23 +51,23 @@ namespace Module.SylaTor.Views
 					new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) }
 				}
 			};
-			view.Children.Add(g);
+			view.Children.Add(grid);
 
-			this._lblBussNr = g.AddInfo("Buss number", string.Empty);
-			this._lblRegNr = g.AddInfo("RegNr", string.Empty);
-			this._lblSeats = g.AddInfo("Seats", string.Empty);
-			this._lblChildSeats = g.AddInfo("Child seats", string.Empty);
-			this._lblPhone = g.AddInfo("Phone", string.Empty);
-			this._lblSource = g.AddInfo("Departure", string.Empty);
-			this._lblDelayReason = g.AddInfo("Delay reason", string.Empty);
+			this._lblBussNr = grid.AddInfo("Buss number", string.Empty);
+			this._lblRegNr = grid.AddInfo("RegNr", string.Empty);
+			this._lblSeats = grid.AddInfo("Seats", string.Empty);
+			this._lblChildSeats = grid.AddInfo("Child seats", string.Empty);
+			this._lblPhone = grid.AddInfo("Phone", string.Empty);
+			this._lblSource = grid.AddInfo("Departure", string.Empty);
+			this._lblDelayReason = grid.AddInfo("Delay reason", string.Empty);
 
 			// The departure and arrival rows are built once here, so they reflect the bus as
 			// loaded when the page opened; Arrival is read with .Value and must be set whenever
 			// Departure is.
 			if (this._buss.Departure != null)
 			{
-				g.AddInfo("Departed at", this._buss.Departure.Value.ToString("dd'.'MM'.'yyyy HH'.'mm"));
-				g.AddInfo("Arrival at", this._buss.Arrival.Value.ToString("dd'.'MM'.'yyyy HH'.'mm"));
+				grid.AddInfo("Departed at", this._buss.Departure.Value.ToString("dd'.'MM'.'yyyy HH'.'mm"));
+				grid.AddInfo("Arrival at", this._buss.Arrival.Value.ToString("dd'.'MM'.'yyyy HH'.'mm"));
 			}
 
 			this._listView = new ListView
@@ -88,17 +88,17 @@ namespace Module.SylaTor.Views
 
 			this.Content = view;
 
-			// The camera scan button appears only for scanner type 1 and before departure; other
+			// The camera scan button appears only for camera scanning and before departure; other
 			// scanner types deliver codes through OnBarcodeEvent.
-			if (this._buss.Departure == null && TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == 1)
+			if (this._buss.Departure == null && TorsaLin.Application.Instance.Configuration.GetInteger("Scanner.Type", 0) == (int)ScannerType.CameraScanning)
 			{
 				var btnScan = new Button
 				{
 					Text = "Scan",
 					Command = new Command(async () =>
 					{
-						var r = await BarcodeScanner.Scan(this.Navigation);
-						if (r != null) await this.OnBarcodeEvent(new Barcode { BarcodeData = r });
+						var code = await BarcodeScanner.Scan(this.Navigation);
+						if (code != null) await this.OnBarcodeEvent(new Barcode { BarcodeData = code });
 					})
 				};
 				this.ButtonBar.Add(btnScan);
@@ -114,8 +114,8 @@ namespace Module.SylaTor.Views
 					{
 						var page = new ManualPage();
 						await this.Navigation.PushAsync(page, false);
-						var r = await page.Result;
-						if (r != null && this._buss.Departure == null)
+						var entry = await page.Result;
+						if (entry != null && this._buss.Departure == null)
 						{
 							try
 							{
@@ -132,7 +132,7 @@ namespace Module.SylaTor.Views
 								Transaction transaction = new Transaction
 								{
 									Type = TransactionType.Default,
-									Operation = new Operation { ID = "Ground Transport Scan" },
+									Operation = new Operation { ID = Module.OPERATION_ID_GROUND_TRANSPORT_SCAN },
 									ParentID = this._buss.ID,
 									Serial = serial,
 									Batch = null,
@@ -141,8 +141,8 @@ namespace Module.SylaTor.Views
 									TrackingText2 = null,
 									TrackingText3 = null,
 									TrackingText4 = null,
-									TrackingText5 = r.Item1,
-									Info1 = r.Item2,
+									TrackingText5 = entry.Item1,
+									Info1 = entry.Item2,
 									Info2 = null,
 									Info3 = null,
 									Quantity = 1.0
@@ -227,21 +227,21 @@ namespace Module.SylaTor.Views
 					// so IsBusy is still reset by finally.
 					if (this._buss.Departure != null) return;
 
-					BoardingPass bp;
+					BoardingPass boardingPass;
 					try
 					{
-						bp = BoardingPass.Parse(barcode.BarcodeData);
+						boardingPass = BoardingPass.Parse(barcode.BarcodeData);
 					}
 					catch { return; } // Not a boarding pass, do nothing
 
 					// Only legs leaving this bus's source airport qualify, compared
 					// case-insensitively; the ID pads the flight number to four digits, so carrier
 					// "SK" with flight "12" shows as "SK-0012".
-					var legs = bp.Legs.Where(x => x.FromAirport.ToUpper() == this._buss.Source.ToUpper()).Select(x => new { ID = x.Carrier + "-" + x.FlightNumber.PadLeft(4, '0'), Leg = x }).ToArray();
+					var legs = boardingPass.Legs.Where(x => x.FromAirport.ToUpper() == this._buss.Source.ToUpper()).Select(x => new { ID = x.Carrier + "-" + x.FlightNumber.PadLeft(4, '0'), Leg = x }).ToArray();
 					if (legs.Length == 0)
 					{
 						Sound.Error();
-						string message = $"None of the flights ({string.Join(",", bp.Legs.Select(x => x.FlightCode))}) in the boarding pass is departing from {this._buss.Source}";
+						string message = $"None of the flights ({string.Join(",", boardingPass.Legs.Select(x => x.FlightCode))}) in the boarding pass is departing from {this._buss.Source}";
 						await this.DisplayAlert(this.T("Title.Error message"), message, this.T("Button.Ok"));
 						return;
 					}
@@ -277,8 +277,8 @@ namespace Module.SylaTor.Views
 					// batch points at it through ParentID; only the first live scan decides the
 					// outcome below.
 					var existingList = transactions
-						.Where(x => x.Operation?.ID == "Ground Transport Scan")
-						.Where(x => transactions.Where(p => p.ParentID == x.ID && p.Operation?.ID == "Ground Transport Scan Cancel").Count() == 0)
+						.Where(x => x.Operation?.ID == Module.OPERATION_ID_GROUND_TRANSPORT_SCAN)
+						.Where(x => transactions.Where(p => p.ParentID == x.ID && p.Operation?.ID == Module.OPERATION_ID_GROUND_TRANSPORT_SCAN_CANCEL).Count() == 0)
 						.ToList();
 					var scanTransaction = existingList.FirstOrDefault();
 					if (scanTransaction != null)
@@ -294,7 +294,7 @@ namespace Module.SylaTor.Views
 									await Module.Current.BusinessProvider.CreateTransaction(new Transaction
 									{
 										Type = TransactionType.Default,
-										Operation = new Operation { ID = "Ground Transport Scan Cancel" },
+										Operation = new Operation { ID = Module.OPERATION_ID_GROUND_TRANSPORT_SCAN_CANCEL },
 										ParentID = x.ID,
 										Batch = x.Batch,
 										TrackingNumber1 = x.ParentID
@@ -320,7 +320,7 @@ namespace Module.SylaTor.Views
 						scanTransaction = new Transaction
 						{
 							Type = TransactionType.Default,
-							Operation = new Operation { ID = "Ground Transport Scan" },
+							Operation = new Operation { ID = Module.OPERATION_ID_GROUND_TRANSPORT_SCAN },
 							ParentID = this._buss.ID,
 							Serial = serial,
 							Batch = $"{leg.PNR}-{leg.DateOfFlight}-{leg.Carrier}-{leg.FlightNumber}-{leg.CheckinSequenceNumber}-{leg.FromAirport}",
@@ -330,7 +330,7 @@ namespace Module.SylaTor.Views
 							TrackingText3 = leg.FromAirport,
 							TrackingText4 = leg.ToAirport,
 							TrackingText5 = leg.PNR,
-							Info1 = bp.PassengerName,
+							Info1 = boardingPass.PassengerName,
 							Info2 = leg.CheckinSequenceNumber,
 							Info3 = leg.CompartmentCode,
 							Quantity = 1.0
@@ -364,8 +364,8 @@ namespace Module.SylaTor.Views
 			{
 				try
 				{
-					var scanTransactions = await Module.Current.BusinessProvider.GetTransactionList(new TransactionListFilter { Type = TransactionType.Default, OperationID = "Ground Transport Scan", ParentID = this._id });
-					var canceledTransactions = await Module.Current.BusinessProvider.GetTransactionList(new TransactionListFilter { Type = TransactionType.Default, OperationID = "Ground Transport Scan Cancel", TrackingNumber1 = this._id });
+					var scanTransactions = await Module.Current.BusinessProvider.GetTransactionList(new TransactionListFilter { Type = TransactionType.Default, OperationID = Module.OPERATION_ID_GROUND_TRANSPORT_SCAN, ParentID = this._id });
+					var canceledTransactions = await Module.Current.BusinessProvider.GetTransactionList(new TransactionListFilter { Type = TransactionType.Default, OperationID = Module.OPERATION_ID_GROUND_TRANSPORT_SCAN_CANCEL, TrackingNumber1 = this._id });
 					// A cancel without ParentID maps to 0, which is assumed not to match any scan
 					// ID.
 					var cancelList = new HashSet<int>(canceledTransactions.Select(cancel => cancel.ParentID ?? 0).Distinct());
@@ -402,15 +402,15 @@ namespace Module.SylaTor.Views
 
 	class TransactionWrapper
 	{
-		private readonly Transaction x;
+		private readonly Transaction _transaction;
 
-		public TransactionWrapper(Transaction x)
+		public TransactionWrapper(Transaction transaction)
 		{
-			this.x = x;
+			this._transaction = transaction;
 		}
 
-		public string Header => $"{this.x.Info1}";
-		public string Details => $"{this.x.TrackingText1}{this.x.TrackingText2} {this.x.TrackingText5}";
+		public string Header => $"{this._transaction.Info1}";
+		public string Details => $"{this._transaction.TrackingText1}{this._transaction.TrackingText2} {this._transaction.TrackingText5}";
 	}
 
 	class FlightCell : ViewCell
@@ -452,15 +452,15 @@ namespace Module.SylaTor.Views
 		{
 			this.Model.Title = "Manual add";
 
-			var g = GridExtensions.CreateGrid();
+			var grid = GridExtensions.CreateGrid();
 
 			this._txtPnr = new Entry();
-			g.AddView("PNR", this._txtPnr);
+			grid.AddView("PNR", this._txtPnr);
 
 			this._txtName = new Entry();
-			g.AddView("Name", this._txtName);
+			grid.AddView("Name", this._txtName);
 
-			this.Content = g;
+			this.Content = grid;
 
 			var btnSave = new Button { Text = this.T("Save"), Command = new Command(this.Save) };
 			this.ButtonBar.Add(btnSave, TorsaLin.ButtonColor.Color.MainTheme);

@@ -143,7 +143,8 @@ namespace Module.TaxiAndHotel.Views
 				using (var dlg = UserDialogs.Instance.Loading(String.Empty, null, null, true))
 				{
 					dlg.Show();
-					var item = await Module.Current.DataServiceClient.CreateTaxiAndHotelVoucherFlight(new TaxiAndHotelVoucherFlightForm
+					// Stored before popping so OnPopped can hand the created flight to the caller.
+					_flight = await Module.Current.DataServiceClient.CreateTaxiAndHotelVoucherFlight(new TaxiAndHotelVoucherFlightForm
 					{
 						BaggageCarousel = _txtBaggageCarousel.Text,
 						DelayReasonId = _delayReasons[_cmbDelayReason.SelectedIndex].ID.ToInt32(),
@@ -152,8 +153,6 @@ namespace Module.TaxiAndHotel.Views
 						Food = _cmbFood.SelectedIndex > 0 ? _cmbFood.SelectedItem.ToString() : String.Empty,
 						PayingFlight = _txtPayingFlight.Text,
 					});
-					// Stored before popping so OnPopped can hand the created flight to the caller.
-					_flight = item;
 					await DisplayAlert(Model.Title, "Flight added", T("Button.Ok"));
 					await Navigation.PopAsync(false);
 				}
