@@ -231,16 +231,16 @@ namespace TorsaLin.Sync
                 IEnumerable<Product> products = GetProductsFromStream(s);
                 // Collects every repeated ID before failing, so one error message lists all the
                 // offending IDs, and a repeated ID appears once for each extra occurrence.
-                HashSet<string> dorset = new HashSet<string>();
+                HashSet<string> seenIds = new HashSet<string>();
                 List<string> duplicates = new List<string>();
                 foreach (Product product in products)
                 {
-                    if (dorset.Contains(product.ID))
+                    if (seenIds.Contains(product.ID))
                     {
                         duplicates.Add(product.ID);
                     }
 
-                    dorset.Add(product.ID);
+                    seenIds.Add(product.ID);
                 }
 
                 if (duplicates.Count > 0)
@@ -514,7 +514,7 @@ namespace TorsaLin.Sync
     }
 
     /// <summary>
-    /// Helper class for parsing fields from a cvs line
+    /// Helper class for parsing fields from a csv line
     /// </summary>
     public class LineParser
     {

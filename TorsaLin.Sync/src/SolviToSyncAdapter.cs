@@ -411,11 +411,11 @@ namespace TorsaLin.Sync
 				// file in the folder that matches neither the thumbnail name nor the large-image
 				// name of a current entry is deleted, including files from older modified times.
 				var imageInfo = BusinessLayer.GetProductImageInfo();
-				var newImageIDs = new HashSet<string>();
-				newImageIDs.UnionWith(imageInfo.Select(x => $"image_{x.ImageID}_{x.ImageModified.Ticks}_th.jpg"));
-				newImageIDs.UnionWith(imageInfo.Select(x => $"image_{x.ImageID}_{x.ImageModified.Ticks}.jpg"));
+				var filesToKeep = new HashSet<string>();
+				filesToKeep.UnionWith(imageInfo.Select(x => $"image_{x.ImageID}_{x.ImageModified.Ticks}_th.jpg"));
+				filesToKeep.UnionWith(imageInfo.Select(x => $"image_{x.ImageID}_{x.ImageModified.Ticks}.jpg"));
 
-				foreach (var file in existingFiles.Except(newImageIDs))
+				foreach (var file in existingFiles.Except(filesToKeep))
 				{
 					File.Delete(Path.Combine(folder, file));
 				}
@@ -1186,9 +1186,9 @@ namespace TorsaLin.Sync
 		{
 			try
 			{
-				int customerNo;
+				int supplierNo;
 				// A supplier number that does not parse is sent as -1 rather than being left out.
-				if (!int.TryParse(order.SupplierNo, out customerNo)) customerNo = -1;
+				if (!int.TryParse(order.SupplierNo, out supplierNo)) supplierNo = -1;
 				var myOrder = new PurchaseOrder
 				{
 					RowID = order.RowID == Guid.Empty ? (Guid?)null : order.RowID,
@@ -1197,7 +1197,7 @@ namespace TorsaLin.Sync
 					DeliveryDate = order.DeliveryDate,
 					OrderDate = order.OrderDate,
 					Reference = order.Reference,
-					Supplier = new SolviTo.DataService.Objects.Supplier { ID = customerNo },
+					Supplier = new SolviTo.DataService.Objects.Supplier { ID = supplierNo },
 					Info1 = order.Info1,
 					Info2 = order.Info2,
 					Info3 = order.Info3,

@@ -14,12 +14,12 @@ namespace TorsaLin.Pages.Views {
 		private ListView lvwList;
 		private TaskCompletionSource<Address> tcs;
 		private IList<Address> items;
-		private Address _selectedStock;
+		private Address _selectedAddress;
 
-		public AddressListPage(TaskCompletionSource<Address> tcs, IList<Address> stocks)
+		public AddressListPage(TaskCompletionSource<Address> tcs, IList<Address> addresses)
 		{
 			this.tcs = tcs;
-			items = stocks;
+			items = addresses;
 			Title = T("ChooseAddress");
 			lvwList = new ListView {
 				ItemTemplate = new DataTemplate(typeof(AddressCell)),
@@ -27,7 +27,7 @@ namespace TorsaLin.Pages.Views {
 			};
 			// Stores the choice before popping, since OnPopped reads it to complete the task.
 			lvwList.ItemTapped += async (s, e) => {
-				_selectedStock = e.Item as Address;
+				_selectedAddress = e.Item as Address;
 				await Navigation.PopAsync(false);
 			};
 
@@ -49,7 +49,7 @@ namespace TorsaLin.Pages.Views {
 		/// </summary>
 		protected override void OnPopped() {
 
-			tcs.SetResult(_selectedStock);
+			tcs.SetResult(_selectedAddress);
 
 		}
 
@@ -58,7 +58,7 @@ namespace TorsaLin.Pages.Views {
 		/// </summary>
 		async void lvwList_ItemTapped(object s, ItemTappedEventArgs e)
 		{
-			_selectedStock = e.Item as Address;
+			_selectedAddress = e.Item as Address;
 			await Navigation.PopAsync(false);
 
 		}

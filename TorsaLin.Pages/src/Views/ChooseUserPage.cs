@@ -95,10 +95,10 @@ namespace TorsaLin.Pages.Views
 
             // Scanner type 0 takes keyboard-wedge input into an entry; 1 offers a button that
             // opens the camera scanner. Other values add no input at all.
-            var type = TerminalConfiguration.System.GetInteger("Scanner.Type", 0);
+            var type = TerminalConfiguration.System.GetInteger("Scanner.Type", (int)ScannerType.Default);
             switch (type)
             {
-                case 0:
+                case (int)ScannerType.Default:
                     _entryChipID = new ExtendedEntry { SelectAllOnFocus = true };
                     _entryChipID.Completed += async (s, e) =>
                     {
@@ -111,7 +111,7 @@ namespace TorsaLin.Pages.Views
                     wrap.AddView("ChipID", _entryChipID);
                     break;
 
-                case 1:
+                case (int)ScannerType.CameraScanning:
                     var cmdScan = new Button
                     {
                         Text = T("Scan"),

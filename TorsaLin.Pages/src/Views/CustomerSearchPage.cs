@@ -263,7 +263,7 @@ namespace TorsaLin.Pages.Views
                     _skip += customerArray.Count;
                 }
 
-                _model.Status = T("Text.PaginationFooter", new object[] { _customers.Count(), totalCount });
+                _model.Status = T("Text.PaginationFooter", _customers.Count(), totalCount);
             }
 
             _model.IsBusy = false;

@@ -52,7 +52,7 @@ namespace TorsaLin.Pages.Views
             if (!ShowProductSearch)
                 _searchType = 0;
 
-            var list = new StackLayout
+            var layout = new StackLayout
             {
                 Padding = 0,
                 Spacing = 0
@@ -77,7 +77,7 @@ namespace TorsaLin.Pages.Views
                     await ScanProduct(_txtScan.Text);
                 };
 
-                list.Children.Add(_txtScan);
+                layout.Children.Add(_txtScan);
             }
             else if (_searchType == 1)
             {
@@ -106,10 +106,10 @@ namespace TorsaLin.Pages.Views
                     }
                 };
 
-                list.Children.Add(_sbSearch);
+                layout.Children.Add(_sbSearch);
             }
 
-            list.Children.Add(new BoxView { HeightRequest = 1, Color = Color.FromHex("CCCCCC") });
+            layout.Children.Add(new BoxView { HeightRequest = 1, Color = Color.FromHex("CCCCCC") });
 
             _listViewLines = new ListView();
             _listViewLines.ItemTemplate = new DataTemplate(typeof(TItemTemplate));
@@ -148,7 +148,7 @@ namespace TorsaLin.Pages.Views
                 })
             };
 
-            list.Children.Add(_listViewLines);
+            layout.Children.Add(_listViewLines);
 
             if (_searchType == 1)
             {
@@ -169,10 +169,10 @@ namespace TorsaLin.Pages.Views
                     _sbSearch.Text = String.Empty;
                 };
 
-                list.Children.Add(_listViewProducts);
+                layout.Children.Add(_listViewProducts);
             }            
 
-            list.Children.Add(new BoxView { HeightRequest = 1, Color = Color.FromHex("CCCCCC") });
+            layout.Children.Add(new BoxView { HeightRequest = 1, Color = Color.FromHex("CCCCCC") });
 
             _lblRowCount = new Label { HorizontalOptions = LayoutOptions.Start, HorizontalTextAlignment = TextAlignment.Start, VerticalTextAlignment = TextAlignment.Center, LineBreakMode = LineBreakMode.HeadTruncation, FontSize = FontSize.Small };
             _lblQtyCount = new Label { HorizontalOptions = LayoutOptions.FillAndExpand, HorizontalTextAlignment = TextAlignment.Center, VerticalTextAlignment = TextAlignment.Center, LineBreakMode = LineBreakMode.HeadTruncation, FontSize = FontSize.Small };
@@ -182,9 +182,9 @@ namespace TorsaLin.Pages.Views
             _footer.Children.Add(_lblRowCount);
             _footer.Children.Add(_lblQtyCount);
             _footer.Children.Add(_lblSumPrice);
-            list.Children.Add(_footer);
+            layout.Children.Add(_footer);
 
-            Content = list;
+            Content = layout;
 
             // The advanced search button needs product search to be shown and the configuration
             // flag, which defaults to on.
@@ -202,7 +202,7 @@ namespace TorsaLin.Pages.Views
 
             // Scanner type 1 adds a camera scan button. Type 0 means hardware scanning into the
             // entry, which is why focus is only given to _txtScan for type 0.
-            if (TerminalConfiguration.System.GetInteger("Scanner.Type", 0) == 1)
+            if (TerminalConfiguration.System.GetInteger("Scanner.Type", (int)ScannerType.Default) == (int)ScannerType.CameraScanning)
             {
                 _btnScan = new Button()
                 {
@@ -238,7 +238,7 @@ namespace TorsaLin.Pages.Views
             UpdateGuiState();
 
             // The comparison with "!= false" also lets focus go ahead when Order is null.
-            if (Order?.CanEdit() != false && TerminalConfiguration.System.GetInteger("Scanner.Type", 0) == 0)
+            if (Order?.CanEdit() != false && TerminalConfiguration.System.GetInteger("Scanner.Type", (int)ScannerType.Default) == (int)ScannerType.Default)
                 _txtScan?.Focus();
         }
 
@@ -314,10 +314,7 @@ namespace TorsaLin.Pages.Views
             {
                 // Lines are loaded off the UI thread. This method is async void, so a caller
                 // cannot await the list refresh.
-                orderLines = await Task<IList<OrderLine>>.Run(() =>
-                {
-                    return GetOrderLines(Order.ID);
-                });
+                orderLines = await Task.Run(() => GetOrderLines(Order.ID));
             }
 
             var totalQty = orderLines.Sum(x => x.Quantity);
@@ -326,19 +323,19 @@ namespace TorsaLin.Pages.Views
 
             // On a phone showing prices, the short label texts are used so three labels fit on one
             // row.
-            var device = Device.Idiom == TargetIdiom.Phone && ShowSumPrice;
+            var useShortLabels = Device.Idiom == TargetIdiom.Phone && ShowSumPrice;
 
-            _lblRowCount.Text = T(device ? "RowCountShort" : "RowCount") + ": " + orderLines.Count;
+            _lblRowCount.Text = T(useShortLabels ? "RowCountShort" : "RowCount") + ": " + orderLines.Count;
             // Whole quantities are shown with no decimals and fractional ones with two, e.g. 3.0
             // gives "3" and 2.5 gives "2.50".
-            _lblQtyCount.Text = T(device ? "SumQtyShort" : "SumQty") + ": " +  (totalQty % 1 == 0 ? totalQty.ToString("0") : totalQty.ToString("0.00"));
+            _lblQtyCount.Text = T(useShortLabels ? "SumQtyShort" : "SumQty") + ": " +  (totalQty % 1 == 0 ? totalQty.ToString("0") : totalQty.ToString("0.00"));
 
             if (ShowSumPrice)
             {
                 _lblSumPrice.IsVisible = true;
                 _lblQtyCount.HorizontalTextAlignment = TextAlignment.Center;
                 var sumPrice = orderLines.Sum(x => x.SumPrice);
-                _lblSumPrice.Text = T(device ? "SumPriceShort" : "SumPrice") + ": " + sumPrice.ToString("0.00");
+                _lblSumPrice.Text = T(useShortLabels ? "SumPriceShort" : "SumPrice") + ": " + sumPrice.ToString("0.00");
             }
             else
             {
@@ -426,10 +423,10 @@ namespace TorsaLin.Pages.Views
             // there is one, otherwise the highest ID.
             if (products.Count > 1 && query.IDCondition == QueryStringCondition.Equal && !String.IsNullOrWhiteSpace(query.ID))
             {
-                var test = products.Where(p => p.ID == query.ID).FirstOrDefault();
-                if (test == null)
-                    test = products.OrderByDescending(p => p.ID).First();
-                products = new List<Product>() { test };
+                var productToShow = products.Where(p => p.ID == query.ID).FirstOrDefault();
+                if (productToShow == null)
+                    productToShow = products.OrderByDescending(p => p.ID).First();
+                products = new List<Product>() { productToShow };
             }
 
             if (products.Count == 0)
@@ -469,7 +466,7 @@ namespace TorsaLin.Pages.Views
             if (_txtScan != null)
             {
                 _txtScan.Text = string.Empty;
-                if (Order?.CanEdit() != false && TerminalConfiguration.System.GetInteger("Scanner.Type", 0) == 0)
+                if (Order?.CanEdit() != false && TerminalConfiguration.System.GetInteger("Scanner.Type", (int)ScannerType.Default) == (int)ScannerType.Default)
                     _txtScan?.Focus();
             }
         }
@@ -481,12 +478,12 @@ namespace TorsaLin.Pages.Views
 
             if (finish && FinishSettings != null)
             {
-                // The finish page completes tsc with the user's choice; OnFinishOrder runs only
+                // The finish page completes tcs with the user's choice; OnFinishOrder runs only
                 // when it is true.
-                var tsc = new TaskCompletionSource<bool>();
-                var page = new OrderFinishPage<TItemTemplate>(Order, FinishSettings, tsc);
+                var tcs = new TaskCompletionSource<bool>();
+                var page = new OrderFinishPage<TItemTemplate>(Order, FinishSettings, tcs);
                 await Navigation.PushAsync(page, false);
-                finish = await tsc.Task;
+                finish = await tcs.Task;
             }
 
             if (finish)

@@ -181,8 +181,7 @@ namespace TorsaLin.Pages.Views
 
         private void OrderStatusFilterOnSelectedIndexChanged(object sender, EventArgs eventArgs)
         {
-            int idx = ((FilterPicker)sender).SelectedIndex;
-            _selectedOrderStatus = idx;
+            _selectedOrderStatus = ((FilterPicker)sender).SelectedIndex;
             UpdateGui();
         }
 
@@ -201,20 +200,20 @@ namespace TorsaLin.Pages.Views
 
             query.OrderStatus = OrderStatus.New;
             query.SynchronizeStatus = SynchronizeStatus.EMPTY;
-            int count1 = BusinessLayer.GetOrders(query).Count;
+            int activeCount = BusinessLayer.GetOrders(query).Count;
 
             query.OrderStatus = OrderStatus.Closed;
             query.SynchronizeStatus = SynchronizeStatus.EMPTY;
-            int count2 = BusinessLayer.GetOrders(query).Count;
+            int notSentCount = BusinessLayer.GetOrders(query).Count;
 
             // The sent count ignores order status and matches only on synchronize status OK.
             query.OrderStatus = null;
             query.SynchronizeStatus = SynchronizeStatus.OK;
-            int count3 = BusinessLayer.GetOrders(query).Count;
+            int sentCount = BusinessLayer.GetOrders(query).Count;
 
-            var s1 = T("ActiveOrders") + " " + count1;
-            var s2 = T("NotSentOrFailedOrders") + " " + count2;
-            var s3 = T("SentOrders") + " " + count3;
+            var activeText = T("ActiveOrders") + " " + activeCount;
+            var notSentText = T("NotSentOrFailedOrders") + " " + notSentCount;
+            var sentText = T("SentOrders") + " " + sentCount;
 
             // The handler is detached while the items are replaced, so resetting ItemsSource does
             // not fire UpdateGui with a transient index; it is reattached afterwards.
@@ -228,7 +227,7 @@ namespace TorsaLin.Pages.Views
                 idx = 0;
             }
 
-            _orderStatusFilter.ItemsSource = new List<String>() { s1, s2, s3 };
+            _orderStatusFilter.ItemsSource = new List<String>() { activeText, notSentText, sentText };
             _orderStatusFilter.SelectedIndex = idx;
             _orderStatusFilter.SelectedIndexChanged += OrderStatusFilterOnSelectedIndexChanged;
         }
@@ -323,14 +322,14 @@ namespace TorsaLin.Pages.Views
                     return;
                 }
 
-                string s1 = await DisplayActionSheet(T("HowToCreateNewOrder"), T("Cancel"), null,
+                string choice = await DisplayActionSheet(T("HowToCreateNewOrder"), T("Cancel"), null,
                     T("New"), T("FromTemplateOrder"));
 
-                if (s1 == T("New"))
+                if (choice == T("New"))
                 {
                     OnCreateOrder();
                 }
-                else if (s1 == T("FromTemplateOrder"))
+                else if (choice == T("FromTemplateOrder"))
                 {
                     // The flag passed as false opens the template list for picking; selecting a
                     // template creates an order from it.

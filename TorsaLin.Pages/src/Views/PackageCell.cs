@@ -11,39 +11,39 @@ namespace TorsaLin.Pages.Views
 
         public PackageCell()
         {
-            Label label = new Label
+            Label lblName = new Label
             {
                 FontSize = FontSize.Medium,
             };
-            label.SetBinding(Label.TextProperty, "Name");
+            lblName.SetBinding(Label.TextProperty, "Name");
 
             StackLayout stackLayout = new StackLayout() { Padding = new Thickness(0, 0, 0, 0), Spacing = 0, HorizontalOptions = LayoutOptions.FillAndExpand };
-            stackLayout.Children.Add(label);
+            stackLayout.Children.Add(lblName);
 
-            Label label1 = new Label
+            Label lblQuantity = new Label
             {
                 FontSize = FontSize.Medium,
                 VerticalOptions = LayoutOptions.EndAndExpand
             };
             // The fixed width of 75 on both right-hand labels keeps the quantity and weight column
             // aligned from row to row.
-            label1.WidthRequest = 75;
-            label1.SetBinding(Label.TextProperty, "Quantity");
+            lblQuantity.WidthRequest = 75;
+            lblQuantity.SetBinding(Label.TextProperty, "Quantity");
 
-            Label label2 = new Label
+            Label lblGrossWeight = new Label
             {
                 FontSize = FontSize.Small,
                 VerticalOptions = LayoutOptions.EndAndExpand
             };
-            label2.WidthRequest = 75;
-            label2.SetBinding(Label.TextProperty, "GrossWeight");
+            lblGrossWeight.WidthRequest = 75;
+            lblGrossWeight.SetBinding(Label.TextProperty, "GrossWeight");
 
 
             // EndAndExpand on this stack, together with FillAndExpand on the name stack, pushes
             // the quantity and weight to the row's right edge.
             StackLayout subStackLayout = new StackLayout() { Padding = new Thickness(0, 0, 0, 0), Spacing = 0, HorizontalOptions = LayoutOptions.EndAndExpand };
-            subStackLayout.Children.Add(label1);
-            subStackLayout.Children.Add(label2);
+            subStackLayout.Children.Add(lblQuantity);
+            subStackLayout.Children.Add(lblGrossWeight);
 
 
 

@@ -118,13 +118,11 @@ namespace TorsaLin.Pages.Views
 
         public PriceMatrixContextActionsCell()
         {
-            // Despite its name, this label binds only MinQty; MaxQty has its own label after the
-            // separator.
-            Label MinAndMaxQty = new Label
+            Label lblMinQty = new Label
             {
                 FontSize = FontSize.Small,
             };
-            MinAndMaxQty.SetBinding(Label.TextProperty, "MinQty");
+            lblMinQty.SetBinding(Label.TextProperty, "MinQty");
 
             Label separatorQty = new Label
             {
@@ -132,18 +130,18 @@ namespace TorsaLin.Pages.Views
                 Text = " < "
             };
 
-            Label MaxQty = new Label
+            Label lblMaxQty = new Label
             {
                 FontSize = FontSize.Small,
             };
-            MaxQty.SetBinding(Label.TextProperty, "MaxQty");
+            lblMaxQty.SetBinding(Label.TextProperty, "MaxQty");
 
 
 
             StackLayout quantityStackLayout = new StackLayout() { Padding = new Thickness(0, 0, 0, 0), Spacing = 0, Orientation = StackOrientation.Horizontal, HorizontalOptions = LayoutOptions.StartAndExpand };
-            quantityStackLayout.Children.Add(MinAndMaxQty);
+            quantityStackLayout.Children.Add(lblMinQty);
             quantityStackLayout.Children.Add(separatorQty);
-            quantityStackLayout.Children.Add(MaxQty);
+            quantityStackLayout.Children.Add(lblMaxQty);
 
             Label labelPrice = new Label
             {

@@ -182,7 +182,7 @@ namespace TorsaLin.Pages.Views
 
 			// Network printing lets the server print on PrinterID; any other type asks for the
 			// rendered report data, which is then sent to the Bluetooth printer here.
-			if (_cmbPrinterType.SelectedIndex == 1)
+			if (_cmbPrinterType.SelectedIndex == (int)PrinterType.Network)
 				parameters.PrinterID = _printers.ElementAt(_cmbPrinters.SelectedIndex - 1).ID;
 			else
 				parameters.ReturnParsedReportData = true;
@@ -196,8 +196,7 @@ namespace TorsaLin.Pages.Views
 					using (var dlg = UserDialogs.Instance.Loading(base.T("Text.Printing")))
 					{
 						dlg.Show();
-						string report = null;
-						report ??= (await _businessProvider.PrintLabelReport(parameters)) ?? string.Empty;
+						string report = (await _businessProvider.PrintLabelReport(parameters)) ?? string.Empty;
 						// An empty report from the server sends nothing to Bluetooth but still
 						// counts as printed.
 						if (parameters.ReturnParsedReportData && !string.IsNullOrWhiteSpace(report))
@@ -344,16 +343,16 @@ namespace TorsaLin.Pages.Views
 		private void UpdateGuiState(object sender, EventArgs e)
 		{
 			_cmbPrinterType.IsEnabled = !Model.IsBusy;
-			_lblPrinters.IsVisible = _cmbPrinterType.SelectedIndex == 1;
-			_cmbPrinters.IsVisible = _cmbPrinterType.SelectedIndex == 1;
+			_lblPrinters.IsVisible = _cmbPrinterType.SelectedIndex == (int)PrinterType.Network;
+			_cmbPrinters.IsVisible = _cmbPrinterType.SelectedIndex == (int)PrinterType.Network;
 			_cmbPrinters.IsEnabled = !Model.IsBusy;
-			_lblBluetoothAddress.IsVisible = _cmbPrinterType.SelectedIndex == 2;
-			_txtBluetoothAddress.IsVisible = _cmbPrinterType.SelectedIndex == 2;
+			_lblBluetoothAddress.IsVisible = _cmbPrinterType.SelectedIndex == (int)PrinterType.Bluetooth;
+			_txtBluetoothAddress.IsVisible = _cmbPrinterType.SelectedIndex == (int)PrinterType.Bluetooth;
 			_txtBluetoothAddress.IsEnabled = !Model.IsBusy;
 			_btnClose.IsEnabled = !Model.IsBusy;
 			// Print requires a printer type and a report, plus a printer for network printing;
 			// Bluetooth only needs the address box, which isn't validated here.
-			_btnPrint.IsEnabled = !Model.IsBusy && _cmbPrinterType.SelectedIndex > 0 && _cmbReports.SelectedIndex > 0 && (_cmbPrinters.SelectedIndex > 0 || _cmbPrinterType.SelectedIndex == 2);
+			_btnPrint.IsEnabled = !Model.IsBusy && _cmbPrinterType.SelectedIndex > 0 && _cmbReports.SelectedIndex > 0 && (_cmbPrinters.SelectedIndex > 0 || _cmbPrinterType.SelectedIndex == (int)PrinterType.Bluetooth);
 		}
 
 		/// <summary>

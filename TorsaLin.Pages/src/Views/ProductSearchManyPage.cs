@@ -227,7 +227,7 @@ namespace TorsaLin.Pages.Views
                     HorizontalOptions = LayoutOptions.Center
                 };
 
-                var sl = new StackLayout
+                var statusBar = new StackLayout
                 {
                     Padding = new Thickness(8,4),
                     Orientation = StackOrientation.Horizontal,
@@ -257,15 +257,15 @@ namespace TorsaLin.Pages.Views
                 await Navigation.PopAsync(false);
             };
 
-            StackLayout sl2 = new StackLayout();
-            sl2.Children.Add(grid);
-            sl2.Children.Add(loading);
+            StackLayout layout = new StackLayout();
+            layout.Children.Add(grid);
+            layout.Children.Add(loading);
                 // Order on screen: input fields, busy indicator, row count status, then the result
                 // list.
-                sl2.Children.Add(sl);
-                sl2.Children.Add(lvwList);
+                layout.Children.Add(statusBar);
+                layout.Children.Add(lvwList);
             
-            Content = sl2;
+            Content = layout;
 
         }
         /// <summary>

@@ -139,44 +139,44 @@ namespace TorsaLin.Pages.Views
 				IList<Product> products = null;
 				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdNm.Search", true))
 				{
-					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
+					IList<Product> fieldMatches = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { Name = sbSearch.Text, NameCondition = QueryStringCondition.StartWith }, null, 50);
 					// The first enabled search's list becomes the result and later results are
 					// added into it, so that list must accept Add.
 					if (products == null)
-						products = leftProducts;
+						products = fieldMatches;
 					else
-						foreach (Product p in leftProducts)
+						foreach (Product p in fieldMatches)
 							products.Add(p);
 				}
 				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID.Search", true))
 				{
-					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
+					IList<Product> fieldMatches = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { ID = sbSearch.Text, IDCondition = QueryStringCondition.StartWith }, null, 50);
 					if (products == null)
-						products = leftProducts;
+						products = fieldMatches;
 					else
-						foreach (Product p in leftProducts)
+						foreach (Product p in fieldMatches)
 							products.Add(p);
 				}
 				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.ProdID1.Search", true))
 				{
-					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
+					IList<Product> fieldMatches = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { ID1 = sbSearch.Text, ID1Condition= QueryStringCondition.StartWith }, null, 50);
 					if (products == null)
-						products = leftProducts;
+						products = fieldMatches;
 					else
-						foreach (Product p in leftProducts)
+						foreach (Product p in fieldMatches)
 							products.Add(p);
 				}
 				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.EpdNumber.Search", true))
 				{
-					IList<Product> leftProducts = Data.BusinessLayer.GetProducts(
+					IList<Product> fieldMatches = Data.BusinessLayer.GetProducts(
 						new ProductQuery(QueryOperator.Or) { EpdNumber = sbSearch.Text, EpdNumberCondition = QueryStringCondition.StartWith }, null, 50);
 					if (products == null)
-						products = leftProducts;
+						products = fieldMatches;
 					else
-						foreach (Product p in leftProducts)
+						foreach (Product p in fieldMatches)
 							products.Add(p);
 				}
 				// Matching barcodes are turned into their products. A product with several
@@ -184,17 +184,17 @@ namespace TorsaLin.Pages.Views
 				// found are skipped.
 				if (TorsaLin.TerminalConfiguration.System.GetBoolean("ProductSearchOne.Gtin.Search", true))
 				{
-					var gql = new GtinQuery();
-					gql.GtinNo = sbSearch.Text;
-					gql.GtinNoCondition = QueryStringCondition.StartWith;
-					var gl = Data.BusinessLayer.GetGtins(gql, 50, 0, GtinOrderBy.ProductID);
+					var gtinQuery = new GtinQuery();
+					gtinQuery.GtinNo = sbSearch.Text;
+					gtinQuery.GtinNoCondition = QueryStringCondition.StartWith;
+					var gtins = Data.BusinessLayer.GetGtins(gtinQuery, 50, 0, GtinOrderBy.ProductID);
 					// If the barcode search is the only enabled search, an empty list is started
 					// here so there is something to add to.
 					if (products == null)
 						products = new List<Product>();
-					foreach (var g in gl)
+					foreach (var gtin in gtins)
 					{
-						var p = Data.BusinessLayer.GetProductByID(g.ProductID);
+						var p = Data.BusinessLayer.GetProductByID(gtin.ProductID);
 						if (p != null)
 							products.Add(p);
 					}
@@ -330,12 +330,12 @@ namespace TorsaLin.Pages.Views
 				// lblGtin is never added to the grid. The barcodes are shown through lvwGtin
 				// instead.
 				lblGtin.Text = "";
-				var gl = new GtinQuery();
-				gl.ProductID = product.ID;
-				gl.ProductIDCondition = QueryStringCondition.Equal;
+				var gtinQuery = new GtinQuery();
+				gtinQuery.ProductID = product.ID;
+				gtinQuery.ProductIDCondition = QueryStringCondition.Equal;
 				// A limit of 0 is passed here, unlike the 50 used while searching, so that every
 				// barcode of the product is listed.
-				lvwGtin.ItemsSource = BusinessLayer.GetGtins(gl, 0, 0, GtinOrderBy.ProductID);
+				lvwGtin.ItemsSource = BusinessLayer.GetGtins(gtinQuery, 0, 0, GtinOrderBy.ProductID);
 				lblPrGr.Text = "";
 				var pmgl = BusinessLayer.GetPriceMatrices(new PriceMatrixQuery { ProductID = product.ID });
 				if (pmgl.Count > 0)

@@ -170,7 +170,7 @@ namespace TorsaLin.Pages.Views
             var wait = new BoxView { HeightRequest = 3, Color = Color.Blue };
             wait.SetBinding(BoxView.ColorProperty, "IsBusy", converter: new BooleanToColorConverter(Color.FromHex("CCCCCC"), Color.Blue));
 
-            if (TerminalConfiguration.System.GetInteger("Scanner.Type", 0) == 1)
+            if (TerminalConfiguration.System.GetInteger("Scanner.Type", (int)ScannerType.Default) == (int)ScannerType.CameraScanning)
             {
                 var buttonScanProduct = new Button
                 {
@@ -219,10 +219,10 @@ namespace TorsaLin.Pages.Views
             }
             // This is true when every row is selected. In that case every row is deselected.
             // Otherwise every row is selected.
-            var noneIsSelected = _products.All(x => x.IsSelected);
+            var allSelected = _products.All(x => x.IsSelected);
             foreach (var product in _products)
             {
-                product.IsSelected = !noneIsSelected;
+                product.IsSelected = !allSelected;
             }
 
             UpdateSelectAllToolbarItem();
@@ -528,9 +528,9 @@ namespace TorsaLin.Pages.Views
             {
                 return;
             }
-            var noneIsSelected = _products.All(x => x.IsSelected);
+            var allSelected = _products.All(x => x.IsSelected);
             // The label shows the action the next tap will perform.
-            _selectAllToolbarItem.Text = T(noneIsSelected ? "None" : "All");
+            _selectAllToolbarItem.Text = T(allSelected ? "None" : "All");
         }
 
         private async Task ScanProduct(string barcode)

@@ -19,7 +19,7 @@ namespace TorsaLin.Pages.Views
     class SignatureView : BaseView
     {
 		private readonly TaskCompletionSource<Stream> _tcs;
-        private readonly SignaturePad.Forms.SignaturePadView _view;
+        private readonly SignaturePad.Forms.SignaturePadView _signaturePad;
 		private Stream _stream;
 
 		public SignatureView(TaskCompletionSource<Stream> tcs)
@@ -29,7 +29,7 @@ namespace TorsaLin.Pages.Views
 
 			// The caption, prompt and signature line are made transparent, so only the strokes and
 			// the Clear label show.
-			_view = new SignaturePad.Forms.SignaturePadView
+			_signaturePad = new SignaturePad.Forms.SignaturePadView
             {
 				BackgroundColor = Color.White,
 				HorizontalOptions = LayoutOptions.FillAndExpand,
@@ -42,18 +42,18 @@ namespace TorsaLin.Pages.Views
 				StrokeColor = Color.Black,
 				StrokeWidth = 2
 			};
-			_view.ClearLabel.FontSize = FontSize.Medium;
+			_signaturePad.ClearLabel.FontSize = FontSize.Medium;
 
 			// The black outer stack with 2 units of padding draws a thin frame around the white
 			// pad.
-			var view = new StackLayout
+			var frame = new StackLayout
             {
 				BackgroundColor = Color.Black,
                 Margin = 0,
 				Padding = 2,
 				Children =
                 {
-					_view
+					_signaturePad
 				}
 			};
 
@@ -61,7 +61,7 @@ namespace TorsaLin.Pages.Views
             {
                 Children =
                 {
-					view
+					frame
                 }
             };
 
@@ -86,7 +86,7 @@ namespace TorsaLin.Pages.Views
 				{
 					// The stream is captured before popping, because OnPopped reads _stream to
 					// complete the task.
-					_stream = await _view.GetImageStreamAsync(SignaturePad.Forms.SignatureImageFormat.Png);
+					_stream = await _signaturePad.GetImageStreamAsync(SignaturePad.Forms.SignatureImageFormat.Png);
 					await Navigation.PopAsync(false);
 				})
 			};

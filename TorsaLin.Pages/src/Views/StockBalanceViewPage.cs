@@ -290,7 +290,7 @@ namespace TorsaLin.Pages.Views
             };
             stockdesc.SetBinding(Label.TextProperty, "StockName");
 
-            var location = new StackLayout
+            var stockStack = new StackLayout
             {
                 Padding = new Thickness(0, 0, 0, 0),
                 Orientation = StackOrientation.Horizontal,
@@ -306,7 +306,7 @@ namespace TorsaLin.Pages.Views
                 FontSize = FontSize.Small,
             };
             number.SetBinding(Label.TextProperty, "Quantity");
-            var unit = new StackLayout
+            var quantityStack = new StackLayout
             {
                 Padding = new Thickness(0, 0, 0, 0),
                 Spacing = 0,
@@ -322,7 +322,7 @@ namespace TorsaLin.Pages.Views
                 Orientation = StackOrientation.Horizontal,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
                 Children ={
-                    location, unit
+                    stockStack, quantityStack
                 }
             };
 
@@ -342,7 +342,7 @@ namespace TorsaLin.Pages.Views
                 FontSize = FontSize.Small,
             };
             location.SetBinding(Label.TextProperty, "StockLocation");
-            var dingin = new StackLayout
+            var locationStack = new StackLayout
             {
                 Padding = new Thickness(0, 0, 0, 0),
                 Orientation = StackOrientation.Horizontal,
@@ -358,7 +358,7 @@ namespace TorsaLin.Pages.Views
                 FontSize = FontSize.Small,
             };
             number.SetBinding(Label.TextProperty, "Quantity");
-            var dingoutANdrates = new StackLayout
+            var quantityStack = new StackLayout
             {
                 Padding = new Thickness(0, 0, 0, 0),
                 Spacing = 0,
@@ -373,7 +373,7 @@ namespace TorsaLin.Pages.Views
                 Spacing = 0,
                 Orientation = StackOrientation.Horizontal,
                 HorizontalOptions = LayoutOptions.FillAndExpand,
-                Children = { dingin, dingoutANdrates }
+                Children = { locationStack, quantityStack }
             };
 
             View = content;

@@ -34,13 +34,13 @@ namespace TorsaLin.Sync.Views
             var stack = new StackLayout();
             Content = stack;
 
-            var image = new Label
+            var lblStatus = new Label
             {
                 FontSize = FontSize.Medium,
                 HorizontalOptions = LayoutOptions.CenterAndExpand,
             };
-            image.SetBinding(Label.TextProperty, "Status");
-            stack.Children.Add(image);
+            lblStatus.SetBinding(Label.TextProperty, "Status");
+            stack.Children.Add(lblStatus);
 
             var progress = new ActivityIndicator();
             progress.SetBinding(IsVisibleProperty, "IsBusy");
@@ -141,7 +141,7 @@ namespace TorsaLin.Sync.Views
                     {
                         Device.BeginInvokeOnMainThread(() =>
                         {
-                            model.Status = T("Text.Downloading update"); ;
+                            model.Status = T("Text.Downloading update");
                         });
 
                         using (var stream = DependencyService.Get<ISelfUpdate>().OpenFile(latest.Name))
