@@ -300,11 +300,11 @@ namespace TorsaLin
             // configuration sends the user back through configuration below.
             if (Settings.IsConfigured && !string.IsNullOrEmpty(Application.Options.AppConfiguration))
             {
-                var ac = Helpers.AppConfigurationHelper.Parse(Application.Options.AppConfiguration);
+                var optionsConfiguration = Helpers.AppConfigurationHelper.Parse(Application.Options.AppConfiguration);
                 if (Settings.AppConfiguration is SolviToConfiguration existingConfiguration)
                 {
                     var clear = false;
-                    if (ac is SolviToConfiguration newConfiguration)
+                    if (optionsConfiguration is SolviToConfiguration newConfiguration)
                     {
                         // Comparisons ignore case, so a change only in letter case does not
                         // discard the stored configuration.
@@ -459,9 +459,9 @@ namespace TorsaLin
         {
             try
             {
-                if (Settings.AppConfiguration is SolviToConfiguration synchronization)
+                if (Settings.AppConfiguration is SolviToConfiguration solviToConfiguration)
                 {
-                    var tc = await SolviToClient.GetTerminalConfiguration(synchronization, null);
+                    var tc = await SolviToClient.GetTerminalConfiguration(solviToConfiguration, null);
                     if (tc != null)
                     {
                         if (tc.ApplicationID == ProductInformation.ApplicationID)
@@ -499,8 +499,8 @@ namespace TorsaLin
 		{
             // The token is resent at most every 12 hours unless forced, and only in a fully
             // signed-in state; the date is stored only after a successful send.
-            var nextCheckInHours = DateTime.Now - Settings.FirebaseTokenUpdatedDate.ToLocalTime();
-            if ((nextCheckInHours.TotalHours > 12 || force) && Settings.IsActivated && Settings.IsConfigured && Settings.IsLoggedIn)
+            var sinceLastTokenUpdate = DateTime.Now - Settings.FirebaseTokenUpdatedDate.ToLocalTime();
+            if ((sinceLastTokenUpdate.TotalHours > 12 || force) && Settings.IsActivated && Settings.IsConfigured && Settings.IsLoggedIn)
             {
                 var token = Settings.FirebaseToken;
                 if (!string.IsNullOrWhiteSpace(token))

@@ -20,7 +20,7 @@ namespace TorsaLin
     public void Add(Entry entry)
     {
       _elements.Add(entry);
-      entry.Completed += Entry_Completed;
+      entry.Completed += Input_Completed;
     }
 
     public void Add(Picker picker, bool skipIfSelectedIndexIsZero = false)
@@ -31,7 +31,7 @@ namespace TorsaLin
         // With the skip flag, selecting index zero (or clearing to -1) does not advance focus.
         if (picker.SelectedIndex > 0 || !skipIfSelectedIndexIsZero)
         {
-          Entry_Completed(s, e);
+          Input_Completed(s, e);
         }
       };
     }
@@ -39,7 +39,7 @@ namespace TorsaLin
     /// <summary>
     /// Async void because it is an event handler; an exception here is not returned to any caller.
     /// </summary>
-    private async void Entry_Completed(object sender, EventArgs e)
+    private async void Input_Completed(object sender, EventArgs e)
     {
       if (sender is VisualElement element)
       {

@@ -50,10 +50,10 @@ namespace TorsaLin
 
       var destinationFile = Path.Combine(desiredName, name);
 
-      using (var databaseStream = File.OpenRead(sourceFile))
-      using (var embeddedStream = File.Create(destinationFile))
+      using (var sourceStream = File.OpenRead(sourceFile))
+      using (var destinationStream = File.Create(destinationFile))
       {
-        await databaseStream.CopyToAsync(embeddedStream);
+        await sourceStream.CopyToAsync(destinationStream);
       }
       // Only the temporary capture is deleted; picked photos leave the source in place.
       File.Delete(sourceFile);
@@ -70,11 +70,11 @@ namespace TorsaLin
       {
 
         string folder = Path.GetDirectoryName(destinationFile);
-        string name_thumb = Path.GetFileNameWithoutExtension(destinationFile);
+        string nameWithoutExtension = Path.GetFileNameWithoutExtension(destinationFile);
         string extension = Path.GetExtension(destinationFile);
 
         // The thumbnail sits next to the photo, e.g. "a.jpg" gives "a_thumb.jpg".
-        var destinationThumbFile = Path.Combine(folder, $"{name_thumb}_thumb{extension}");
+        var destinationThumbFile = Path.Combine(folder, $"{nameWithoutExtension}_thumb{extension}");
         ImageResizer.ResizeImage(destinationFile, destinationThumbFile, thumbWidth, thumbHeight);
 
         result.ThumbName = Path.GetFileName(destinationThumbFile);
@@ -110,10 +110,10 @@ namespace TorsaLin
       // copy.
       var destinationFile = Path.Combine(destinationFolder, Path.GetFileName(sourceFile));
 
-      using (var databaseStream = File.OpenRead(sourceFile))
-      using (var embeddedStream = File.Create(destinationFile))
+      using (var sourceStream = File.OpenRead(sourceFile))
+      using (var destinationStream = File.Create(destinationFile))
       {
-        await databaseStream.CopyToAsync(embeddedStream);
+        await sourceStream.CopyToAsync(destinationStream);
       }
 
       var result = new MediaFile()

@@ -33,7 +33,7 @@ namespace TorsaLin
 
         public static Action<string> OnDebug { get; set; }
 
-        static Dictionary<string, string> list = new Dictionary<string, string>();
+        static Dictionary<string, string> texts = new Dictionary<string, string>();
 
         /// <summary>
         /// Only resources whose name ends in ".&lt;language&gt;.lng" are read, e.g.
@@ -70,7 +70,7 @@ namespace TorsaLin
                                 {
                                     value = value.Substring(1, value.Length - 2);
                                 }
-                                list[kv[0]] = value;
+                                texts[kv[0]] = value;
                             }
                         }
                     }
@@ -82,7 +82,7 @@ namespace TorsaLin
         {
             foreach (var item in language)
             {
-                list[item.Key] = item.Value;
+                texts[item.Key] = item.Value;
             }
         }
 
@@ -106,7 +106,7 @@ namespace TorsaLin
                     {
                         value = value.Substring(1, value.Length - 2);
                     }
-                    list[kv[0]] = value;
+                    texts[kv[0]] = value;
                 }
             }
         }
@@ -128,8 +128,8 @@ namespace TorsaLin
         /// </summary>
         public static string GetText(string name, string defaultvalue)
         {
-            if (list.ContainsKey(name))
-                return list[name];
+            if (texts.ContainsKey(name))
+                return texts[name];
 
             var index = defaultvalue.IndexOf('.');
             if (index > 0)
@@ -144,7 +144,7 @@ namespace TorsaLin
         /// </summary>
         public static void Initialize()
         {
-            list = new Dictionary<string, string>();
+            texts = new Dictionary<string, string>();
 
             if (_configurationChangedSubscriber == null)
             {

@@ -20,13 +20,13 @@ namespace TorsaLin
       UserName = ini.ReadString("SolviTo", "UserName");
       UserPassword = ini.ReadString("SolviTo", "UserPassword");
 
-      string s_mode = ini.ReadString("SolviTo", "UserMode");
+      string userMode = ini.ReadString("SolviTo", "UserMode");
       // Matching ignores case; an unknown or empty mode leaves the enum default.
-      if (s_mode.Equals("credentials", StringComparison.OrdinalIgnoreCase))
+      if (userMode.Equals("credentials", StringComparison.OrdinalIgnoreCase))
       {
         UserMode = UserMode.Credentials;
       }
-      else if (s_mode.Equals("externaluser", StringComparison.OrdinalIgnoreCase))
+      else if (userMode.Equals("externaluser", StringComparison.OrdinalIgnoreCase))
       {
         UserMode = UserMode.ExternalUser;
       }

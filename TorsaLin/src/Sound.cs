@@ -29,8 +29,7 @@ namespace TorsaLin
         {
             var strResourceID = "TorsaLin.Sounds." + filename;
             var assembly = typeof(Sound).GetTypeInfo().Assembly;
-            var stream = assembly.GetManifestResourceStream(strResourceID);
-            return stream;
+            return assembly.GetManifestResourceStream(strResourceID);
         }
     }
 }

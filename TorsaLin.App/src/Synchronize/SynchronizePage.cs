@@ -17,8 +17,8 @@ namespace TorsaLin.Synchronize
     {
         readonly IsBusyViewModel _model;
         readonly List<SynchronizeTask> _tasks;
-        readonly Button _btn1;
-        readonly Button _btn2;
+        readonly Button _closeButton;
+        readonly Button _synchronizeButton;
 
         public SynchronizePage()
         {
@@ -51,15 +51,15 @@ namespace TorsaLin.Synchronize
             lv.ItemSelected += (s, e) => { lv.SelectedItem = null; };
             Content = lv;
 
-            _btn1 = new Button
+            _closeButton = new Button
             {
                 Text = T("Close"),
                 Command = new Command(async () => await Navigation.PopAsync(false))
             };
-            _btn1.SetBinding(IsEnabledProperty, "IsBusy", converter: new NegateBooleanConverter());
-            ButtonBar.Add(_btn1, ButtonColor.Color.Red);
+            _closeButton.SetBinding(IsEnabledProperty, "IsBusy", converter: new NegateBooleanConverter());
+            ButtonBar.Add(_closeButton, ButtonColor.Color.Red);
 
-            _btn2 = new Button
+            _synchronizeButton = new Button
             {
                 Text = T("Synchronize"),
                 Command = new Command(() =>
@@ -70,8 +70,8 @@ namespace TorsaLin.Synchronize
                                           Task.Run(() => TaskRunner());
                                       })
             };
-            _btn2.SetBinding(IsEnabledProperty, "IsBusy", converter: new NegateBooleanConverter());
-            ButtonBar.Add(_btn2);
+            _synchronizeButton.SetBinding(IsEnabledProperty, "IsBusy", converter: new NegateBooleanConverter());
+            ButtonBar.Add(_synchronizeButton);
         }
 
         async void TaskRunner()
@@ -108,11 +108,11 @@ namespace TorsaLin.Synchronize
             {
                 // After the run only a single close button remains, since the batch is meant to be
                 // run once per visit.
-                ButtonBar.Remove(_btn1);
-                _btn2.Text = T("Close");
-                _btn2.Command = new Command(async () => await Navigation.PopAsync(false));
+                ButtonBar.Remove(_closeButton);
+                _synchronizeButton.Text = T("Close");
+                _synchronizeButton.Command = new Command(async () => await Navigation.PopAsync(false));
                 _model.IsBusy = false;
-                ButtonColor.Green(_btn2);
+                ButtonColor.Green(_synchronizeButton);
             });
         }
 

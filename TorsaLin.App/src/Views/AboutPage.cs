@@ -281,12 +281,11 @@ namespace TorsaLin.Views
 					terminalContent.HorizontalOptions = LayoutOptions.CenterAndExpand;
 					terminalContent.FontSize = Device.GetNamedSize(NamedSize.Medium, typeof(Label));
 					terminalContent.FontAttributes = FontAttributes.Bold;
-					content = terminalContent;
 					// The heading is added directly rather than through
 					// AddServerConfigurationInfo, so its row definition has to be added here.
 					infoContent.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
-					infoContent.Children.Add(content, 0, current++);
-					Grid.SetColumnSpan(content, 2);
+					infoContent.Children.Add(terminalContent, 0, current++);
+					Grid.SetColumnSpan(terminalContent, 2);
 					// An ID of 0 is shown when no terminal configuration ID is stored.
 					AddServerConfigurationInfo(infoContent, T("ID"), Application.Instance.LocalConfiguration.GetInteger("TerminalConfiguration.ID" , 0).ToString(), current++);
 					if (Application.Options.ApplicationType == ApplicationType.FT) {

@@ -58,8 +58,8 @@ namespace TorsaLin.Views
             {
                 if (_currentImage < _images.Count)
                 {
-                    var f = Path.Combine(FileSystem.AppDataDirectory, _images[_currentImage]);
-                    if (File.Exists(f))
+                    var imagePath = Path.Combine(FileSystem.AppDataDirectory, _images[_currentImage]);
+                    if (File.Exists(imagePath))
                     {
                         Device.BeginInvokeOnMainThread(() =>
                         {
@@ -69,7 +69,7 @@ namespace TorsaLin.Views
                             {
                                 HeightRequest = Height;
                             }
-                            Source = ImageSource.FromFile(f);
+                            Source = ImageSource.FromFile(imagePath);
                         });
                     }
                 }
@@ -104,12 +104,12 @@ namespace TorsaLin.Views
             {
                 IsVisible = false;
             }
-            var f = _firstAppearance;
-            System.Threading.Tasks.Task.Run(() => UpdateAdvertisementImages(f));
+            var firstAppearance = _firstAppearance;
+            System.Threading.Tasks.Task.Run(() => UpdateAdvertisementImages(firstAppearance));
             _firstAppearance = false;
             _pageIsVisible = true;
             // Shows an image at once on first appearance instead of waiting 10 seconds.
-            if (f)
+            if (firstAppearance)
             {
                 /*Update after page is displayed*/
                 Timer();

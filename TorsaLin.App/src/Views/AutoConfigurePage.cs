@@ -109,9 +109,9 @@ namespace TorsaLin.Views
                                 case UserMode.None:
                                     {
                                         // Hämta automatisk konfiguration
-                                        var newConf = await SolviToClient.GetTerminalConfiguration(serverConfiguration, statusAction =>
+                                        var newConf = await SolviToClient.GetTerminalConfiguration(serverConfiguration, status =>
                                         {
-                                            this.model.Status = statusAction;
+                                            this.model.Status = status;
                                         });
 
                                         if (newConf == null)
@@ -154,9 +154,9 @@ namespace TorsaLin.Views
                                         // If the user mode is not automatic, the page only
                                         // confirms that the server can be reached, and starts
                                         // logged out with no terminal configuration.
-                                        if (!await SolviToClient.TestCommunication(serverConfiguration, statusAction =>
+                                        if (!await SolviToClient.TestCommunication(serverConfiguration, status =>
                                         {
-                                            this.model.Status = statusAction;
+                                            this.model.Status = status;
                                         }))
                                             throw new Exception(L10N.GetText("Error.Unable to login to server"));
 
@@ -171,13 +171,13 @@ namespace TorsaLin.Views
                         }
                         break;
 
-                    case RalveNixConfiguration ac:
+                    case RalveNixConfiguration ralveNixConfiguration:
                         {
                             // The retail setup uses the built-in default terminal configuration
                             // and records it under ID 0 with the current time as its modified
                             // date.
                             Settings.IsLoggedIn = true;
-                            Settings.AppConfiguration = ac;
+                            Settings.AppConfiguration = ralveNixConfiguration;
                             Settings.TerminalConfiguration = Application.Options.DefaultTerminalConfiguration;
                             Application.Instance.LocalConfiguration.SetDateTime("TerminalConfiguration.Modified", DateTime.Now);
                             Application.Instance.LocalConfiguration.SetString("TerminalConfiguration.Name", "RalveNix");

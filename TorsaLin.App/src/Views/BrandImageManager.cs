@@ -40,8 +40,8 @@ namespace TorsaLin.Views
         {
             // The flag is copied before it is cleared, so only the first appearance forces a
             // download.
-            var f = _firstAppearance;
-            System.Threading.Tasks.Task.Run(() => UpdateBrandImage(f));
+            var firstAppearance = _firstAppearance;
+            System.Threading.Tasks.Task.Run(() => UpdateBrandImage(firstAppearance));
             _firstAppearance = false;
         }
 
@@ -75,10 +75,10 @@ namespace TorsaLin.Views
                 {
                     try
                     {
-                        var f = System.IO.Path.Combine(FileSystem.AppDataDirectory, "brand.png");
-                        if (System.IO.File.Exists(f))
+                        var brandImagePath = System.IO.Path.Combine(FileSystem.AppDataDirectory, "brand.png");
+                        if (System.IO.File.Exists(brandImagePath))
                         {
-                            Source = ImageSource.FromFile(f);
+                            Source = ImageSource.FromFile(brandImagePath);
                             IsVisible = true;
                         }
                     }

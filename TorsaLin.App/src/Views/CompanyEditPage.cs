@@ -12,7 +12,7 @@ namespace TorsaLin.Views
     /// </summary>
     class CompanyEditPage : BaseView
     {
-        Switch swithDefault;
+        Switch switchDefault;
         Entry txtCustomerNo;
         Entry txtFirmNm;
         Entry txtContact;
@@ -95,7 +95,7 @@ namespace TorsaLin.Views
             grid.Children.Add(txtContact, 1, row);
             row++;
 
-            swithDefault = new Switch
+            switchDefault = new Switch
             {
                 HorizontalOptions = LayoutOptions.Start,
                 VerticalOptions = LayoutOptions.Center,
@@ -107,7 +107,7 @@ namespace TorsaLin.Views
                 VerticalOptions = LayoutOptions.CenterAndExpand,
                 FontSize = Device.GetNamedSize(NamedSize.Large, typeof(Entry))
             }, 0, row);
-            grid.Children.Add(swithDefault, 1, row);
+            grid.Children.Add(switchDefault, 1, row);
             row++;
 
 
@@ -171,7 +171,7 @@ namespace TorsaLin.Views
             _firm.CustomerNo = txtCustomerNo.Text.Trim();
             _firm.Name = txtFirmNm.Text.Trim();
             _firm.Contact = txtContact.Text.Trim();
-            _firm.Default = swithDefault.IsToggled;
+            _firm.Default = switchDefault.IsToggled;
 
             try
             {

@@ -115,7 +115,7 @@ namespace TorsaLin.Views
             // stored value wins.
             for (int i = 1; i < cmbStc.Items.Count; i++)
             {
-                var item = cmbStc.Items[i].ToString();
+                var item = cmbStc.Items[i];
                 var n = item.IndexOf('.');
 
                 if (txtStcID.Text == item.Substring(0, n))
@@ -131,7 +131,7 @@ namespace TorsaLin.Views
             // Index 0 ("none") or -1 (no selection) stores an empty ID.
             if (cmbStc.SelectedIndex > 0)
             {
-                var item = cmbStc.Items[cmbStc.SelectedIndex].ToString();
+                var item = cmbStc.Items[cmbStc.SelectedIndex];
                 var n = item.IndexOf('.');
                 txtStcID.Text = item.Substring(0, n);
             }

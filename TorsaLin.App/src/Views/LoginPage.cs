@@ -98,7 +98,7 @@ namespace TorsaLin.Views
 
                     // The callback shows progress text while the request runs, through the Status
                     // binding.
-                    var cfg = await SolviToClient.GetTerminalConfiguration(configuration, (statusAction) => model.Status = statusAction);
+                    var cfg = await SolviToClient.GetTerminalConfiguration(configuration, (status) => model.Status = status);
 
                     if (cfg == null)
                     {
@@ -114,7 +114,7 @@ namespace TorsaLin.Views
                     }
 
                     // A null id is not an error: sign-in goes on without setting a user id.
-                    var id = await SolviToClient.GetMe(configuration, (statusAction) => model.Status = statusAction);
+                    var id = await SolviToClient.GetMe(configuration, (status) => model.Status = status);
                     if (id != null)
                     {
                         if (configuration.UserMode == UserMode.Credentials)

@@ -23,7 +23,7 @@ namespace TorsaLin.Views
         CancellationTokenSource _cancellationTokenSource;
         string _id;
         string _name;
-        bool _status;
+        bool _isPresent;
         BluetoothState _bluetoothState;
 
         public RfidReaderSetupPage()
@@ -34,7 +34,7 @@ namespace TorsaLin.Views
             // The reader id persists across sessions; an empty id means none has been chosen yet.
             _id = TorsaLin.Application.Instance.LocalConfiguration.GetString("RfidReader.ID", String.Empty);
             _name = "n/a";
-            _status = false;
+            _isPresent = false;
 
             // The page is drawn once before Bluetooth is queried, so it has content from the
             // start.
@@ -67,7 +67,7 @@ namespace TorsaLin.Views
                         // present without another scan.
                         _id = selectedDevice.Id.ToString();
                         _name = selectedDevice.Name;
-                        _status = true;
+                        _isPresent = true;
                         TorsaLin.Application.Instance.LocalConfiguration.SetString("RfidReader.ID", _id);
                         UpdateGui();
                     }
@@ -96,7 +96,7 @@ namespace TorsaLin.Views
                 // handler sets them again when the stored id is seen.
                 _model.IsBusy = true;
                 _name = string.Empty;
-                _status = false;
+                _isPresent = false;
                 // A new source per scan lets OnPopped cancel the scan that is running now.
                 this._cancellationTokenSource = new CancellationTokenSource();
                 
@@ -127,7 +127,7 @@ namespace TorsaLin.Views
 
             // Checks the stored reader automatically, but only when one is set and not yet
             // confirmed present.
-            if (!String.IsNullOrEmpty(_id) && !_status) UpdateStatus();
+            if (!String.IsNullOrEmpty(_id) && !_isPresent) UpdateStatus();
         }
 
         protected override void OnDisappearing()
@@ -159,7 +159,7 @@ namespace TorsaLin.Views
             grid.AddHeader("Selected RFID reader");
             grid.AddInfo("ID", _id);
             grid.AddInfo("Name", _name);
-            grid.AddInfo("Status", _status ? "Present" : "Not present", _status ? Color.Green : Color.Red);
+            grid.AddInfo("Status", _isPresent ? "Present" : "Not present", _isPresent ? Color.Green : Color.Red);
             grid.AddSpacer(7);
 
             grid.AddInfo("Bluetooth", _bluetoothState.ToString(), _bluetoothState == BluetoothState.On ? Color.Green : Color.Red);
@@ -173,7 +173,7 @@ namespace TorsaLin.Views
             if (e.Device.Id.ToString() == _id)
             {
                 _name = e.Device.Name ?? "n/a";
-                _status = true;
+                _isPresent = true;
                 // Stopping the scan ends the wait in UpdateStatus, which then redraws with the new
                 // name and status.
                 await _adapter.StopScanningForDevicesAsync();

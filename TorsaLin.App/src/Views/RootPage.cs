@@ -31,25 +31,23 @@ namespace TorsaLin.Views
                 }
             };
             
-            var list = new StackLayout { VerticalOptions = LayoutOptions.FillAndExpand, Spacing = 0 };
-            list.Children.Add(listView);
-            // listStack is the same layout as list; the sync row, brand image and advertisements
-            // are stacked below the module list.
-            var listStack = list;
+            var listStack = new StackLayout { VerticalOptions = LayoutOptions.FillAndExpand, Spacing = 0 };
+            listStack.Children.Add(listView);
+            // The sync row, brand image and advertisements are stacked below the module list.
 
 
             //Batchsync
             if (TerminalConfiguration.System.GetBoolean("BatchSync.Enabled", false))
             {
-                var btr = new StackLayout();
-                btr.Padding = 10;
-                btr.Spacing = 10;
-                btr.Orientation = StackOrientation.Horizontal;
+                var batchSyncRow = new StackLayout();
+                batchSyncRow.Padding = 10;
+                batchSyncRow.Spacing = 10;
+                batchSyncRow.Orientation = StackOrientation.Horizontal;
 
-                btr.Children.Add(new Image { HeightRequest = 30, WidthRequest = 30, Source = Icons.Button.Refresh });
-                btr.Children.Add(new Label { VerticalTextAlignment = TextAlignment.Center, HorizontalOptions = LayoutOptions.FillAndExpand, FontSize = FontSize.Large, Text = T("Synchronize") });
+                batchSyncRow.Children.Add(new Image { HeightRequest = 30, WidthRequest = 30, Source = Icons.Button.Refresh });
+                batchSyncRow.Children.Add(new Label { VerticalTextAlignment = TextAlignment.Center, HorizontalOptions = LayoutOptions.FillAndExpand, FontSize = FontSize.Large, Text = T("Synchronize") });
 
-                btr.GestureRecognizers.Add(new TapGestureRecognizer
+                batchSyncRow.GestureRecognizers.Add(new TapGestureRecognizer
                 {
                     Command = new Command(async () =>
                     {
@@ -60,7 +58,7 @@ namespace TorsaLin.Views
 
                 // A one pixel grey line separates the module list from the sync row.
                 listStack.Children.Add(new BoxView {HeightRequest = 1, Color = Color.FromHex("cccccc")});
-                listStack.Children.Add(btr);
+                listStack.Children.Add(batchSyncRow);
             }
 
 
@@ -106,11 +104,11 @@ namespace TorsaLin.Views
             // Application.Instance; a type that does not derive from BaseModule makes Cast throw.
             var items = ModuleManager.GetEnabledModules().Select<Type, object>(x => Activator.CreateInstance(x, new object[] { Application.Instance })).Cast<BaseModule>().ToList();
 
-            foreach (var b in items)
+            foreach (var module in items)
             {
                 // Badges are updated before ItemsSource is set, so the cells bind to current
                 // counts.
-                b.UpdateBadge();
+                module.UpdateBadge();
             }
 
             listView.ItemsSource = items;
@@ -141,16 +139,16 @@ namespace TorsaLin.Views
 
                 var badge = new Grid();
 
-                var badge1 = new BoxView { HeightRequest = 30, WidthRequest = 30 };
-                badge1.SetBinding(BoxView.ColorProperty, "BadgeColor", converter: new ValueConverters.BadgeColorToColor());
+                var badgeBox = new BoxView { HeightRequest = 30, WidthRequest = 30 };
+                badgeBox.SetBinding(BoxView.ColorProperty, "BadgeColor", converter: new ValueConverters.BadgeColorToColor());
                 // The coloured square and the count share one grid cell, so the number sits
                 // centred on the square.
-                badge.Children.Add(badge1, 0, 0);
+                badge.Children.Add(badgeBox, 0, 0);
 
-                var badge2 = new Label() { VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center, FontSize = FontSize.Medium, TextColor = Color.White };
-                badge2.SetBinding(Label.TextProperty, "BadgeCount");
-                badge2.SetBinding(Label.TextColorProperty, "BadgeColor", converter: new ValueConverters.BadgeColorToTextColor());
-                badge.Children.Add(badge2);
+                var badgeCount = new Label() { VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Center, FontSize = FontSize.Medium, TextColor = Color.White };
+                badgeCount.SetBinding(Label.TextProperty, "BadgeCount");
+                badgeCount.SetBinding(Label.TextColorProperty, "BadgeColor", converter: new ValueConverters.BadgeColorToTextColor());
+                badge.Children.Add(badgeCount);
 
                 badge.SetBinding(VisualElement.IsVisibleProperty, "ShowBadge");
 

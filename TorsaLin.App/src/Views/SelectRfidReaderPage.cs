@@ -36,7 +36,7 @@ namespace TorsaLin.Views
 			// change.
 			BluetoothStateChanged(null, new BluetoothStateChangedArgs(Plugin.BLE.Abstractions.Contracts.BluetoothState.Unknown, _bluetoothLE.State));
 
-			var page = new StackLayout();
+			var layout = new StackLayout();
 
 			var itemTemplate = new DataTemplate(typeof(DeviceListItemCell));
 			itemTemplate.SetBinding(DeviceListItemCell.IDProperty, "Id");
@@ -45,7 +45,7 @@ namespace TorsaLin.Views
 			var deviceListView = new ListView { HasUnevenRows = true, ItemTemplate = itemTemplate };
 			deviceListView.SetBinding(ListView.ItemsSourceProperty, "Devices");
 			deviceListView.ItemSelected += ListViewDeviceSelected;
-			page.Children.Add(deviceListView);
+			layout.Children.Add(deviceListView);
 
 			var lblStatus = new Label
 			{
@@ -56,9 +56,9 @@ namespace TorsaLin.Views
 			};
 			lblStatus.SetBinding(Label.TextProperty, "Status");
 			lblStatus.SetBinding(Label.TextColorProperty, "IsBluetoothOn", converter: new BooleanToColorConverter(Color.Red, Color.Green));
-			page.Children.Add(lblStatus);
+			layout.Children.Add(lblStatus);
 
-			Content = page;
+			Content = layout;
 
 			var btnScan = new Button { Text = T("Scan"), Command = new Command(Scan) };
 			btnScan.SetBinding(Button.IsEnabledProperty, nameof(_model.CanScan));

@@ -202,13 +202,13 @@ TerminalID=1");
 			if (!TorsaLin.Helpers.Settings.IsDemo)
 			{
 				var appConfiguration = Helpers.AppConfigurationHelper.Parse(barcode.BarcodeData);
-				if (appConfiguration is SolviToConfiguration ftConfiguration)
+				if (appConfiguration is SolviToConfiguration solviToConfiguration)
 				{
-					_url.Text = ftConfiguration.Uri;
-					_client.Text = ftConfiguration.ClientName;
-					_password.Text = ftConfiguration.ClientPassword;
-					_userId.Text = ftConfiguration.UserID?.ToString() ?? string.Empty;
-					_terminalId.Text = ftConfiguration.TerminalID?.ToString() ?? string.Empty;
+					_url.Text = solviToConfiguration.Uri;
+					_client.Text = solviToConfiguration.ClientName;
+					_password.Text = solviToConfiguration.ClientPassword;
+					_userId.Text = solviToConfiguration.UserID?.ToString() ?? string.Empty;
+					_terminalId.Text = solviToConfiguration.TerminalID?.ToString() ?? string.Empty;
 				}
 				if (appConfiguration != null)
 					ProcessAppConfiguration(appConfiguration);
@@ -233,13 +233,13 @@ TerminalID=1");
 
 				// The fields are filled after ProcessAppConfiguration has been started but not
 				// awaited, so they update while the connection check is still running.
-				if (appConfiguration is SolviToConfiguration ftConfiguration)
+				if (appConfiguration is SolviToConfiguration solviToConfiguration)
 				{
-					_url.Text = ftConfiguration.Uri;
-					_client.Text = ftConfiguration.ClientName;
-					_password.Text = ftConfiguration.ClientPassword;
-					_userId.Text = ftConfiguration.UserID?.ToString() ?? string.Empty;
-					_terminalId.Text = ftConfiguration.TerminalID?.ToString() ?? string.Empty;
+					_url.Text = solviToConfiguration.Uri;
+					_client.Text = solviToConfiguration.ClientName;
+					_password.Text = solviToConfiguration.ClientPassword;
+					_userId.Text = solviToConfiguration.UserID?.ToString() ?? string.Empty;
+					_terminalId.Text = solviToConfiguration.TerminalID?.ToString() ?? string.Empty;
 				}
 			}
 		}
@@ -260,11 +260,11 @@ TerminalID=1");
 				model.Status = "";
 				model.IsBusy = true;
 
-				if (appConfiguration is SolviToConfiguration ftConfiguration)
+				if (appConfiguration is SolviToConfiguration solviToConfiguration)
 				{
-					if (ftConfiguration.UserMode == UserMode.None)
+					if (solviToConfiguration.UserMode == UserMode.None)
 					{
-						var terminalConfiguration = await Sync.SolviToClient.GetTerminalConfiguration(ftConfiguration, (statusAction) => { model.Status = statusAction; });
+						var terminalConfiguration = await Sync.SolviToClient.GetTerminalConfiguration(solviToConfiguration, (status) => { model.Status = status; });
 						if (terminalConfiguration == null)
 						{
 							await DisplayAlert(T("Title.Terminal configuration"), T("Text.TerminalConfigurationNotFound"), T("Button.Ok"));
@@ -299,7 +299,7 @@ TerminalID=1");
 					{
 						// A non-terminal user mode only checks that the server can be reached. It
 						// logs out and clears any stored terminal configuration.
-						if (!await Sync.SolviToClient.TestCommunication(ftConfiguration, (statusAction) => { model.Status = statusAction; }))
+						if (!await Sync.SolviToClient.TestCommunication(solviToConfiguration, (status) => { model.Status = status; }))
 							throw new Exception(L10N.GetText("Error.Unable to login to server"));
 
 						Settings.IsLoggedIn = false;
@@ -308,7 +308,7 @@ TerminalID=1");
 						Application.Instance.ShowMainPage();
 					}
 				}
-				else if (appConfiguration is RalveNixConfiguration lrConfiguration)
+				else if (appConfiguration is RalveNixConfiguration ralveNixConfiguration)
 				{
 					Settings.IsLoggedIn = true;
 					Settings.AppConfiguration = appConfiguration;

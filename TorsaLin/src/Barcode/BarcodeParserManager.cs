@@ -94,18 +94,18 @@ namespace TorsaLin.Barcode
 					// while applying options leaves it in the engine with only some options set.
 					try
 					{
-						var typeParser = Activator.CreateInstance(GetBarcodeParserType(configuration.TypeName));
+						var parser = Activator.CreateInstance(GetBarcodeParserType(configuration.TypeName));
 
-						if (typeParser is IBarcodeParser)
+						if (parser is IBarcodeParser)
 						{
-							engine.Parsers.Add((IBarcodeParser)typeParser);
+							engine.Parsers.Add((IBarcodeParser)parser);
 
-							if (typeParser is IBarcodeParserWithOptions && !string.IsNullOrEmpty(configuration.Options))
+							if (parser is IBarcodeParserWithOptions && !string.IsNullOrEmpty(configuration.Options))
 							{
 								var options = Syvidex.VariableCollection.Parse(configuration.Options);
 
 								foreach (Syvidex.Variable variable in options)
-									((IBarcodeParserWithOptions)typeParser).Options.Add(variable.Name, variable.Value);
+									((IBarcodeParserWithOptions)parser).Options.Add(variable.Name, variable.Value);
 							}
 						}
 					}

@@ -97,7 +97,7 @@ namespace TorsaLin.Elements
 			
 			_selectorHeader.SetBinding(Label.TextColorProperty, "TextColor");
 
-			var droprImage = new Image { Source = Icons.Button.Filter, HeightRequest = 30, VerticalOptions = LayoutOptions.CenterAndExpand };
+			var filterIcon = new Image { Source = Icons.Button.Filter, HeightRequest = 30, VerticalOptions = LayoutOptions.CenterAndExpand };
 
 			var sl = new StackLayout
 			{
@@ -105,7 +105,7 @@ namespace TorsaLin.Elements
 				Orientation = StackOrientation.Horizontal
 			};
 			sl.Children.Add(_selectorHeader);
-			sl.Children.Add(droprImage);
+			sl.Children.Add(filterIcon);
 			this.Content = sl;
 
 			this.GestureRecognizers.Add(new TapGestureRecognizer
@@ -156,7 +156,7 @@ namespace TorsaLin.Elements
 			}
 			else
 			{
-				((ObservableCollection<string>)Items).Clear();
+				Items.Clear();
 			}
 		}
 
@@ -184,7 +184,7 @@ namespace TorsaLin.Elements
 			int index = e.NewStartingIndex < 0 ? Items.Count : e.NewStartingIndex;
 			foreach (string item in e.NewItems)
 			{
-				((ObservableCollection<string>)Items).Insert(index++, item);
+				Items.Insert(index++, item);
 			}
 		}
 
@@ -193,7 +193,7 @@ namespace TorsaLin.Elements
 			int index = e.OldStartingIndex < Items.Count ? e.OldStartingIndex : Items.Count;
 			foreach (object item in e.OldItems)
 			{
-				((ObservableCollection<string>)Items).RemoveAt(index);
+				Items.RemoveAt(index);
 			}
 		}
 
@@ -205,10 +205,10 @@ namespace TorsaLin.Elements
 		{
 			if (ItemsSource == null)
 				return;
-			((ObservableCollection<string>)Items).Clear();
+			Items.Clear();
 			foreach (var item in ItemsSource)
 			{
-				((ObservableCollection<string>)Items).Add(item);
+				Items.Add(item);
 			}
 			UpdateSelectedItem();
 		}

@@ -73,8 +73,7 @@ namespace TorsaLin.Rfid
         private bool _ready = false;
         private void Rfid_OnStateChanged(object sender, OnStateChangedEventArgs e)
         {
-            Constants.RFState state = e.state;
-            switch (state)
+            switch (e.state)
             {
                 // Settings are pushed on power-up, and only then do trigger presses start ranging,
                 // because the key handler ignores presses until _ready is set.
@@ -107,7 +106,7 @@ namespace TorsaLin.Rfid
 
         private void Notification_OnVoltageEvent(object sender, VoltageEventArgs e)
         {
-            double percent = e.Voltage;
+            double voltage = e.Voltage;
         }
 
         private void Notification_OnKeyEvent(object sender, HotKeyEventArgs e)

@@ -77,21 +77,21 @@ namespace TorsaLin.RfidSled
 				if (Device.RuntimePlatform == Device.Android)
 				{
 					// Check discovery permission
-					PermissionStatus status1 = PermissionStatus.Unknown;
+					PermissionStatus status = PermissionStatus.Unknown;
 					try
 					{
-						status1 = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
-						if (status1 != PermissionStatus.Granted)
+						status = await CrossPermissions.Current.CheckPermissionStatusAsync(Permission.Location);
+						if (status != PermissionStatus.Granted)
 						{
-							// If the result has no Location entry, status1 keeps the checked value
+							// If the result has no Location entry, status keeps the checked value
 							// and the connect is refused below.
 							Dictionary<Permission, PermissionStatus> permissionResult = await CrossPermissions.Current.RequestPermissionsAsync(Permission.Location);
-							if (permissionResult.ContainsKey(Permission.Location)) status1 = permissionResult[Permission.Location];
+							if (permissionResult.ContainsKey(Permission.Location)) status = permissionResult[Permission.Location];
 						}
 					}
 					catch (Exception) { };
 
-					if (status1 != PermissionStatus.Granted)
+					if (status != PermissionStatus.Granted)
 					{
 						OnStatusChanged(RfidSledStatus.Error, "Disconnected", "Needs location permission");
 						return;
@@ -462,8 +462,7 @@ namespace TorsaLin.RfidSled
 
 		private void Rfid_OnAccessCompleted(object sender, CSLibrary.Events.OnAccessCompletedEventArgs e)
 		{
-			var access = e.access;
-			switch (access)
+			switch (e.access)
 			{
 				case Constants.TagAccess.WRITE:
 					// Only completions reported for Bank.EPC settle or retry the write.

@@ -26,7 +26,7 @@ namespace TorsaLin.Views
         {
             // Binds to the page's BindingContext, so the title only appears once a view model is
             // set (BaseView<T> does that).
-            SetBinding(TitleProperty, new Binding(BaseViewModel.TitlePropertyName, BindingMode.Default, null, null));
+            SetBinding(TitleProperty, new Binding(BaseViewModel.TitlePropertyName));
 
             // Replaces the page content with the fixed frame; the Content property below is
             // shadowed so callers fill the inner area, not this stack.
@@ -162,7 +162,7 @@ namespace TorsaLin.Views
         public Task<string> InputBox(string title, string message, string initContent = null)
         {
             var tcs = new TaskCompletionSource<string>();
-            string _result = null;
+            string result = null;
 
             Label lblTitle = new Label()
             {
@@ -193,7 +193,7 @@ namespace TorsaLin.Views
             // which the pop raises.
             btnOk.Clicked += async (s, e) =>
             {
-                _result = txtInput.Text ?? string.Empty;
+                result = txtInput.Text ?? string.Empty;
                 await Navigation.PopModalAsync();
             };
 
@@ -205,7 +205,7 @@ namespace TorsaLin.Views
             };
             btnCancel.Clicked += async (s, e) =>
             {
-                _result = null;
+                result = null;
                 await Navigation.PopModalAsync();
             };
 
@@ -219,7 +219,7 @@ namespace TorsaLin.Views
                 },
             };
 
-            var layout1 = new StackLayout
+            var layout = new StackLayout
             {
                 Padding = new Thickness(0, 40, 0, 0),
                 VerticalOptions = LayoutOptions.StartAndExpand,
@@ -236,7 +236,7 @@ namespace TorsaLin.Views
 
             var dialog = new ContentPage()
             {
-                Content = layout1,
+                Content = layout,
             };
             dialog.Appearing += (s, e) =>
             {
@@ -249,7 +249,7 @@ namespace TorsaLin.Views
             {
                 // TrySetResult tolerates Disappearing firing more than once; only the first value
                 // is kept.
-                tcs.TrySetResult(_result);
+                tcs.TrySetResult(result);
             };
 
             // Not awaited: the caller waits on the returned task, which completes only when the

@@ -87,7 +87,7 @@ namespace TorsaLin.Views
 
         public ButtonGridViewModel Model => model;
 
-        private Button CreateButton(int v)
+        private Button CreateButton(int number)
         {
             int height = PlatformTools.OnPlatform(75, 75, 75);
 
@@ -95,14 +95,14 @@ namespace TorsaLin.Views
             {
                 HeightRequest = height,
             };
-            button.SetBinding(Button.CommandProperty, $"Button{v}.Command");
-            button.SetBinding(Button.TextProperty, $"Button{v}.Text");
-            button.SetBinding(Button.TextColorProperty, $"Button{v}.TextColor");
-            button.SetBinding(Button.BackgroundColorProperty, $"Button{v}.BackgroundColor");
+            button.SetBinding(Button.CommandProperty, $"Button{number}.Command");
+            button.SetBinding(Button.TextProperty, $"Button{number}.Text");
+            button.SetBinding(Button.TextColorProperty, $"Button{number}.TextColor");
+            button.SetBinding(Button.BackgroundColorProperty, $"Button{number}.BackgroundColor");
             // A button is shown only when its bound Text is not empty, so unlabelled buttons take
             // no visible space.
-            button.SetBinding(IsVisibleProperty, $"Button{v}.Text", converter: new StringEmptyConverter(false));
-            button.SetBinding(IsEnabledProperty, $"Button{v}.IsEnabled");
+            button.SetBinding(IsVisibleProperty, $"Button{number}.Text", converter: new StringEmptyConverter(false));
+            button.SetBinding(IsEnabledProperty, $"Button{number}.IsEnabled");
 
             return button;
         }

@@ -18,14 +18,14 @@ namespace TorsaLin.Synchronize.Tasks {
             {
                 // Positive means the server clock is ahead of the device; the offset includes
                 // request latency.
-                var currentDate = (await client.GetCurrentDate()) - DateTime.Now;
+                var clockOffset = (await client.GetCurrentDate()) - DateTime.Now;
 
                 // The limit is in whole minutes from configuration, defaulting to 2; with the
                 // default, a 3-minute skew either way fails the step.
-                if (Math.Abs (currentDate.TotalMinutes) > TerminalConfiguration.System.GetInteger("BatchSync.CheckDate.MinutesOffset", 2)) {
+                if (Math.Abs (clockOffset.TotalMinutes) > TerminalConfiguration.System.GetInteger("BatchSync.CheckDate.MinutesOffset", 2)) {
                     // The shown minutes are truncated, so a 2.9-minute skew over a limit of 2
                     // reads as "2".
-                    throw new Exception (string.Format (L10N.GetText ("Text.Date on device is off by {0} minutes"), Math.Abs ((int)currentDate.TotalMinutes)));
+                    throw new Exception (string.Format (L10N.GetText ("Text.Date on device is off by {0} minutes"), Math.Abs ((int)clockOffset.TotalMinutes)));
                 }
                 Message = L10N.GetText ("Text.Date on device is ok");
 

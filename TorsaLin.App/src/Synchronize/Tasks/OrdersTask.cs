@@ -28,10 +28,10 @@ namespace TorsaLin.Synchronize.Tasks {
 
             foreach (OrderType type in Enum.GetValues (typeof(OrderType))) {
                 if (!_excludedOrders.Contains (type)) {
-                    var oq = new OrderQuery (type);
-                    oq.OrderStatus = OrderStatus.Complete;
-                    oq.SynchronizeStatus = SynchronizeStatus.NotSent;
-                    orders.AddRange (BusinessLayer.GetOrders (oq));
+                    var query = new OrderQuery (type);
+                    query.OrderStatus = OrderStatus.Complete;
+                    query.SynchronizeStatus = SynchronizeStatus.NotSent;
+                    orders.AddRange (BusinessLayer.GetOrders (query));
                 }
             }
 
@@ -55,12 +55,12 @@ namespace TorsaLin.Synchronize.Tasks {
                     var serverOrderId = await sync.SyncOrder (order.ID);
                     // The order is reloaded after sending, so the update starts from the stored
                     // row rather than the copy in the list.
-                    var o = BusinessLayer.GetOrderByID (order.ID);
-                    o.ExternalID = serverOrderId.ToString();
+                    var storedOrder = BusinessLayer.GetOrderByID (order.ID);
+                    storedOrder.ExternalID = serverOrderId.ToString();
                     // KeepOnDevice marks the order as sent, so a later run does not pick it up
                     // again.
-                    o.SynchronizeStatus = SynchronizeStatus.KeepOnDevice;
-                    BusinessLayer.UpdateOrder (o);
+                    storedOrder.SynchronizeStatus = SynchronizeStatus.KeepOnDevice;
+                    BusinessLayer.UpdateOrder (storedOrder);
                 }
 
                 // A negative value keeps all sent orders; 0 deletes every sent order of the types
