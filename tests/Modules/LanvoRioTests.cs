@@ -46,6 +46,12 @@ namespace BrinoRix.Tests.Modules
                 Assert.All(host.App.Bluetooth, x => Assert.Matches(@"DOE/JOHN\^FS[\s\S]*OSL/000001[\s\S]*FLIGHT SK 0815 [\s\S]*\^FDLHR\^FS[\s\S]*\^FDLONDON\^FS[\s\S]*\^FDCPH\^FS[\s\S]*\^FDCOPENHAGEN\^FS", x.Text));
                 Assert.Contains("^FD000001^FS", host.App.Bluetooth[0].Text);
                 Assert.Contains("^FD000002^FS", host.App.Bluetooth[1].Text);
+
+                // A printer scanned while the first is still connected takes the next print.
+                ModuleHost.Scan("AC3FA400000A");
+                ModuleHost.Tap(root, "Print");
+                await TestApp.Until(() => Task.FromResult(host.App.Bluetooth.Count == 4));
+                Assert.Equal("AC:3F:A4:00:00:0A", host.App.Bluetooth[3].Mac);
             }
         }
     }
