@@ -105,22 +105,14 @@ namespace Syvidex.Data {
     private string GetOrderBy() {
       if (OrderByAscending.Count>0 || OrderByDescending.Count>0) {
 
-        var asc = GetOrderNames(OrderByAscending, " ASC");
-        var desc = GetOrderNames(OrderByDescending, " DESC");
+        var asc = OrderByAscending.GetSelectNames(" ASC");
+        var desc = OrderByDescending.GetSelectNames(" DESC");
 
         return " ORDER BY "
           + asc + (OrderByAscending.Count>0 && OrderByDescending.Count>0 ? "," : "")
           + desc;
       }
       return string.Empty;
-    }
-    private static string GetOrderNames(QueryFieldCollection fields, string direction) {
-      var parts = new List<string>();
-      for (int i = 0; i < fields.Count; i++) {
-        var n = fields[i].Name;
-        parts.Add((n.Contains("*") || n.Contains("(") || n.Contains("[") ? n : "[" + n + "]") + direction);
-      }
-      return string.Join(",", parts);
     }
     private string GetNoLock() {
       if (NoLock) {
@@ -302,13 +294,16 @@ namespace Syvidex.Data {
 				sb.Append("[" + this[i].Name + "]" + (i < Count - 1 ? "," : ""));
 			return sb.ToString();
 		}
-		public string GetSelectNames() {
+		/// <summary>
+		/// The suffix, such as " ASC", follows each name.
+		/// </summary>
+		public string GetSelectNames(string suffix = "") {
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			for (int i = 0; i < Count; i++) {
 				if(this[i].Name.Contains("*")||this[i].Name.Contains("(")||this[i].Name.Contains("[")) {
-					sb.Append(this[i].Name + (i < Count - 1 ? "," : ""));
+					sb.Append(this[i].Name + suffix + (i < Count - 1 ? "," : ""));
 				} else {
-					sb.Append("[" + this[i].Name + "]" + (i < Count - 1 ? "," : ""));
+					sb.Append("[" + this[i].Name + "]" + suffix + (i < Count - 1 ? "," : ""));
 				}
 			}
 			return sb.ToString();
