@@ -14,5 +14,13 @@ namespace TorsaLin.Sync
         public abstract Task<int> CreateInventoryOrderAsync(Order order, CancellationToken cancellationToken = default);
 
         public abstract Task SyncProductStreamAsync(Stream stream, CancellationToken cancellationToken = default);
+
+        /// <summary>
+        /// Doubles the quotes in a value written between quotes in an exported CSV row; null gives "".
+        /// </summary>
+        protected static string EscapeCsv(string value)
+        {
+            return (value ?? "").Replace("\"", "\"\"");
+        }
     }
 }

@@ -15,11 +15,6 @@ namespace TorsaLin.Sync
     /// </summary>
     class FileSyncClient : BaseSyncClient
     {
-        private static string EscapeCsv(string value)
-        {
-            return (value ?? "").Replace("\"", "\"\"");
-        }
-
         public override async Task<int> CreateInventoryOrderAsync(Order order,
             CancellationToken cancellationToken = default(CancellationToken))
         {

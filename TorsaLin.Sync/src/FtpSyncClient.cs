@@ -79,11 +79,6 @@ namespace TorsaLin.Sync
             return order.ID;
         }
 
-        private static string EscapeCsv(string value)
-        {
-            return (value ?? "").Replace("\"", "\"\"");
-        }
-
         public override async Task SyncProductStreamAsync(
             System.IO.Stream stream, 
             CancellationToken cancellationToken = default(CancellationToken))
