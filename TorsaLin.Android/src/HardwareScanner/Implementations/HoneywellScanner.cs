@@ -37,6 +37,18 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
             Log.Debug(ProductInformation.Product, $@"HoneywellScanner: SetEnabled enabled={enabled}");
             _enabled = enabled;
 
+            Release();
+
+            if (enabled)
+            {
+                // Returns at once; the reader is built later in OnCreated, which then claims it
+                // through Resume.
+                AidcManager.Create(_context, this);
+            }
+        }
+
+        private void Release()
+        {
             ((IHardwareScanner) this).Pause();
 
             // The listener is removed before Dispose so no barcode event reaches this object for a
@@ -47,13 +59,6 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
 
             _manager?.Dispose();
             _manager = null;
-
-            if (enabled)
-            {
-                // Returns at once; the reader is built later in OnCreated, which then claims it
-                // through Resume.
-                AidcManager.Create(_context, this);
-            }
         }
 
         void IHardwareScanner.Pause()
@@ -113,14 +118,8 @@ namespace TorsaLin.Android.HardwareScanner.Implementations
                 return;
             }
 
-            if (_manager != null)
-            {
-                ((IHardwareScanner) this).Pause();
-                _barcodeReader?.RemoveBarcodeListener(this);
-                _barcodeReader?.Dispose();
-                _barcodeReader = null;
-                _manager.Dispose();
-            }
+            // A manager from an earlier callback is released, so only one reader listens.
+            Release();
 
             _manager = manager;
             _barcodeReader = manager.CreateBarcodeReader();
