@@ -63,10 +63,7 @@ namespace Module.LanvoRio.Views
             _delayedExecution = new DelayedExecution(this, TimeSpan.FromMinutes(Module.Current.Configuration.GetInteger("Printer.Timeout", 1)));
             _delayedExecution.Execute += (s, e) =>
             {
-                _device?.Dispose();
-                _device = null;
-                // _device is always null here, so this always resets the colour to default.
-                _lblPrinter.TextColor = _device == null ? Color.Default : Color.Green;
+                ClosePrinter();
             };
 
             var content = new StackLayout();
@@ -175,9 +172,7 @@ namespace Module.LanvoRio.Views
 
         protected override void OnDisappearing()
         {
-            _device?.Dispose();
-            _device = null;
-            _lblPrinter.TextColor = _device == null ? Color.Default : Color.Green;
+            ClosePrinter();
             base.OnDisappearing();
         }
 
@@ -395,9 +390,7 @@ namespace Module.LanvoRio.Views
                 // it, including the closing bracket, is dropped.
                 barcode = barcode.Substring(16, 17);
                 Module.Current.LocalConfiguration.SetString("printer.address", barcode);
-                _device?.Dispose();
-                _device = null;
-                _lblPrinter.TextColor = _device == null ? Color.Default : Color.Green;
+                ClosePrinter();
                 _lblPrinter.Text = barcode;
                 return true;
             }
@@ -414,9 +407,7 @@ namespace Module.LanvoRio.Views
                     newBarcode = newBarcode.Insert(i + offset++, ":");
 
                 Module.Current.LocalConfiguration.SetString("printer.address", newBarcode);
-                _device?.Dispose();
-                _device = null;
-                _lblPrinter.TextColor = _device == null ? Color.Default : Color.Green;
+                ClosePrinter();
                 _lblPrinter.Text = newBarcode;
                 return true;
             }
@@ -425,6 +416,15 @@ namespace Module.LanvoRio.Views
         }
 
         private void AppSleep(TorsaLin.SyncMessage obj)
+        {
+            ClosePrinter();
+        }
+
+        /// <summary>
+        /// Closes the printer connection; the next print opens it again. _device is always null
+        /// after this, so the label colour always goes back to default.
+        /// </summary>
+        private void ClosePrinter()
         {
             _device?.Dispose();
             _device = null;
