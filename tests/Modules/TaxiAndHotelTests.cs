@@ -55,6 +55,39 @@ namespace BrinoRix.Tests.Modules
         }
 
         [Fact]
+        public async Task ARoomWhoseHoldLapsedIsClearedFromTheOptions()
+        {
+            using (var host = await ModuleHost.Start())
+            {
+                var root = host.Login(new global::Module.TaxiAndHotel.Module(host), "Module.TaxiAndHotel");
+                await ModuleHost.UntilIdle(root);
+                host.Answer = true;
+
+                ModuleHost.Scan(ModuleHost.OneLeg);
+                ModuleHost.Tap(await ModuleHost.UntilTop<VoucherParticipantsPage>(root), "Next");
+                var options = await ModuleHost.UntilTop<VoucherOptionsPage>(root);
+                ModuleHost.Tap(options, "Add hotel");
+                var rooms = ModuleHost.Find<ListView>(await ModuleHost.UntilTop<VoucherHotelPage>(root)).Single();
+                await TestApp.Until(() => Task.FromResult(rooms.ItemsSource?.Cast<object>().Any() == true));
+                rooms.SelectedItem = rooms.ItemsSource.Cast<AvailableRoom>().First();
+                await ModuleHost.UntilTop<VoucherOptionsPage>(root);
+                await TestApp.Until(() => Task.FromResult(ModuleHost.Find<Switch>(options).Any()));
+                // The server lets the hold lapse before the voucher is approved.
+                var reservation = (await host.Until("Reservations", 1)).Single();
+                await global::TorsaLin.BaseModule<global::Module.TaxiAndHotel.Module>.Current.DataServiceClient.ReleaseRoomReservation(new ReleaseReservationRequest { ReservationId = (System.Guid)reservation["ReservationId"] }, System.Threading.CancellationToken.None);
+                ModuleHost.Tap(options, "Next");
+                ModuleHost.Tap(await ModuleHost.UntilTop<VoucherApprovePage>(root), "Approve");
+
+                Assert.Equal("Room reservation has timed out, please try again", await host.UntilAlert(2));
+                await ModuleHost.UntilTop<VoucherOptionsPage>(root);
+                await TestApp.Until(() => Task.FromResult(ModuleHost.Find<Button>(options).Any(x => x.Text == "Add hotel")));
+                Assert.Contains(ModuleHost.Find<Button>(options), x => x.Text == "Add hotel");
+                Assert.Empty(ModuleHost.Find<Switch>(options));
+                Assert.Equal(2, host.Alerts.Count);
+            }
+        }
+
+        [Fact]
         public async Task AFullFlightAddedFromTheMenuPresetsTheOptions_AndOneWithoutPayingFlightIsRefused()
         {
             using (var host = await ModuleHost.Start())

@@ -160,16 +160,23 @@ namespace Module.TaxiAndHotel.Views
 		}
 
 		/// <summary>
-		/// Clears the held room and takes its rows out of the grid: room, hotel, then the extra-bed
-		/// switch. Each row's children are removed along with its row definition. Afterwards the
+		/// Clears the held room and takes its rows out of the grid: the extra-bed switch, room, then
+		/// hotel. Each row's children are removed along with its row definition. Afterwards the
 		/// Add hotel button is put back if it is not shown.
 		/// </summary>
 		internal void ResetHotelRoom()
 		{
 			_reservedRoom = null;
 			
-			// The room row is removed before the hotel row. The room row sits below the hotel row,
-			// so removing it first leaves the hotel row's index unchanged.
+			// The rows are removed from the bottom up: extra bed, room, then hotel, so each removal
+			// leaves the row indexes above it unchanged.
+			if (_swExtraBed != null && _gridEntry.Children.Contains(_swExtraBed))
+			{
+				int row = Grid.GetRow(_swExtraBed);
+				_gridEntry.Children.Where(x => Grid.GetRow(x) == row).ToList().ForEach(x => _gridEntry.Children.Remove(x));
+				_gridEntry.RowDefinitions.RemoveAt(row);
+			}
+
 			if (_lblRoom != null && _gridEntry.Children.Contains(_lblRoom))
 			{
 				int row = Grid.GetRow(_lblRoom);
@@ -180,13 +187,6 @@ namespace Module.TaxiAndHotel.Views
 			if (_lblHotel != null && _gridEntry.Children.Contains(_lblHotel))
 			{
 				int row = Grid.GetRow(_lblHotel);
-				_gridEntry.Children.Where(x => Grid.GetRow(x) == row).ToList().ForEach(x => _gridEntry.Children.Remove(x));
-				_gridEntry.RowDefinitions.RemoveAt(row);
-			}
-			
-			if (_swExtraBed != null && _gridEntry.Children.Contains(_swExtraBed))
-			{
-				int row = Grid.GetRow(_swExtraBed);
 				_gridEntry.Children.Where(x => Grid.GetRow(x) == row).ToList().ForEach(x => _gridEntry.Children.Remove(x));
 				_gridEntry.RowDefinitions.RemoveAt(row);
 			}
