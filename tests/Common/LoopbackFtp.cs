@@ -10,7 +10,7 @@ namespace BrinoRix.Tests.Common
     public static class LoopbackFtp
     {
         /// <summary>
-        /// A loopback FTP server keeping files in memory: passive mode, STOR and RETR.
+        /// A loopback FTP server keeping files in memory: passive mode, STOR, RETR and LIST.
         /// </summary>
         public static async Task ServeAsync(TcpListener listener, Dictionary<string, byte[]> files)
         {
@@ -59,6 +59,19 @@ namespace BrinoRix.Tests.Common
                                             files[argument] = buffer.ToArray();
                                         }
                                     }
+                                    data.Stop();
+                                    await writer.WriteLineAsync("226 transfer complete");
+                                    break;
+                                case "LIST":
+                                    await writer.WriteLineAsync("150 opening");
+                                    using (var transfer = await data.AcceptTcpClientAsync())
+                                    using (var content = new StreamWriter(transfer.GetStream()) { NewLine = "\r\n", AutoFlush = true })
+                                        foreach (var file in files)
+                                        {
+                                            // One entry at a time, as a slow server sends a listing.
+                                            await Task.Delay(300);
+                                            await content.WriteLineAsync($"-rw-r--r-- 1 ftp ftp {file.Value.Length} Jan 01 12:00 {file.Key}");
+                                        }
                                     data.Stop();
                                     await writer.WriteLineAsync("226 transfer complete");
                                     break;

@@ -1,9 +1,11 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading.Tasks;
+using BrinoRix.Tests.Common;
 using Syvidex.Net;
 using Xunit;
 
@@ -75,6 +77,36 @@ namespace BrinoRix.Tests.Syvidex
             {
                 listener.Stop();
             }
+        }
+
+        [Fact]
+        public async Task GetFileList_ReadsAListingSentInParts_AndCloseEndsADataConnection()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                _ = LoopbackFtp.ServeAsync(listener, new Dictionary<string, byte[]> { ["a.txt"] = new byte[3], ["b.txt"] = new byte[5] });
+                var ftp = new FtpClient("127.0.0.1", "user", "secret");
+                typeof(FtpClient).GetField("port", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ftp, ((IPEndPoint)listener.LocalEndpoint).Port);
+                var files = await Task.Run(() => { ftp.Connect(); var list = ftp.GetFileList(); ftp.Close(); return list; });
+                Assert.Equal(new[] { ("a.txt", 3L), ("b.txt", 5L) }, files.Select(x => (x.Name, x.Size)));
+            }
+            finally
+            {
+                listener.Stop();
+            }
+
+            var peer = new TcpListener(IPAddress.Loopback, 0);
+            peer.Start();
+            var accepted = peer.AcceptSocketAsync();
+            using (new TcpClient("127.0.0.1", ((IPEndPoint)peer.LocalEndpoint).Port))
+            {
+                var connection = new TcpConnection(await accepted);
+                connection.Close();
+                Assert.False(connection.IsOpen);
+            }
+            peer.Stop();
         }
     }
 }

@@ -412,11 +412,11 @@ namespace Syvidex.Net
 				// Wait till some data is available
 				for(int i=0; !dataconn.DataAvailable && i<20; i++)
 					Thread.Sleep(100);
-				// Reading stops as soon as no bytes are buffered, so a pause in mid-listing ends
-				// the list early.
-				while (dataconn.DataAvailable)
+				// Read until the server closes the data connection, which ends the listing.
+				StreamReader reader = new StreamReader(dataconn.Stream, dataconn.Encoding);
+				string s;
+				while ((s = reader.ReadLine()) != null)
 				{
-					string s = dataconn.ReadLine();
 					if(!String.IsNullOrEmpty(s))
 						files.Add(new FtpFileInfo(s));
 				}

@@ -328,10 +328,13 @@ namespace Syvidex.Net
 				client.Close ();
 				client = null;
 			}
-			// The stream reference is kept, so IsOpen can still report true after Close.
 			if (this.socket != null) {
 				this.socket.Close ();
 				socket = null;
+			}
+			if (stream != null) {
+				stream.Dispose ();
+				stream = null;
 			}
 		}
 
