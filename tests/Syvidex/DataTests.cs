@@ -38,6 +38,7 @@ namespace BrinoRix.Tests.Syvidex
             Assert.Equal("INSERT [Customer] ([Name],[Note],[Code]) VALUES ('O''Hara',NULL,A1)", insert.GetInsertStatement());
 
             Assert.ThrowsAny<System.Exception>(() => new QueryBuilder("Customer").GetInsertStatement());
+            Assert.Equal(new System.DateTime(0), new Field("When") { Value = null }.DateTimeValue);
         }
 
         [Fact]

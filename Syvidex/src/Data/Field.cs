@@ -52,7 +52,7 @@ namespace Syvidex.Data {
 		}
 		public DateTime DateTimeValue {
 			get {
-				string str = Value.Trim();
+				string str = Value?.Trim();
 				try {
 					if (str.Length == 8) { //yyyyMMdd
 						return new DateTime(int.Parse(str.Substring(0, 4)), int.Parse(str.Substring(4, 2)), int.Parse(str.Substring(6, 2)));
