@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading.Tasks;
 
 namespace BrinoRix.Tests.Common
@@ -46,12 +47,20 @@ namespace BrinoRix.Tests.Common
                                     break;
                                 case "STOR":
                                 case "RETR":
+                                case "LIST":
                                     await writer.WriteLineAsync("150 opening");
                                     using (var transfer = await data.AcceptTcpClientAsync())
                                     using (var content = transfer.GetStream())
                                     {
                                         if (verb == "RETR")
                                             await content.WriteAsync(files[argument]);
+                                        else if (verb == "LIST")
+                                            foreach (var file in files)
+                                            {
+                                                // One entry at a time, as a slow server sends a listing.
+                                                await Task.Delay(300);
+                                                await content.WriteAsync(Encoding.ASCII.GetBytes($"-rw-r--r-- 1 ftp ftp {file.Value.Length} Jan 01 12:00 {file.Key}\r\n"));
+                                            }
                                         else
                                         {
                                             var buffer = new MemoryStream();
@@ -59,19 +68,6 @@ namespace BrinoRix.Tests.Common
                                             files[argument] = buffer.ToArray();
                                         }
                                     }
-                                    data.Stop();
-                                    await writer.WriteLineAsync("226 transfer complete");
-                                    break;
-                                case "LIST":
-                                    await writer.WriteLineAsync("150 opening");
-                                    using (var transfer = await data.AcceptTcpClientAsync())
-                                    using (var content = new StreamWriter(transfer.GetStream()) { NewLine = "\r\n", AutoFlush = true })
-                                        foreach (var file in files)
-                                        {
-                                            // One entry at a time, as a slow server sends a listing.
-                                            await Task.Delay(300);
-                                            await content.WriteLineAsync($"-rw-r--r-- 1 ftp ftp {file.Value.Length} Jan 01 12:00 {file.Key}");
-                                        }
                                     data.Stop();
                                     await writer.WriteLineAsync("226 transfer complete");
                                     break;

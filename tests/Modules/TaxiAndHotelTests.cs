@@ -12,6 +12,18 @@ namespace BrinoRix.Tests.Modules
     [Collection(TestApp.Name)]
     public class TaxiAndHotelTests
     {
+        /// <summary>Adds a hotel on the options page: the first room listed is chosen, and the options page shows again.</summary>
+        static async Task<AvailableRoom> AddHotel(Page root, VoucherOptionsPage options)
+        {
+            ModuleHost.Tap(options, "Add hotel");
+            var rooms = ModuleHost.Find<ListView>(await ModuleHost.UntilTop<VoucherHotelPage>(root)).Single();
+            await TestApp.Until(() => Task.FromResult(rooms.ItemsSource?.Cast<object>().Any() == true));
+            var room = rooms.ItemsSource.Cast<AvailableRoom>().First();
+            rooms.SelectedItem = room;
+            await ModuleHost.UntilTop<VoucherOptionsPage>(root);
+            return room;
+        }
+
         [Fact]
         public async Task TwoPassengersGetOneVoucherWithARoom_AndARescanOffersTheReprint()
         {
@@ -29,13 +41,7 @@ namespace BrinoRix.Tests.Modules
                 ModuleHost.Tap(participants, "Next");
 
                 var options = await ModuleHost.UntilTop<VoucherOptionsPage>(root);
-                ModuleHost.Tap(options, "Add hotel");
-                var hotel = await ModuleHost.UntilTop<VoucherHotelPage>(root);
-                var rooms = ModuleHost.Find<ListView>(hotel).Single();
-                await TestApp.Until(() => Task.FromResult(rooms.ItemsSource?.Cast<object>().Any() == true));
-                var room = rooms.ItemsSource.Cast<AvailableRoom>().First();
-                rooms.SelectedItem = room;
-                await ModuleHost.UntilTop<VoucherOptionsPage>(root);
+                var room = await AddHotel(root, options);
                 await TestApp.Until(() => Task.FromResult(ModuleHost.Find<Label>(options).Any(x => x.Text == room.RoomTypeName)));
                 ModuleHost.Tap(options, "Next");
                 ModuleHost.Tap(await ModuleHost.UntilTop<VoucherApprovePage>(root), "Approve");
@@ -66,11 +72,7 @@ namespace BrinoRix.Tests.Modules
                 ModuleHost.Scan(ModuleHost.OneLeg);
                 ModuleHost.Tap(await ModuleHost.UntilTop<VoucherParticipantsPage>(root), "Next");
                 var options = await ModuleHost.UntilTop<VoucherOptionsPage>(root);
-                ModuleHost.Tap(options, "Add hotel");
-                var rooms = ModuleHost.Find<ListView>(await ModuleHost.UntilTop<VoucherHotelPage>(root)).Single();
-                await TestApp.Until(() => Task.FromResult(rooms.ItemsSource?.Cast<object>().Any() == true));
-                rooms.SelectedItem = rooms.ItemsSource.Cast<AvailableRoom>().First();
-                await ModuleHost.UntilTop<VoucherOptionsPage>(root);
+                await AddHotel(root, options);
                 await TestApp.Until(() => Task.FromResult(ModuleHost.Find<Switch>(options).Any()));
                 // The server lets the hold lapse before the voucher is approved.
                 var reservation = (await host.Until("Reservations", 1)).Single();
